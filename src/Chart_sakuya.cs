@@ -1,0 +1,101 @@
+using UnityEngine;
+
+/// <summary>
+/// Chart preview: grows over 8 frames, not 10, then pulses its blue channel.
+/// </summary>
+public class Chart_sakuya : MonoBehaviour {
+	/*
+	 * 変数
+	 */
+	Mesh mesh; // Meshクラスの宣言
+	int deformationTime = 0; // 変形が停止するまでの時間
+	/// <summary>
+	/// Goes from -50 to 50, so it darkens for 50 frames, brightens for 50, then resets.
+	/// </summary>
+	int discolorationTime = -50; // 変色停止するまでの時間
+	float rValue = 0f; // 色の変化
+	float gValue = 0f; // 色の変化
+	float bValue = 250f; // 色の変化
+	
+	void Start () {
+		// Meshを作成
+		mesh = new Mesh();
+		
+		// 頂点、UV座標、面を作成
+		Vector3[] vertices = new Vector3[4];
+		//カメラと同じ向きのイメージを張り付ける
+		vertices[0] = new Vector3(0f, -120, 10f);
+		vertices[1] = new Vector3(0f, -120, 10f);
+		vertices[2] = new Vector3(0f, -114, 10f);
+		vertices[3] = new Vector3(0f, -115, 10f);
+		
+		Vector2[] uv = new Vector2[4];
+		uv[0] = new Vector2(0, 0);
+		uv[1] = new Vector2(0, 0);
+		uv[2] = new Vector2(0, 0);
+		uv[3] = new Vector2(0, 0);
+		
+		int[] triangles = new int[6];
+		//描画順を逆にしないと、正しく描画が行われない
+		//1番目の三角形
+		triangles[0] = 2;
+		triangles[1] = 1;
+		triangles[2] = 0;
+		//2番目の三角形
+		triangles[3] = 0;
+		triangles[4] = 3;
+		triangles[5] = 2;
+		
+		mesh.vertices = vertices;
+		mesh.uv = uv;
+		mesh.triangles = triangles;
+		
+		//メッシュの法線と境界値を再計算
+		mesh.RecalculateNormals();
+		mesh.RecalculateBounds();
+		
+		//作成したメッシュをMeshFilterにアタッチする
+		GetComponent<MeshFilter>().sharedMesh = mesh;
+		
+		//判りやすいように、作成したメッシュに名前を設定
+		GetComponent<MeshFilter>().sharedMesh.name = "myMesh";
+	}
+	
+	void Update () {
+		//MeshFilterから頂点情報（vertices）を取り出す
+		Mesh mesh = (Mesh)GetComponent<MeshFilter>().mesh;
+		Vector3[] vertices = mesh.vertices;
+
+		if(deformationTime < 8) { // 変形が停止するまでループ
+			// After 8 frames v0.y = -120 + 32 = -88, v1 = (48, -168) and v2 = (-40, -162).
+			vertices[0].y += 4;
+			vertices[1].x += 6;
+			vertices[1].y -= 6;
+			vertices[2].x -= 5;
+			vertices[2].y -= 6;
+			deformationTime++;
+		}
+
+		if(discolorationTime < 0) { // 変色が停止するまでループ
+			// 黒にする
+			bValue -= 1;
+			discolorationTime++;
+
+		} else if(discolorationTime < 50) { // 変色が停止するまでループ
+			// 明るくする
+			bValue += 1;
+			discolorationTime++;
+
+		} else {
+			// The reset restores the exact start value each cycle.
+			bValue =  250;
+			discolorationTime = -50;
+		}
+
+		// メッシュのフレームの色を変更
+		Color color = new Color(rValue / 255, gValue / 255, bValue / 255, 1);
+		GetComponent<Renderer>().material.SetColor("_EmisColor", color);
+		
+		mesh.vertices = vertices;
+	}
+}

@@ -1,0 +1,255 @@
+using UnityEngine;
+
+/// <summary>
+/// Same formation as PopEnemyEX61, except that spawning, waitTime and launch ignore the stage
+/// state, tags are never changed, there is no self-destroy, and the cloud comes 3 s after launch
+/// and needs Boss.
+/// </summary>
+public class PopEnemyEX612 : MonoBehaviour {
+	
+	
+	private float[] STARTSPEED_X = new float[5]
+	{0f, -0.5f, 0.5f, -1f, 1f};
+	private float[] STARTSPEED_Y = new float[5]
+	{-1f, -1f, -1f, -1f, -1f};
+	
+	private GameObject stageControl;
+	
+	public GameObject[] enemyObj = new GameObject[5];
+	public GameObject[] popPlaceObj = new GameObject[5];
+	
+	private GameObject[] objs = new GameObject[5];
+	
+	void Start () 
+	{
+		this.stageControl = GameObject.Find("MainCamera");
+		if(this.stageControl == null){
+			this.stageControl = GameObject.Find("Main Camera");
+		}
+		this.pausableObj = GameObject.Find("PausableObject");
+		// Each child name must exist, because FindChild returns null otherwise and .gameObject
+		// then throws.
+		this.popPlaceObj[0] = base.gameObject.transform.FindChild("bos1").gameObject;
+		this.popPlaceObj[1] = base.gameObject.transform.FindChild("bos2").gameObject;
+		this.popPlaceObj[2] = base.gameObject.transform.FindChild("bos3").gameObject;
+		this.popPlaceObj[3] = base.gameObject.transform.FindChild("bos4").gameObject;
+		this.popPlaceObj[4] = base.gameObject.transform.FindChild("bos5").gameObject;
+	
+		bossObj = GameObject.Find("Boss");
+	}
+	
+	
+	private float cloudTime = 3.0f;
+	public GameObject cloudObj;
+	
+	private GameObject pausableObj;
+	
+	private bool poped;
+	
+	private bool powerPoped;
+	
+	public float waitTime = 4f;
+	private GameObject bossObj;
+	
+	// Update is called once per frame
+	void Update () 
+	{
+			// Not gated on StageControl, so the five shots spawn on the first Update even before
+			// play starts.
+			if(!this.poped)
+			{
+					// 出すタマ
+					for(int i = 0; i < this.popPlaceObj.Length; i++)
+					{
+						
+						// 0–79 plain (80%), 80–91 _P (12%), 92–95 _B (4%), 96–97 _I and 98–99 _S
+						// (2% each).
+						int kakuritu = UnityEngine.Random.Range(0, 100);
+						
+						// implement power filter
+						// 1st boss
+						if(Combo.allPang >= 20 && CommonControl.getPower() <= 1 && 
+							!this.powerPoped && 
+							0 <= kakuritu && kakuritu <= 79)
+						{
+							kakuritu = 80; // force power item to spawn
+							// At most one forced power drop per formation.
+							this.powerPoped = true;
+						}
+						// 2nd boss
+						if(Combo.allPang >= 40 && CommonControl.getPower() <= 2 && 
+							!this.powerPoped && 
+							0 <= kakuritu && kakuritu <= 79)
+						{
+							kakuritu = 80; // force power item to spawn
+							this.powerPoped = true;
+						}
+					
+					
+						if(0 <= kakuritu && kakuritu <= 79)
+						{
+							// 敵
+							this.objs[i] = (GameObject) Instantiate(
+								this.enemyObj[i], this.popPlaceObj[i].transform.position, Quaternion.identity);
+						}
+						else if(80 <= kakuritu && kakuritu <= 91)
+						{
+							// パワー弾
+							this.objs[i] = (GameObject) Instantiate(
+								this.enemyObj[i], this.popPlaceObj[i].transform.position, Quaternion.identity);
+							this.objs[i].name = this.objs[i].name + "_P";
+						}
+						else if(92 <= kakuritu && kakuritu <= 95)
+						{
+							// ボム弾　レベルアップ
+							this.objs[i] = (GameObject) Instantiate(
+								this.enemyObj[i], this.popPlaceObj[i].transform.position, Quaternion.identity);
+							this.objs[i].name = this.objs[i].name + "_B";
+						}
+						else if(96 <= kakuritu && kakuritu <= 97)
+						{
+							// アイテム弾
+							this.objs[i] = (GameObject) Instantiate(
+								this.enemyObj[i], this.popPlaceObj[i].transform.position, Quaternion.identity);
+							this.objs[i].name = this.objs[i].name + "_I";
+						}
+						else if(98 <= kakuritu && kakuritu <= 99)
+						{
+							this.objs[i] = (GameObject) Instantiate(
+								this.enemyObj[i], this.popPlaceObj[i].transform.position, Quaternion.identity);
+							this.objs[i].name = this.objs[i].name + "_S";
+						}
+						
+						
+						if(this.objs[i] != null)
+						{
+							// Parented to the slot point, so the shot moves with it while inert.
+							this.objs[i].transform.parent = this.popPlaceObj[i].transform;
+							
+							if(Common.getCurrentCharacter() == 3)
+							{
+								if(StageControl.isSuper)
+								{
+									this.pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(this.objs[i]);
+								}
+							}
+							
+							Color col1;
+							SpriteRenderer  col2 = this.objs[i].GetComponent<SpriteRenderer>();
+							col1 = col2.color;
+							// Faded, without colliders, kinematic and with kedama off until
+							// launch. The tag is left as it is.
+							col1.a = 0.3f;
+							col2.color = col1;
+							
+							CircleCollider2D[] myCol = this.objs[i].GetComponents<CircleCollider2D>();
+							for(int k = 0; k < myCol.Length; k++)
+							{
+								myCol[k].enabled = false;
+							}
+							this.objs[i].rigidbody2D.isKinematic = true;
+							this.objs[i].GetComponent<kedama>().enabled = false;
+							
+						}
+					}
+					
+					this.poped = true;
+			}
+			else
+			{
+				// Launch needs waitTime to have run out and every MyBezier to report its move
+				// ended, rechecked each frame.
+				if(this.waitTime <= 0.0f)
+				{
+					if(!oneTimeEnded)
+					{
+						bool movePossible = true;
+						for(int i = 0; i < this.popPlaceObj.Length; i++)
+						{
+							if(!this.popPlaceObj[i].GetComponent<MyBezier>().getMoveEnd())
+							{
+								movePossible = false;
+								break;
+							}
+						}
+						
+						if(movePossible)
+						{
+							// All five objs are always set here, because the roll bands cover
+							// 0–99.
+							for(int i = 0; i < this.objs.Length; i++)
+							{
+								this.objs[i].GetComponent<kedama>().enabled = true;
+							
+								this.objs[i].GetComponent<kedama>().setStartSpeed(this.STARTSPEED_X[i], this.STARTSPEED_Y[i]);
+								this.objs[i].GetComponent<kedama>().setBossStage(true);
+								
+								CircleCollider2D[] myCol = this.objs[i].GetComponents<CircleCollider2D>();
+								for(int k = 0; k < myCol.Length; k++)
+								{
+									myCol[k].enabled = true;
+								}
+								this.objs[i].rigidbody2D.isKinematic = false;
+								
+								Color col1;
+								SpriteRenderer col2 = this.objs[i].GetComponent<SpriteRenderer>();
+								col1 = col2.color;
+								col1.a = 1f;
+								col2.color = col1;
+		
+							}
+							
+							this.oneTimeEnded = true;
+						}
+					}
+				}
+				else
+				{
+					this.waitTime -= Time.deltaTime;
+				}
+				
+				
+				if(this.oneTimeEnded)
+				{
+					// Only the cloud step waits for play with time left, and it is skipped while
+					// Boss was not found. cloudTime also stops counting down meanwhile.
+					if(!oneTimeEnded2 && this.bossObj != null &&
+						this.stageControl.GetComponent<StageControl>().getPlaying() &&
+						this.stageControl.GetComponent<StageControl>().getTime() > 0.0f)
+					{
+						if(this.cloudTime <= 0.0f)
+						{
+							GameObject cloud = (GameObject) Instantiate(
+								this.cloudObj, this.bossObj.transform.position, Quaternion.identity);
+							cloud.transform.parent = this.pausableObj.transform;
+							
+							if(Common.getCurrentCharacter() == 3)
+							{
+								if(StageControl.isSuper)
+								{
+									this.pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(cloud);
+								}
+							}
+							
+							Color col1;
+							SpriteRenderer  col2 = this.bossObj.GetComponent<SpriteRenderer>();
+							col1 = col2.color;
+							col1.a = 0.0f;
+							// The boss sprite's alpha goes to 0 once, after the cloud spawns.
+							col2.color = col1;
+							
+							this.oneTimeEnded2 = true;
+						}
+						else
+						{
+							this.cloudTime -= Time.deltaTime;
+						}
+					}
+				}
+			}
+	}
+
+	bool oneTimeEnded;
+
+	bool oneTimeEnded2;
+}

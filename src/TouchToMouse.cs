@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class TouchToMouse : MonoBehaviour {
+	void Update() {
+		Ray touchRay = Camera.main.ScreenPointToRay(Input.mousePosition);
+		foreach(Touch touch in Input.touches){
+			RaycastHit hit;
+			if(Physics.Raycast(touchRay, out hit)){
+				// Only the first frame of a touch counts, so holding does not repeat clicks.
+				if(touch.phase == TouchPhase.Began){
+					hit.transform.gameObject.SendMessage("OnMouseDown");
+				}
+			}
+		}
+	}
+}
