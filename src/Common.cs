@@ -1,10 +1,15 @@
 using UnityEngine;
 
 public class Common : MonoBehaviour {
-	private const int REIMU = 0;
-	private const int MARISA = 1;
-	private const int YOUMU = 2;
-	private const int SAKUYA = 3;
+	public const int REIMU = 0;
+	public const int MARISA = 1;
+	public const int YOUMU = 2;
+	public const int SAKUYA = 3;
+
+	/// <summary>
+	/// The same heroine numbers as REIMU..SAKUYA, for callers that cast to int.
+	/// </summary>
+	public enum characterListEnum { Reimu, Marisa, Youmu, Sakuya }
 
 	/// <summary>
 	/// Starts as REIMU; setCurrentCharacter stores any int as given.

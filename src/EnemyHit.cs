@@ -65,7 +65,7 @@ public class EnemyHit : MonoBehaviour
 			|| col.name.StartsWith("Mokou_Shot")) {
 
 				//魔理沙と早苗のスーパー時、ダメージを受けない
-				if((Common.getCurrentCharacter() == Chara.MARISA || Common.getCurrentCharacter() == Chara.SANAE) 
+				if((Common.getCurrentCharacter() == Common.MARISA || Common.getCurrentCharacter() == Common.SAKUYA) 
 					&& StageControl.isSuper) {
 					return;
 				}

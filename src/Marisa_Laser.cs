@@ -132,7 +132,7 @@ public class Marisa_Laser : MonoBehaviour {
 				item.transform.parent = pausableObj.transform;
 
 				//早苗のスーパー
-				if (Common.getCurrentCharacter() == Chara.SANAE
+				if (Common.getCurrentCharacter() == Common.SAKUYA
 					&& StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(item);

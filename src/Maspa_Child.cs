@@ -65,7 +65,7 @@ public class Maspa_Child : MonoBehaviour {
 				item.transform.parent = pausableObj.transform;
 
 				//早苗のスーパー
-				if (Common.getCurrentCharacter() == Chara.SANAE
+				if (Common.getCurrentCharacter() == Common.SAKUYA
 					&& StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(item);

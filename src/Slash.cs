@@ -97,7 +97,7 @@ public class Slash : MonoBehaviour {
 				item.transform.parent = pausableObj.transform;
 
 				//早苗のスーパー
-				if (Common.getCurrentCharacter() == Chara.SANAE
+				if (Common.getCurrentCharacter() == Common.SAKUYA
 					&& StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(item);

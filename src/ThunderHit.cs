@@ -56,7 +56,7 @@ public class ThunderHit : MonoBehaviour {
 				item.transform.parent = pausableObj.transform;
 
 				//早苗のスーパー	
-				if (Common.getCurrentCharacter() == Chara.SANAE
+				if (Common.getCurrentCharacter() == Common.SAKUYA
 					&& StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(item);
@@ -68,7 +68,7 @@ public class ThunderHit : MonoBehaviour {
 				item.transform.parent = pausableObj.transform;
 
 				//早苗のスーパー
-				if (Common.getCurrentCharacter() == Chara.SANAE
+				if (Common.getCurrentCharacter() == Common.SAKUYA
 					&& StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(item);
@@ -80,7 +80,7 @@ public class ThunderHit : MonoBehaviour {
 				item.transform.parent = pausableObj.transform;
 
 				//早苗のスーパー
-				if (Common.getCurrentCharacter() == Chara.SANAE
+				if (Common.getCurrentCharacter() == Common.SAKUYA
 					&& StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(item);
