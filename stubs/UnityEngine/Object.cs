@@ -20,7 +20,7 @@ namespace UnityEngine
 		}
 
 		public override string ToString() { return name; }
-		public override bool Equals(object other) { return other is Object o ? this == o : other == null && destroyed; }
+		public override bool Equals(object other) { return other == null ? destroyed : ReferenceEquals(this, other); }
 		public override int GetHashCode() { return base.GetHashCode(); }
 
 		public static bool operator ==(Object a, Object b)
@@ -67,6 +67,7 @@ namespace UnityEngine
 			var map = new Dictionary<Object, Object>();
 			GameObject root = CopyObject(source, null, map);
 			root.name = source.name + "(Clone)";
+			root.transform.localPosition = source.transform.position;
 			foreach (var pair in map)
 				if (pair.Value is Component comp) Remap(comp, map);
 			foreach (var pair in map)
