@@ -28,7 +28,7 @@ public class StatusViewerEX : MonoBehaviour
 		if (showDebugFlag)
 		{
 			this.StatusText.text = 
-				"れいむエリア = " + ReimuSaveData.getArea () +
+				"れいむエリア = " + ReimuSaveData.getAreaEx () +
 				"\r\nれいむスコア = " + ReimuSaveData.getScoreEx () +
 				"\r\nれいむライフ = " + ReimuSaveData.getLifeEx () +
 				"\r\nれいむボム = " + ReimuSaveData.getBombEx () + 
@@ -53,22 +53,22 @@ public class StatusViewerEX : MonoBehaviour
 			// Each key writes fixed EX values into that heroine's save data and saves immediately,
 			// whether or not the overlay is visible.
 			ReimuSaveData.setDataEx(6, -100, 9, 9, 1);
-			SaveAndLoad.Save ();
+			SaveAndLoad.SaveEx ();
 		}
 		if (Input.GetKeyDown (KeyCode.M))
 		{
 			MarisaSaveData.setDataEx(6, -100, 9, 9, 1);
-			SaveAndLoad.Save ();
+			SaveAndLoad.SaveEx ();
 		}
 		if (Input.GetKeyDown (KeyCode.Y))
 		{
 			YoumuSaveData.setDataEx(6, -100, 9, 9, 1);
-			SaveAndLoad.Save ();
+			SaveAndLoad.SaveEx ();
 		}
 		if (Input.GetKeyDown (KeyCode.S))
 		{
 			SakuyaSaveData.setDataEx(6, -100, 9, 9, 1);
-			SaveAndLoad.Save ();
+			SaveAndLoad.SaveEx ();
 		}
 		if (Input.GetKeyDown (KeyCode.Q))
 		{
