@@ -183,24 +183,28 @@ public class SubWindowManagerEX : MonoBehaviour {
 						CommonControl.setLife(ReimuSaveData.getLifeEx());
 						CommonControl.setBomb(ReimuSaveData.getBombEx());
 						CommonControl.setScore(ReimuSaveData.getScoreEx());
+						CommonControl.setContinue(ReimuSaveData.getContinueEx());
 						break;
 					case (int) ActiveChar.MARISA:
 						nextArea = MarisaSaveData.getAreaEx();
 						CommonControl.setLife(MarisaSaveData.getLifeEx());
 						CommonControl.setBomb(MarisaSaveData.getBombEx());
 						CommonControl.setScore(MarisaSaveData.getScoreEx());
+						CommonControl.setContinue(MarisaSaveData.getContinueEx());
 						break;
 					case (int) ActiveChar.MYON:
 						nextArea = YoumuSaveData.getAreaEx();
 						CommonControl.setLife(YoumuSaveData.getLifeEx());
 						CommonControl.setBomb(YoumuSaveData.getBombEx());
 						CommonControl.setScore(YoumuSaveData.getScoreEx());
+						CommonControl.setContinue(YoumuSaveData.getContinueEx());
 						break;
 					case (int) ActiveChar.SAkUYA:
 						nextArea = SakuyaSaveData.getAreaEx();
 						CommonControl.setLife(SakuyaSaveData.getLifeEx());
 						CommonControl.setBomb(SakuyaSaveData.getBombEx());
 						CommonControl.setScore(SakuyaSaveData.getScoreEx());
+						CommonControl.setContinue(SakuyaSaveData.getContinueEx());
 						break;
 					default:
 						break;
