@@ -38,6 +38,12 @@ namespace UnityEngine
 	public class Collider2D : Behaviour
 	{
 		public Vector2 offset;
+		/// <summary>Set by play/ only: a scene's solid (non-trigger) collider. A solid collider on a
+		/// non-kinematic body is kept out of solid colliders that have no body (walls, floors).</summary>
+		public bool solid;
+		/// <summary>Set by play/ only: how much of a body's speed into a solid wall comes back out
+		/// (0 stops it, 1 bounces it back); the larger of the two colliders' values counts.</summary>
+		public float bounciness;
 		/// <summary>The Rigidbody2D on this object or the nearest parent that has one.</summary>
 		public Rigidbody2D attachedRigidbody
 		{

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (not Unity's code): the frame loop. It runs the scripts'
-// callbacks by name, coroutines, Invoke, the plain motion of rigid bodies, trigger events,
-// Destroy at the end of the frame and the scene swap of LoadLevel.
+// callbacks by name, coroutines, Invoke, the plain motion of rigid bodies, solid walls and
+// floors, trigger events, Destroy at the end of the frame and the scene swap of LoadLevel.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -83,6 +83,7 @@ namespace UnityEngine
 			}
 			Broadcast("FixedUpdate");
 			Move();
+			Solids();
 			Triggers();
 			Broadcast("Update");
 			RunCoroutines();
@@ -188,6 +189,42 @@ namespace UnityEngine
 				if (!body.isKinematic) body.velocity = body.velocity + new Vector2(0, -9.81f * body.gravityScale * Time.deltaTime);
 				go.transform.position = go.transform.position + (Vector3)(body.velocity * Time.deltaTime);
 				if (body.angularVelocity != 0) go.transform.Rotate(new Vector3(0, 0, body.angularVelocity * Time.deltaTime));
+			}
+		}
+
+		/// <summary>Friction of the engine's default material: a contact takes this much of the
+		/// change in speed into the wall off the speed along it.</summary>
+		const float Friction = 0.4f;
+
+		/// <summary>A non-kinematic body whose solid collider overlaps a solid collider with no body
+		/// is pushed back out the shorter way, its speed that way is turned back times the
+		/// bounciness and friction slows it along the wall. Trigger messages are not affected.</summary>
+		static void Solids()
+		{
+			List<Collider2D> colliders = ActiveColliders();
+			foreach (Collider2D c in colliders)
+			{
+				Rigidbody2D body = c.gameObject.GetComponent<Rigidbody2D>();
+				if (!c.solid || body == null || body.isKinematic) continue;
+				foreach (Collider2D wall in colliders)
+				{
+					if (!wall.solid || (object)wall.attachedRigidbody != null) continue;
+					Box(c, out Vector2 min, out Vector2 max);
+					Box(wall, out Vector2 wmin, out Vector2 wmax);
+					float left = max.x - wmin.x, right = wmax.x - min.x, down = max.y - wmin.y, up = wmax.y - min.y;
+					if (left <= 0 || right <= 0 || down <= 0 || up <= 0) continue;
+					float bounce = Math.Max(c.bounciness, wall.bounciness);
+					bool sideways = Math.Min(left, right) < Math.Min(down, up);
+					Vector2 push = sideways ? new Vector2(left < right ? -left : right, 0) : new Vector2(0, down < up ? -down : up);
+					float into = sideways ? body.velocity.x : body.velocity.y, along = sideways ? body.velocity.y : body.velocity.x;
+					if (into * (sideways ? push.x : push.y) < 0)
+					{
+						along = Math.Sign(along) * Math.Max(0, Math.Abs(along) - Friction * (1 + bounce) * Math.Abs(into));
+						into = -into * bounce;
+					}
+					body.velocity = sideways ? new Vector2(into, along) : new Vector2(along, into);
+					c.transform.position = c.transform.position + (Vector3)push;
+				}
 			}
 		}
 
