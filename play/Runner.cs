@@ -79,7 +79,7 @@ public static class Runner
 		{
 			if (go == null || !go.activeInHierarchy) continue;
 			GUIText text = go.GetComponent<GUIText>();
-			if (text != null && text.enabled && text.text != "") lines.Add("text " + go.name + ": " + text.text.Replace("\n", " / "));
+			if (text != null && text.enabled && text.color.a > 0 && text.text != "") lines.Add("text " + go.name + ": " + text.text.Replace("\n", " / "));
 			SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
 			if (sprite != null && sprite.enabled && sprite.color.a > 0) lines.Add("picture " + go.name);
 			CameraFade fade = go.GetComponent<CameraFade>();
