@@ -313,6 +313,7 @@ public class Character : MonoBehaviour
 							if(!centerBullet || StageControl.isSuper) {
 								GameObject obj = Instantiate (bullet, transform.position, Quaternion.identity) as GameObject;
 								obj.name = "Sakuya_Knife_Center";
+								obj.transform.parent = pausableObj.transform;
 								if(StageControl.isSuper) {
 									pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(obj);
 								}
@@ -323,6 +324,7 @@ public class Character : MonoBehaviour
 							if(!leftBullet || StageControl.isSuper) {
 								GameObject obj2 = Instantiate (bullet, transform.position, Quaternion.identity) as GameObject;
 								obj2.name = "Sakuya_Knife_Left";
+								obj2.transform.parent = pausableObj.transform;
 								obj2.transform.Rotate (new Vector3 (obj2.transform.rotation.x, obj2.transform.rotation.y, 35));
 								if(StageControl.isSuper) {
 									pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(obj2);
@@ -334,6 +336,7 @@ public class Character : MonoBehaviour
 							if(!rightBullet || StageControl.isSuper) {	
 								GameObject obj3 = Instantiate (bullet, transform.position, Quaternion.identity) as GameObject;
 								obj3.name = "Sakuya_Knife_Right";
+								obj3.transform.parent = pausableObj.transform;
 								obj3.transform.Rotate (new Vector3 (obj3.transform.rotation.x, obj3.transform.rotation.y, -35));
 								if(StageControl.isSuper) {
 									pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(obj3);
@@ -346,6 +349,7 @@ public class Character : MonoBehaviour
 							if(!centerBullet || StageControl.isSuper) {
 								GameObject obj = Instantiate (bullet, transform.position, Quaternion.identity) as GameObject;
 								obj.name = "Sakuya_Knife_Center";
+								obj.transform.parent = pausableObj.transform;
 								if(StageControl.isSuper) {
 									pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(obj);
 								}
@@ -355,6 +359,7 @@ public class Character : MonoBehaviour
 							if(!leftBullet || StageControl.isSuper) {
 								GameObject obj2 = Instantiate (bullet, transform.position, Quaternion.identity) as GameObject;
 								obj2.name = "Sakuya_Knife_Left";
+								obj2.transform.parent = pausableObj.transform;
 								obj2.transform.Rotate (new Vector3 (obj2.transform.rotation.x, obj2.transform.rotation.y, 35));
 								if(StageControl.isSuper) {
 									pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(obj2);
@@ -365,6 +370,7 @@ public class Character : MonoBehaviour
 							if(!rightBullet || StageControl.isSuper) {
 								GameObject obj3 = Instantiate (bullet, transform.position, Quaternion.identity) as GameObject;
 								obj3.name = "Sakuya_Knife_Right";
+								obj3.transform.parent = pausableObj.transform;
 								obj3.transform.Rotate (new Vector3 (obj3.transform.rotation.x, obj3.transform.rotation.y, -35));
 								if(StageControl.isSuper) {
 									pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(obj3);
