@@ -31,7 +31,7 @@ public static partial class Scenes
 		Stage s = StageLayout(60 + 10 * n);
 		switch (n * 10 + k)
 		{
-			case 11: s.Enemy("kedama_100b", -3, 0); break;
+			case 11: s.Enemy("kedama_100b", -4, 2); break;
 			case 12:
 				s.Enemy("kedama_200g", -3, 1); s.Enemy("kedama_100y_P", 3, 2, true);
 				s.Brick("break_renga_2masu_P", -2, 0.5f); s.Brick("break_renga_1masu_B", 2, 0.5f); s.Brick("break_renga_4masu_T", 0, 2);
