@@ -103,7 +103,7 @@ public class PopEnemyEX5 : MonoBehaviour {
 					return;
 				}
 				
-				obj1 = (GameObject) Instantiate(obj1, gameObject.transform.position, Quaternion.identity);
+				obj1 = (GameObject) Instantiate(cloudObj, gameObject.transform.position, Quaternion.identity);
 				if(obj1 != null)
 				{
 					obj1.transform.parent = this.pausableObj.transform;
