@@ -62,8 +62,9 @@ public static partial class Scenes
 
 	/// <summary>Builds the layout every stage shares and returns it, so that a stage adds its own
 	/// enemies, bricks and ladders (and a boss stage its boss, cut-ins and spell cards; its
-	/// StageControl still needs bossSpellCard and the boss fields it reads).</summary>
-	public static Stage StageLayout(float time)
+	/// StageControl still needs bossSpellCard and the boss fields it reads). A boss stage gives
+	/// its number of cards: one card picture with its count (cutInPicts) for each.</summary>
+	public static Stage StageLayout(float time, int cards = 3)
 	{
 		var s = new Stage();
 		int chosen = Common.getCurrentCharacter();
@@ -102,7 +103,9 @@ public static partial class Scenes
 		control.areaClearGuiText = Text("areaClear", Picture("gameClearPicts"));
 		foreach (string name in new[] { "PausePicts", "gameoverPicts", "timeUpPicts", "MIDDLE", "HIGH", "SUPER" }) Picture(name);
 		Picture("star", Picture("continuePicts"), -2, -1);
-		for (int i = 0; i < 3; i++) control.waitCutInTimeGuiText[i] = Text("cutInCount" + (i + 1), Picture("cutInPicts" + (i + 1)));
+		control.cutInAfterObj = new GameObject[cards];
+		control.waitCutInTimeGuiText = new GUIText[cards];
+		for (int i = 0; i < cards; i++) control.waitCutInTimeGuiText[i] = Text("cutInCount" + (i + 1), Picture("cutInPicts" + (i + 1)));
 		GUIText combo = Text("combo");
 		combo.color = new Color(1, 1, 1, 0);
 		combo.gameObject.AddComponent<Combo>();
@@ -240,7 +243,7 @@ public static partial class Scenes
 
 		/// <summary>An enemy; one that a split makes is a prefab, known by its name before its
 		/// fields point round to it.</summary>
-		GameObject Build(string name, bool left, bool created)
+		public GameObject Build(string name, bool left, bool created)
 		{
 			string family = name.Split('_')[0];
 			Match number = Regex.Match(name, @"^[a-z]+_(\d+)");
