@@ -1,0 +1,121 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class BossTests : GameTest
+{
+	static StageControl Control() { return GameObject.Find("MainCamera").GetComponent<StageControl>(); }
+	static GameObject[] Enemies() { return GameObject.FindGameObjectsWithTag("Enemy"); }
+
+	/// <summary>Starts a boss or EX stage and reads its story: 3 s, then Z through its lines.</summary>
+	static void StartAndReadStory(string stage)
+	{
+		StartAt(stage);
+		Runner.Wait(3);
+		for (int i = 0; i < 10 && Runner.Shows("InitScript"); i++) Runner.Press(KeyCode.Z, 0.1f);
+	}
+
+	/// <summary>Runs until the fight of the card is on (after its cut-in and count).</summary>
+	static void WaitForFight()
+	{
+		for (int i = 0; i < 150 && !Control().getPlaying(); i++) Runner.Wait(0.1f);
+		Assert.True(Control().getPlaying());
+	}
+
+	/// <summary>Pops every enemy of the card at once, as a volley of shots would.</summary>
+	static void ClearCard()
+	{
+		WaitForFight();
+		foreach (GameObject enemy in Enemies()) UnityEngine.Object.Destroy(enemy);
+		Runner.Wait(0.1f);
+	}
+
+	[Fact]
+	public void ABossStagesStoryEndsOnZThenTheFirstCardCutsInCountsAndFights()
+	{
+		StartAt("2-5");
+		Runner.Wait(3.2f);
+		Assert.Contains("text InitScript: …", Runner.Show());
+		Assert.False(Runner.Shows("time"));
+		Runner.Press(KeyCode.Z, 0.1f);
+		Assert.True(Runner.Shows("InitScript"));
+
+		Runner.Press(KeyCode.Z, 0.05f);
+		Assert.False(Runner.Shows("InitScript"));
+		Assert.True(Runner.Shows("CutIn1") && Runner.Shows("time"));
+		Runner.Wait(6);
+		Assert.True(Runner.Shows("SpellCard1(Clone)"));
+		Assert.Contains("text cutInCount1: 3", Runner.Show());
+		Assert.False(Control().getPlaying());
+		Assert.All(Enemies(), e => Assert.True(e.GetComponent<Rigidbody2D>().isKinematic));
+		WaitForFight();
+		Assert.False(Runner.Shows("cutInPicts1"));
+	}
+
+	[Fact]
+	public void ClearingACardBringsTheBossBackToTheCentreAndStartsTheNext()
+	{
+		StartAndReadStory("2-5");
+		ClearCard();
+		Assert.False(Control().getPlaying());
+		Assert.Equal(1, StageControl.getNowSpellCardNum());
+		for (int i = 0; i < 100 && !Runner.Shows("CutIn2"); i++) Runner.Wait(0.1f);
+		Assert.Equal(new Vector3(0, 2.5f, 0), GameObject.Find("Boss").transform.position);
+		WaitForFight();
+		Assert.True(Runner.Shows("SpellCard2(Clone)"));
+		Assert.Equal(3, Enemies().Length);
+	}
+
+	[Fact]
+	public void AfterTheLastCardTheBossFadesThenTheEndStoryAndTheClearSaveTheNextAreaAndLoadTheMap()
+	{
+		StartAndReadStory("2-5");
+		for (int card = 0; card < 3; card++) ClearCard();
+		SpriteRenderer boss = GameObject.Find("Boss").GetComponent<SpriteRenderer>();
+		for (int i = 0; i < 100 && boss.color.a > 0; i++) Runner.Wait(0.1f);
+		Assert.Equal(0, boss.color.a);
+		for (int i = 0; i < 100 && !Runner.Shows("InitScript"); i++) Runner.Wait(0.1f);
+		Runner.Press(KeyCode.Z, 0.1f);
+		Runner.Press(KeyCode.Z, 0.1f);
+		int score = CommonControl.getScore();
+		Assert.True(score > 0);
+		WaitFor("Map2-3", 5);
+
+		ReimuSaveData.setData(1, 0, 3, 1, 0);
+		SaveAndLoad.Load();
+		Assert.Equal(3, ReimuSaveData.getArea());
+		Assert.Equal(score, ReimuSaveData.getScore());
+	}
+
+	[Fact]
+	public void TheFiveCardsOfTheLastAreaLeadToTheCredits()
+	{
+		StartAndReadStory("5-5");
+		WaitForFight();
+		Runner.Hold(KeyCode.RightArrow, 1);
+		for (int card = 0; card < 5; card++)
+		{
+			ClearCard();
+			Assert.Equal(card + 1, StageControl.getNowSpellCardNum());
+		}
+		for (int i = 0; i < 100 && !Runner.Shows("InitScript"); i++) Runner.Wait(0.1f);
+		Runner.Press(KeyCode.Z, 0.1f);
+		Runner.Press(KeyCode.Z, 0.1f);
+		WaitFor("EndCredits", 5);
+	}
+
+	[Fact]
+	public void ALostLifeReloadsTheBossStageAndSkipsItsStory()
+	{
+		StartAndReadStory("3-5");
+		WaitForFight();
+		StageControl control = Control();
+		for (int i = 0; i < 600 && control != null; i++) Runner.Wait(0.1f);
+		Assert.Equal("3-5", Runner.scene);
+		Assert.Equal(2, CommonControl.getLife());
+		Runner.Wait(5);
+		Assert.False(Runner.Shows("InitScript"));
+		Assert.True(Runner.Shows("SpellCard1(Clone)"));
+	}
+}
