@@ -118,4 +118,97 @@ public class BossTests : GameTest
 		Assert.False(Runner.Shows("InitScript"));
 		Assert.True(Runner.Shows("SpellCard1(Clone)"));
 	}
+
+	/// <summary>Starts an EX stage's fight and runs its time down to a moment before 0.</summary>
+	static void PlayToTimeZero(string stage)
+	{
+		StartAndReadStory(stage);
+		WaitForFight();
+		Control().time = 0.2f;
+		Runner.Wait(0.3f);
+	}
+
+	/// <summary>Presses Z through the end story once it shows.</summary>
+	static void ReadEndStory()
+	{
+		for (int i = 0; i < 150 && !Runner.Shows("InitScript"); i++) Runner.Wait(0.1f);
+		Runner.Press(KeyCode.Z, 0.1f);
+		Runner.Press(KeyCode.Z, 0.1f);
+	}
+
+	[Fact]
+	public void AnExFirstPartEndsAtTimeZeroWhenTheLastThunderPopsTheBallsThenLoadsTheSecond()
+	{
+		StartAndReadStory("EX1-1");
+		WaitForFight();
+		Assert.NotEmpty(Enemies());
+		Control().time = 0.5f;
+		Runner.Wait(0.6f);
+		Assert.True(Runner.Shows("Thunder(Clone)"));
+		Runner.Wait(0.6f);
+		Assert.Empty(Enemies());
+		Assert.False(Control().getPlaying());
+		WaitFor("EX1-2", 15);
+	}
+
+	[Fact]
+	public void AnExSecondPartIsClearedOfItsBallsAfterTimeZeroThenSavesTheExAreaAndLoadsTheMap()
+	{
+		PlayToTimeZero("EX2-2");
+		Assert.True(Runner.Shows("pangallkedama"));
+		Assert.Empty(Enemies());
+		Assert.True(CommonControl.getScore() > 0);
+		ReadEndStory();
+		WaitFor("MapEX2-3", 5);
+
+		ReimuSaveData.setDataEx(1, 0, 3, 1, 0, 0);
+		SaveAndLoad.Load();
+		Assert.Equal(3, ReimuSaveData.getAreaEx());
+		Assert.False(ReimuSaveData.getContinueEx());
+	}
+
+	[Fact]
+	public void OnAnExStageAHitCostsALifeAndThePlayerBlinks()
+	{
+		StartAndReadStory("EX1-1");
+		WaitForFight();
+		for (int i = 0; i < 600 && CommonControl.getLife() == 3; i++) Runner.Wait(1f / 60);
+		Assert.Equal(2, CommonControl.getLife());
+		SpriteRenderer player = GameObject.Find("Reimu_Back").GetComponent<SpriteRenderer>();
+		float[] alphas = Enumerable.Range(0, 20).Select(i => { Runner.Wait(1f / 60); return player.color.a; }).ToArray();
+		Assert.Contains(0f, alphas);
+		Assert.Contains(1f, alphas);
+		Assert.Equal("2", GameObject.Find("life").GetComponent<GUIText>().text);
+		Assert.True(Control().getPlaying());
+	}
+
+	[Fact]
+	public void AContinueRestartsTheExAreaWithTheFlagThatSendsEx52ToTheBadEpilogue()
+	{
+		CommonControl.setLife(0);
+		StartAndReadStory("EX5-2");
+		WaitForFight();
+		for (int i = 0; i < 600 && !Runner.Shows("continuePicts"); i++) Runner.Wait(0.1f);
+		Runner.Wait(2.5f);
+		Runner.Press(KeyCode.Z);
+		WaitFor("EX5-1", 8);
+		Assert.Equal(1, CommonControl.getContinue());
+
+		PlayToTimeZero("EX5-2");
+		foreach (GameObject heart in Enemies()) UnityEngine.Object.Destroy(heart);
+		ReadEndStory();
+		WaitFor("BadEpilogueEx", 5);
+	}
+
+	[Fact]
+	public void TheLastExStageEndsWithoutAStoryInTheEpilogue()
+	{
+		PlayToTimeZero("EX6-2");
+		for (int i = 0; i < 150 && Runner.scene == "EX6-2"; i++)
+		{
+			Assert.False(Runner.Shows("InitScript"));
+			Runner.Wait(0.1f);
+		}
+		Assert.Equal("EpilogueEx", Runner.scene);
+	}
 }
