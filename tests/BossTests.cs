@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -48,6 +47,7 @@ public class BossTests : GameTest
 		Assert.True(Runner.Shows("SpellCard1(Clone)"));
 		Assert.Contains("text cutInCount1: 3", Runner.Show());
 		Assert.False(Control().getPlaying());
+		Assert.Equal(2, Enemies().Length);
 		Assert.All(Enemies(), e => Assert.True(e.GetComponent<Rigidbody2D>().isKinematic));
 		WaitForFight();
 		Assert.False(Runner.Shows("cutInPicts1"));
