@@ -8,9 +8,7 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Color color = Color.white;
-		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
-		public void SetColor(string property, Color value) { colors[property] = value; if (property == "_Color") color = value; }
-		public Color GetColor(string property) { return colors.TryGetValue(property, out Color c) ? c : color; }
+		public void SetColor(string property, Color value) { color = value; }
 	}
 
 	public class Renderer : Component
@@ -97,8 +95,8 @@ namespace UnityEngine
 		public float angularVelocity;
 		public bool isKinematic;
 		public float gravityScale = 1;
-		public float mass = 1;
-		public void AddForce(Vector2 force) { velocity = velocity + force * (0.02f / mass); }
+		/// <summary>Mass 1: the velocity changes by force × 0.02.</summary>
+		public void AddForce(Vector2 force) { velocity = velocity + force * 0.02f; }
 	}
 
 	public class AudioClip : Object { }
@@ -112,9 +110,7 @@ namespace UnityEngine
 		/// <summary>What was started last, and at what volume (nothing is heard).</summary>
 		public AudioClip lastPlayed;
 		public float lastVolume;
-		public bool isPlaying;
-		public void Play() { lastPlayed = clip; lastVolume = volume; isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { lastPlayed = clip; lastVolume = volume; }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { lastPlayed = clip; lastVolume = volume * volumeScale; }
 	}
 
@@ -132,7 +128,6 @@ namespace UnityEngine
 		/// <summary>The state last asked for with Play.</summary>
 		public string state = "";
 		public void SetBool(string name, bool value) { bools[name] = value; }
-		public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
 		public void Play(string stateName, int layer, float normalizedTime) { state = stateName; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo(); }
 		internal override Component CloneComponent()

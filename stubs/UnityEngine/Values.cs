@@ -41,7 +41,6 @@ namespace UnityEngine
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public Vector3(float x, float y) : this(x, y, 0) { }
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
-		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
@@ -108,7 +107,6 @@ namespace UnityEngine
 		public Color(float r, float g, float b) : this(r, g, b, 1) { }
 		public static Color black { get { return new Color(0, 0, 0, 1); } }
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
-		public static Color clear { get { return new Color(0, 0, 0, 0); } }
 		public override string ToString() { return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
 	}
 
@@ -145,9 +143,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random source = new System.Random(1);
-		/// <summary>Seeds the generator, so that a run can be repeated.</summary>
-		public static int seed { set { source = new System.Random(value); } }
+		static readonly System.Random source = new System.Random(1);
 		/// <summary>An int in [min, max), max excluded, as Unity's.</summary>
 		public static int Range(int min, int max) { return max <= min ? min : source.Next(min, max); }
 		/// <summary>A float in [min, max].</summary>
