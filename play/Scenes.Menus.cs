@@ -74,19 +74,10 @@ public static partial class Scenes
 			Picture(button);
 		config.BGMVolumeText = Text("BGMVolumeText");
 		config.SEVolumeText = Text("SEVolumeText");
-		config.BGM_CHART = Chart("BGM_CHART");
+		config.BGM_CHART = Shape("BGM_CHART");
 		config.BGM_CHART.AddComponent<Chart_BGM>();
-		config.SE_CHART = Chart("SE_CHART");
+		config.SE_CHART = Shape("SE_CHART");
 		config.SE_CHART.AddComponent<Cart_SE>();
-	}
-
-	/// <summary>A bar that a script draws as a mesh.</summary>
-	static GameObject Chart(string name)
-	{
-		GameObject go = Obj(name);
-		go.AddComponent<MeshFilter>();
-		go.AddComponent<MeshRenderer>();
-		return go;
 	}
 
 	static void PlayerData()

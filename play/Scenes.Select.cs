@@ -101,15 +101,6 @@ public static partial class Scenes
 		return Prefab(chart);
 	}
 
-	/// <summary>An object that draws a mesh which its script builds.</summary>
-	static GameObject Shape(string name)
-	{
-		GameObject go = Obj(name);
-		go.AddComponent<MeshFilter>();
-		go.AddComponent<MeshRenderer>();
-		return go;
-	}
-
 	static void TutorialEx()
 	{
 		ResultsManager tutorial = Manager<ResultsManager>("ResultsManager");

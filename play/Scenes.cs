@@ -46,6 +46,15 @@ public static partial class Scenes
 		return go;
 	}
 
+	/// <summary>An object that draws a mesh which its script builds (a chart, a band).</summary>
+	public static GameObject Shape(string name)
+	{
+		GameObject go = Obj(name);
+		go.AddComponent<MeshFilter>();
+		go.AddComponent<MeshRenderer>();
+		return go;
+	}
+
 	/// <summary>An object that shows a text.</summary>
 	public static GUIText Text(string name, GameObject parent = null, string text = "")
 	{
