@@ -38,8 +38,8 @@ public static partial class Scenes
 	}
 
 	/// <summary>What both select scenes hold: the manager's values, the heroines' buttons,
-	/// portraits and texts, their charts, one window each (made after the manager, so that a key
-	/// opening a window is not also read by it) and the debug overlay.</summary>
+	/// portraits and texts, their charts, one window each (made after the manager, so that the key
+	/// that closes a window is not also read by the manager) and the debug overlay.</summary>
 	static void SelectScreen<TWindow, TViewer>(Component manager, string newGame, string results)
 		where TWindow : Component, new() where TViewer : Component, new()
 	{

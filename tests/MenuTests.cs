@@ -68,4 +68,20 @@ public class MenuTests : GameTest
 		Assert.True(SakuyaSaveData.getContinueEx());
 		Assert.Equal(3, ReimuSaveData.getArea());
 	}
+
+	[Fact]
+	public void TheResetWindowReopenedAfterACancelWaitsForTheNextKey()
+	{
+		ReimuSaveData.setData(3, 1200, 2, 1, 5000);
+		StartAt("PlayerData");
+		Runner.Press(KeyCode.DownArrow);
+		Runner.Press(KeyCode.Z);
+		Runner.Press(KeyCode.Z);
+		Assert.False(Runner.Shows("SUB_WINDOW"));
+		Runner.Press(KeyCode.Z);
+		Assert.True(Runner.Shows("SUB_WINDOW"));
+		Runner.Press(KeyCode.UpArrow);
+		Runner.Press(KeyCode.Z);
+		Assert.Equal("0", TextOf("ReimuScoreText"));
+	}
 }

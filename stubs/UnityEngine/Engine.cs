@@ -106,10 +106,12 @@ namespace UnityEngine
 			return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy;
 		}
 
+		/// <summary>Calls the behaviours that were running when the pass began: one turned on
+		/// during the pass runs from the next frame, one stopped or destroyed meanwhile is skipped.</summary>
 		static void Broadcast(string method)
 		{
-			foreach (MonoBehaviour mb in Behaviours())
-				if (mb.started && Runs(mb)) Call(mb, method, null);
+			foreach (MonoBehaviour mb in Behaviours().FindAll(mb => mb.started && Runs(mb)))
+				if (Runs(mb)) Call(mb, method, null);
 		}
 
 		internal static MethodInfo FindMethod(Type type, string name, int parameters)
