@@ -11,6 +11,8 @@ public static class Program
 		string first = Scenes.First;
 		for (int i = 0; i + 1 < args.Length; i++)
 			if (args[i] == "--scene") first = args[i + 1];
+		// The logo loads the save files; a run started past it loads them as the logo would have.
+		if (first != Scenes.First) SaveAndLoad.Load();
 		Runner.output = Console.Out;
 		Runner.Start(first);
 		string line;

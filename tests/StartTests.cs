@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -27,5 +28,16 @@ public class StartTests : GameTest
 		Runner.Press(KeyCode.UpArrow);
 		Runner.Press(KeyCode.Z);
 		Assert.True(Application.isQuitting);
+	}
+
+	[Fact]
+	public void AStartPastTheLogoLoadsTheSaveFirst()
+	{
+		MarisaSaveData.setData(1, 0, 3, 1, 170000);
+		SaveAndLoad.Save();
+		MarisaSaveData.setData(1, 0, 3, 1, 0);
+		Console.SetIn(new StringReader("wait 0.1\n"));
+		Program.Main(new[] { "--scene", "Title" });
+		Assert.True(Runner.Shows("EXTRA"));
 	}
 }
