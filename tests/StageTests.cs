@@ -53,6 +53,15 @@ public class StageTests : GameTest
 	}
 
 	[Fact]
+	public void ABallThatTwoPiecesOfTheLaserTouchInOneFrameSplitsOnce()
+	{
+		Play("1-1", Common.MARISA);
+		for (int i = 0; i < 40 && CommonControl.getScore() == 0; i++) Runner.Press(KeyCode.Z);
+		Assert.Equal(10000, CommonControl.getScore());
+		Assert.Single(Enemies(), e => e.name == "kedama_50b_L_C");
+	}
+
+	[Fact]
 	public void AClearAddsTheTimeBonusAndLoadsTheNextStage()
 	{
 		Play("1-1");

@@ -27,6 +27,8 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		static readonly List<Pending> destroys = new List<Pending>();
+		/// <summary>The objects that Destroy with no delay was called on this frame.</summary>
+		static readonly HashSet<GameObject> dying = new HashSet<GameObject>();
 		static readonly Dictionary<(Collider2D, Collider2D), bool> touching = new Dictionary<(Collider2D, Collider2D), bool>();
 		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
@@ -67,6 +69,7 @@ namespace UnityEngine
 			coroutines.Clear();
 			invokes.Clear();
 			destroys.Clear();
+			dying.Clear();
 			touching.Clear();
 			Application.pendingLevel = null;
 		}
@@ -294,17 +297,27 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>Tells both sides; an object going at the end of the frame, or under one that is,
+		/// is told no more.</summary>
 		static void Notify(Collider2D a, Collider2D b, string method)
 		{
 			foreach (Component c in a.gameObject.components.ToArray())
-				if (c is MonoBehaviour mb && mb.started && Runs(mb) && !b.destroyed) Call(mb, method, b);
+				if (c is MonoBehaviour mb && mb.started && Runs(mb) && !b.destroyed && !Dying(a.gameObject)) Call(mb, method, b);
 			foreach (Component c in b.gameObject.components.ToArray())
-				if (c is MonoBehaviour mb && mb.started && Runs(mb) && !a.destroyed) Call(mb, method, a);
+				if (c is MonoBehaviour mb && mb.started && Runs(mb) && !a.destroyed && !Dying(b.gameObject)) Call(mb, method, a);
+		}
+
+		static bool Dying(GameObject go)
+		{
+			for (Transform t = go.transform; (object)t != null; t = t.parent)
+				if (dying.Contains(t.gameObject)) return true;
+			return false;
 		}
 
 		internal static void ScheduleDestroy(Object target, float seconds)
 		{
 			destroys.Add(new Pending { target = target, at = Time.time + seconds });
+			if (seconds <= 0 && target is GameObject go) dying.Add(go);
 		}
 
 		static void EndFrame()
@@ -321,6 +334,7 @@ namespace UnityEngine
 				}
 				else p.target.destroyed = true;
 			}
+			dying.Clear();
 			objects.RemoveAll(o => o.destroyed);
 			Time.time += Time.deltaTime;
 			Time.frameCount++;
