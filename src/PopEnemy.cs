@@ -37,7 +37,7 @@ public class PopEnemy : MonoBehaviour {
 				flanWaitTime -= Time.deltaTime;
 
 				if (flanWaitTime <= 0) {
-					GameObject outObj = new GameObject ();
+					GameObject outObj = null;
 					outObj = (GameObject)(Instantiate (cloudObj, this.gameObject.transform.position, Quaternion.identity));
 					if (Common.getCurrentCharacter () == 3 && StageControl.isSuper) {
 						pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(outObj);
@@ -61,7 +61,7 @@ public class PopEnemy : MonoBehaviour {
 
 				waitPopTime -= Time.deltaTime;		// 出現までの時間を減らす
 				if (waitPopTime <= 0) {
-					GameObject ad = new GameObject ();
+					GameObject ad = null;
 					// The int overload excludes the maximum, so the roll is 0 to 99. The branches
 					// below cover every value, and a range n wide gives n percent.
 					int randomNum = Random.Range (0, 100);

@@ -60,8 +60,8 @@ public class PopEnemyEX5 : MonoBehaviour {
 			this.waitPopTime -= Time.deltaTime;
 			if(this.waitPopTime <= 0.0f) 
 			{ 
-				GameObject obj1 = new GameObject();
-				GameObject obj2 = new GameObject();
+				GameObject obj1 = null;
+				GameObject obj2 = null;
 				
 				// Range excludes 100, so every roll lands in one band below: 0–39 and 40–79 plain
 				// (40% each), 80–91 _P (12%), 92–95 _B (4%), 96–97 _I and 98–99 _S (2% each).

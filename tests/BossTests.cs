@@ -201,6 +201,18 @@ public class BossTests : GameTest
 	}
 
 	[Fact]
+	public void TheHeartSpawnerMakesNothingMoreAfterItsLastPop()
+	{
+		CommonControl.setLife(60);
+		StartAndReadStory("EX5-1");
+		WaitForFight();
+		Runner.Wait(53);
+		int objects = Engine.sceneObjects.Count;
+		Runner.Wait(1);
+		Assert.InRange(Engine.sceneObjects.Count, 0, objects + 20);
+	}
+
+	[Fact]
 	public void TheLastExStageEndsWithoutAStoryInTheEpilogue()
 	{
 		PlayToTimeZero("EX6-2");
