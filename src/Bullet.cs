@@ -113,6 +113,10 @@ public class Bullet : MonoBehaviour
 					}
 
 					nearEnemyObj = allEnemyObj [n];
+				} else {
+					// Once the spell card is over the flag is not re-evaluated above, so a shot
+					// left with no target stops homing here and flies straight on.
+					isHomingShot = false;
 				}
 			} else {
 				// LookAt2D also turns the shot, which the straight flight branch reads through

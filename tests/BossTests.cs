@@ -201,6 +201,23 @@ public class BossTests : GameTest
 	}
 
 	[Fact]
+	public void AHomingShotLeftWithNoTargetAfterTheCardFliesOn()
+	{
+		CommonControl.setLife(9);
+		StartAndReadStory("EX1-1");
+		WaitForFight();
+		Runner.Press(KeyCode.X, 9.85f);
+		Runner.Press(KeyCode.Z, 1f / 60);
+		GameObject shot = GameObject.Find("Reimu_Ofuda(Clone)");
+		for (int i = 0; i < 60 && StageControl.isSuper; i++) Runner.Wait(1f / 60);
+		Assert.True(shot != null && !StageControl.isSuper);
+		foreach (GameObject enemy in Enemies()) UnityEngine.Object.Destroy(enemy);
+		Vector3 left = shot.transform.position;
+		Runner.Wait(0.25f);
+		Assert.True(shot == null || shot.transform.position.y > left.y + 1);
+	}
+
+	[Fact]
 	public void TheHeartSpawnerMakesNothingMoreAfterItsLastPop()
 	{
 		CommonControl.setLife(60);
