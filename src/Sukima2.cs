@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Spawns one enemy and possibly one shot after a short delay, then removes itself one second after
-/// Start.
+/// Spawns one enemy and possibly one shot after a short delay, then removes itself half a second
+/// after the spawn.
 /// </summary>
 public class Sukima2 : MonoBehaviour {
 
@@ -28,10 +28,6 @@ public class Sukima2 : MonoBehaviour {
 		}
 
 		pausableObj = GameObject.Find ("PausableObject");
-
-		// The spawn at 0.5 s must happen before this 1 s destroy; pausing for over half a second
-		// longer means nothing spawns.
-		Destroy (gameObject, 1f);
 	}
 
 	// Update is called once per frame
@@ -98,6 +94,8 @@ public class Sukima2 : MonoBehaviour {
 				}
 
 				oneTimeEnded = true;
+				// Timed from the spawn, so a pause before it cannot remove the portal first.
+				Destroy (gameObject, 0.5f);
 			}
 		}
 	}

@@ -218,6 +218,21 @@ public class BossTests : GameTest
 	}
 
 	[Fact]
+	public void AGapOpenedJustBeforeAPauseStillSendsItsBallAfterTheResume()
+	{
+		StartAndReadStory("EX2-1");
+		WaitForFight();
+		BoxCollider2D gate = GameObject.Find("Sukima_EX2_1").GetComponent<BoxCollider2D>();
+		for (int i = 0; i < 600 && !gate.enabled; i++) Runner.Wait(1f / 60);
+		Enemies().First(e => e.name.StartsWith("kedama")).transform.position = gate.transform.position;
+		for (int i = 0; i < 10 && !Runner.Shows("Sukima2(Clone)"); i++) Runner.Wait(1f / 60);
+		Assert.True(Runner.Shows("Sukima2(Clone)"));
+		Runner.Press(KeyCode.Escape, 1);
+		Runner.Press(KeyCode.Escape, 0.6f);
+		Assert.True(Runner.Shows("Speca_Sukima_Shot(Clone)"));
+	}
+
+	[Fact]
 	public void TheHeartSpawnerMakesNothingMoreAfterItsLastPop()
 	{
 		CommonControl.setLife(60);
