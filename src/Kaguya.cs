@@ -14,7 +14,7 @@ public class Kaguya : MonoBehaviour {
 	public Sprite attackSprite;
 	
 	// 待ち時間
-	private float waitDelay;
+	private float waitDelay = WAIT;
 	
 	// 攻撃予告（左）
 	public GameObject warningObj_L;

@@ -106,6 +106,21 @@ public class BossTests : GameTest
 	}
 
 	[Fact]
+	public void KaguyasFirstWarningComesFiveSecondsIntoTheFight()
+	{
+		StartAndReadStory("3-5");
+		WaitForFight();
+		string[] warnings = { "warning_L", "warning_C", "warning_R" };
+		for (int i = 0; i < 290; i++)
+		{
+			Assert.DoesNotContain(warnings, Runner.Shows);
+			Runner.Wait(1f / 60);
+		}
+		Runner.Wait(0.2f);
+		Assert.True(Runner.Shows("warning_R"));
+	}
+
+	[Fact]
 	public void ALostLifeReloadsTheBossStageAndSkipsItsStory()
 	{
 		StartAndReadStory("3-5");
