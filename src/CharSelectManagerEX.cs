@@ -230,6 +230,10 @@ public class CharSelectManagerEX : MonoBehaviour {
 			TEXT_SAKUYA.SetActive(true);
 			chart_sakuya = Instantiate(CHART_SAKUYA) as GameObject;
 			
+		}else {
+			// With no character cleared, the cursor starts on BACK.
+			activeFlag = (int)ActiveButton.BACK;
+			SEL_BACK.SetActive(true);
 		}
 
 	}

@@ -54,6 +54,15 @@ public class SelectTests : GameTest
 	}
 
 	[Fact]
+	public void WithNoHeroineClearedTheEXSelectStartsOnBack()
+	{
+		StartAt("CharSelectEX");
+		Assert.True(Runner.Shows("charsel_back_on"));
+		Runner.Press(KeyCode.Z);
+		WaitFor("Title", 3);
+	}
+
+	[Fact]
 	public void TheEXContinueKeepsTheSavedContinueFlag()
 	{
 		YoumuSaveData.setData(-100, -100, -100, -100, 100);
