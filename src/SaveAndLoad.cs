@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
@@ -107,9 +108,9 @@ public class SaveAndLoad : MonoBehaviour {
 			MarisaSaveData.setData(DEF_AREA, DEF_SCORE, DEF_LIFE, DEF_BOMB, DEF_HIGH_SCORE);
 			YoumuSaveData.setData(DEF_AREA, DEF_SCORE, DEF_LIFE, DEF_BOMB, DEF_HIGH_SCORE);
 			SakuyaSaveData.setData(DEF_AREA, DEF_SCORE, DEF_LIFE, DEF_BOMB, DEF_HIGH_SCORE);
-			// DEF_BGM_VOLUME and DEF_SE_VOLUME are strings parsed with float.Parse, which uses the
-			// current culture's decimal separator.
-			CommonParameter.setData(float.Parse(DEF_BGM_VOLUME), float.Parse(DEF_SE_VOLUME));
+			// DEF_BGM_VOLUME and DEF_SE_VOLUME are written with a decimal point, so they are parsed
+			// with the invariant culture whatever the system's decimal separator.
+			CommonParameter.setData(float.Parse(DEF_BGM_VOLUME, CultureInfo.InvariantCulture), float.Parse(DEF_SE_VOLUME, CultureInfo.InvariantCulture));
 			// In case 2, Save runs before the Ex file is read. The defaults are then on disk even
 			// if decrypting the Ex file throws.
 			Save();
@@ -121,7 +122,7 @@ public class SaveAndLoad : MonoBehaviour {
 			MarisaSaveData.setData(DEF_AREA, DEF_SCORE, DEF_LIFE, DEF_BOMB, DEF_HIGH_SCORE);
 			YoumuSaveData.setData(DEF_AREA, DEF_SCORE, DEF_LIFE, DEF_BOMB, DEF_HIGH_SCORE);
 			SakuyaSaveData.setData(DEF_AREA, DEF_SCORE, DEF_LIFE, DEF_BOMB, DEF_HIGH_SCORE);
-			CommonParameter.setData(float.Parse(DEF_BGM_VOLUME), float.Parse(DEF_SE_VOLUME));
+			CommonParameter.setData(float.Parse(DEF_BGM_VOLUME, CultureInfo.InvariantCulture), float.Parse(DEF_SE_VOLUME, CultureInfo.InvariantCulture));
 			Save();
 			ReimuSaveData.setDataEx(DEF_AREA, DEF_SCORE, DEF_LIFE, DEF_BOMB, DEF_HIGH_SCORE, DEF_ISCONTINUE);
 			MarisaSaveData.setDataEx(DEF_AREA, DEF_SCORE, DEF_LIFE, DEF_BOMB, DEF_HIGH_SCORE, DEF_ISCONTINUE);
@@ -635,7 +636,7 @@ public class SaveAndLoad : MonoBehaviour {
 		MarisaSaveData.setData(DEF_AREA, DEF_SCORE, DEF_LIFE, DEF_BOMB, DEF_HIGH_SCORE);
 		YoumuSaveData.setData(DEF_AREA, DEF_SCORE, DEF_LIFE, DEF_BOMB, DEF_HIGH_SCORE);
 		SakuyaSaveData.setData(DEF_AREA, DEF_SCORE, DEF_LIFE, DEF_BOMB, DEF_HIGH_SCORE);
-		CommonParameter.setData(float.Parse(DEF_BGM_VOLUME), float.Parse(DEF_SE_VOLUME));
+		CommonParameter.setData(float.Parse(DEF_BGM_VOLUME, CultureInfo.InvariantCulture), float.Parse(DEF_SE_VOLUME, CultureInfo.InvariantCulture));
 		Save();
 		
 		ReimuSaveData.setDataEx(DEF_AREA, DEF_SCORE, DEF_LIFE, DEF_BOMB, DEF_HIGH_SCORE, DEF_ISCONTINUE);
@@ -711,7 +712,7 @@ public class SaveAndLoad : MonoBehaviour {
 	/// data is in memory.
 	/// </summary>
 	public static void initVolumeSaveData(){
-		CommonParameter.setData(float.Parse(DEF_BGM_VOLUME), float.Parse(DEF_SE_VOLUME));
+		CommonParameter.setData(float.Parse(DEF_BGM_VOLUME, CultureInfo.InvariantCulture), float.Parse(DEF_SE_VOLUME, CultureInfo.InvariantCulture));
 		Save();
 	}
 	

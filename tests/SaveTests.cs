@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using Xunit;
 
@@ -44,5 +45,22 @@ public class SaveTests : GameTest
 		ReimuSaveData.setData(4, 100, 1, 0, 900);
 		SaveAndLoad.Load();
 		Assert.Equal(1, ReimuSaveData.getArea());
+	}
+
+	[Fact]
+	public void OnASystemThatWritesDecimalCommasTheDefaultVolumesStayTheSame()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			SaveAndLoad.Load();
+			Assert.Equal(0.1f, CommonParameter.bgmVolume);
+			Assert.Equal(0.4f, CommonParameter.seVolume);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 }
