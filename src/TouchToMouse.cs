@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class TouchToMouse : MonoBehaviour {
 	void Update() {
-		Ray touchRay = Camera.main.ScreenPointToRay(Input.mousePosition);
 		foreach(Touch touch in Input.touches){
+			Ray touchRay = Camera.main.ScreenPointToRay(touch.position);
 			RaycastHit hit;
 			if(Physics.Raycast(touchRay, out hit)){
 				// Only the first frame of a touch counts, so holding does not repeat clicks.
