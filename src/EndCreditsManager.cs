@@ -234,7 +234,7 @@ public class EndCreditsManager : MonoBehaviour {
 
 
 		// Leaving at the end of the timer does not play SE_OK, while skipping with Z does.
-		if (timer == 9300) {
+		if (timer == 9300 && !isSceneMoving) {
 				isSceneMoving = true;
 				ChangeScene ();
 		}

@@ -110,9 +110,8 @@ public class OpeningManager : MonoBehaviour
             BLACK_BG.SetActive(false);
             
         }
-        // This frame check does not test isSceneChanging, so it can start a second fade even after
-        // a key press has already started one.
-        if (timer == 1930)
+        // Skipped when a key press has already started the change.
+        if (timer == 1930 && !isSceneChanging)
         {
             isSceneChanging = true;
             ChangeScene();
