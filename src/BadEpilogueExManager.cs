@@ -55,17 +55,17 @@ public class BadEpilogueExManager : MonoBehaviour
 
 		// 選択キャラクター取得
         this.currentCharacter = Common.getCurrentCharacter();
-        // Characters 0 and 1 both show BG_REIMU. Any other value leaves every background hidden.
-        if (this.currentCharacter == 0) {
+        // REIMU and MARISA both show BG_REIMU. Any other value leaves every background hidden.
+        if (this.currentCharacter == Common.REIMU) {
 			this.BG_REIMU.SetActive(true);
 		}
-        else if (this.currentCharacter == 1) {
+        else if (this.currentCharacter == Common.MARISA) {
 			this.BG_REIMU.SetActive(true);
 		}
-        else if (this.currentCharacter == 2) {
+        else if (this.currentCharacter == Common.YOUMU) {
 			this.BG_YOUMU.SetActive(true);
 		}
-        else if (this.currentCharacter == 3) {
+        else if (this.currentCharacter == Common.SAKUYA) {
 			this.BG_SAKUYA.SetActive(true);
 		}
 

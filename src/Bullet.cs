@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves a shot each frame, homes it on the nearest enemy during character 0's spell card, and
+/// Moves a shot each frame, homes it on the nearest enemy during Reimu's spell card, and
 /// breaks bricks into smaller pieces and item drops on contact.
 /// </summary>
 public class Bullet : MonoBehaviour
@@ -51,9 +51,9 @@ public class Bullet : MonoBehaviour
 
 		pausableObj = GameObject.Find("PausableObject");
 
-		// For character 3 the collider is off while the spell card is active, so those knives pass
+		// For Sakuya the collider is off while the spell card is active, so those knives pass
 		// through bricks and walls.
-		if (Common.getCurrentCharacter() == 3) {
+		if (Common.getCurrentCharacter() == Common.SAKUYA) {
 			if (StageControl.isSuper) {
 				if(gameObject.GetComponent<PolygonCollider2D>().enabled) gameObject.GetComponent<PolygonCollider2D>().enabled = false;
 			} else {
@@ -65,7 +65,7 @@ public class Bullet : MonoBehaviour
 	void Update ()
 	{
 		// ノー住職の場合判定調整
-		if (Common.getCurrentCharacter() == 3) {
+		if (Common.getCurrentCharacter() == Common.SAKUYA) {
 			if (StageControl.isSuper) {
 				if(gameObject.GetComponent<PolygonCollider2D>().enabled) gameObject.GetComponent<PolygonCollider2D>().enabled = false;
 			} else {
@@ -74,7 +74,7 @@ public class Bullet : MonoBehaviour
 		}
 
 		// Homing shot
-		if (StageControl.isSuper && Common.getCurrentCharacter() == 0) {
+		if (StageControl.isSuper && Common.getCurrentCharacter() == Common.REIMU) {
 			// Homing is re-evaluated every frame, so a shot drops back to straight flight once no
 			// object tagged Enemy remains.
 			if (GameObject.FindGameObjectsWithTag("Enemy").Length != 0) isHomingShot = true;
@@ -130,7 +130,7 @@ public class Bullet : MonoBehaviour
 			
 			Vector2 position = (Vector2)(transform.position);
 
-			if (StageControl.isSuper && Common.getCurrentCharacter() == 0) {
+			if (StageControl.isSuper && Common.getCurrentCharacter() == Common.REIMU) {
 				// Flies along its own facing at 10 units per second, so a shot turned while homing
 				// keeps that heading after losing its target.
 				position = position + ((Vector2)transform.up).normalized * 10 * Time.deltaTime;
@@ -177,8 +177,8 @@ public class Bullet : MonoBehaviour
 				item.transform.parent = pausableObj.transform;
 
 				// Pausable キャラクターがノー住職のスペカ発動中ならば
-				if (Common.getCurrentCharacter () == 3 && StageControl.isSuper) {
-					// Items dropped during character 3's spell card are also registered so they
+				if (Common.getCurrentCharacter () == Common.SAKUYA && StageControl.isSuper) {
+					// Items dropped during Sakuya's spell card are also registered so they
 					// stay frozen with the rest of the stage.
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(item);
 				}
@@ -189,7 +189,7 @@ public class Bullet : MonoBehaviour
 				item.transform.parent = pausableObj.transform;
 
 				// Pausable キャラクターがノー住職のスペカ発動中ならば
-				if (Common.getCurrentCharacter () == 3 && StageControl.isSuper) {
+				if (Common.getCurrentCharacter () == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(item);
 				}
 			}
@@ -199,7 +199,7 @@ public class Bullet : MonoBehaviour
 				item.transform.parent = pausableObj.transform;
 
 				// Pausable キャラクターがノー住職のスペカ発動中ならば
-				if (Common.getCurrentCharacter () == 3 && StageControl.isSuper) {
+				if (Common.getCurrentCharacter () == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(item);
 				}
 			}

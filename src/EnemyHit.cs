@@ -64,7 +64,7 @@ public class EnemyHit : MonoBehaviour
 			|| col.name.StartsWith("Heart")
 			|| col.name.StartsWith("Mokou_Shot")) {
 
-				//魔理沙と早苗のスーパー時、ダメージを受けない
+				//魔理沙と咲夜のスーパー時、ダメージを受けない
 				if((Common.getCurrentCharacter() == Common.MARISA || Common.getCurrentCharacter() == Common.SAKUYA) 
 					&& StageControl.isSuper) {
 					return;

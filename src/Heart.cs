@@ -79,7 +79,7 @@ public class Heart : MonoBehaviour {
 			// The copy is spawned before this object is destroyed so one heart replaces the other.
 			GameObject popObj = (GameObject) Instantiate (heartObj, gameObject.transform.position, Quaternion.identity);
 			popObj.transform.parent = pausableObj.transform;
-			if (Common.getCurrentCharacter () == 3 && StageControl.isSuper) {
+			if (Common.getCurrentCharacter () == Common.SAKUYA && StageControl.isSuper) {
 				pausableObj.GetComponent<Pausable> ().addSuperPausingRigidbody (popObj);
 			}
 			Destroy (gameObject);

@@ -129,22 +129,22 @@ public class MapManager5 : MonoBehaviour
         // call below throws.
         currentCharacter =  Common.getCurrentCharacter();
         
-        if (currentCharacter == 0) 
+        if (currentCharacter == Common.REIMU) 
         {
             ACTIVE_CHAR = CHAR_MINI_REIMU;
             ACTIVE_CHAR_FRONT = CHAR_MINI_REIMU_FRONT;
         }
-        else if (currentCharacter == 1) 
+        else if (currentCharacter == Common.MARISA) 
         {
             ACTIVE_CHAR = CHAR_MINI_MARISA;
             ACTIVE_CHAR_FRONT = CHAR_MINI_MARISA_FRONT;
         }
-        else if (currentCharacter == 2) 
+        else if (currentCharacter == Common.YOUMU) 
         {
             ACTIVE_CHAR = CHAR_MINI_YOUMU;
             ACTIVE_CHAR_FRONT = CHAR_MINI_YOUMU_FRONT;
         }
-        else if (currentCharacter == 3) 
+        else if (currentCharacter == Common.SAKUYA) 
         {
             ACTIVE_CHAR = CHAR_MINI_SAKUYA;
             ACTIVE_CHAR_FRONT = CHAR_MINI_SAKUYA_FRONT;

@@ -131,7 +131,7 @@ public class Marisa_Laser : MonoBehaviour {
 				GameObject item = (GameObject)Instantiate(Thunder, c.gameObject.transform.position, Quaternion.identity);
 				item.transform.parent = pausableObj.transform;
 
-				//早苗のスーパー
+				//咲夜のスーパー
 				if (Common.getCurrentCharacter() == Common.SAKUYA
 					&& StageControl.isSuper)
 				{

@@ -59,12 +59,12 @@ public class Maspa_Child : MonoBehaviour {
 				item.transform.parent = pausableObj.transform;
 			}
 			if(c.name.IndexOf("_T") >= 0) {
-				// During Sanae's super only thunder items are registered with Pausable; power and
+				// During Sakuya's super only thunder items are registered with Pausable; power and
 				// bomb items are not.
 				GameObject item = (GameObject)Instantiate(Thunder, c.gameObject.transform.position, Quaternion.identity);
 				item.transform.parent = pausableObj.transform;
 
-				//早苗のスーパー
+				//咲夜のスーパー
 				if (Common.getCurrentCharacter() == Common.SAKUYA
 					&& StageControl.isSuper)
 				{

@@ -38,12 +38,12 @@ public class Mokou : MonoBehaviour
 						if(shotWaitTime <= 0) {
 								GameObject shot_R = (GameObject) Instantiate(mokouShot_R, gameObject.transform.position, Quaternion.identity);
 								shot_R.transform.parent = pausableObj.transform;
-								if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+								if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 										pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(shot_R);
 								}
 								GameObject shot_L = (GameObject) Instantiate(mokouShot_L, gameObject.transform.position, Quaternion.identity);
 								shot_L.transform.parent = pausableObj.transform;
-								if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+								if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 										pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(shot_L);
 								}
 								CommonControl.doPlayMokouShotSe = true;
@@ -90,7 +90,7 @@ public class Mokou : MonoBehaviour
 						if (stageControl.GetComponent<StageControl> ().getTime () >= 40)	{
 								GameObject go = (GameObject)Instantiate (mokouHit, gameObject.transform.position, Quaternion.identity);
 								go.transform.parent = pausableObj.transform;
-								if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+								if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 										pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(go);
 								}
 						} else {
@@ -98,7 +98,7 @@ public class Mokou : MonoBehaviour
 								go.transform.parent = pausableObj.transform;
 								gameObject.transform.localPosition = new Vector2 (0, 1.2f);
 								gameObject.GetComponent<MyBezier> ().resetTime ();
-								if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+								if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 										pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(go);
 								}
 						}

@@ -32,7 +32,7 @@ public class Nitori_Kisume : MonoBehaviour
 						if (shotDelay <= 0) {
 								GameObject go = (GameObject)Instantiate (shot, gameObject.transform.position, Quaternion.identity);
 								go.transform.parent = pausableObj.transform;
-								if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+								if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 										pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(go);
 								}
 								shotDelay = SHOT_DELAY;
@@ -80,7 +80,7 @@ public class Nitori_Kisume : MonoBehaviour
 						CommonControl.doPlayPangSe = true;
 						GameObject go = (GameObject)Instantiate (pang, gameObject.transform.position, Quaternion.identity);
 						go.transform.parent = pausableObj.transform;
-						if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+						if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 								pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(go);
 						}
 						CommonControl.scorePlus (50000);
@@ -88,14 +88,14 @@ public class Nitori_Kisume : MonoBehaviour
 						if (gameObject.name.IndexOf ("_P") >= 0) {
 								GameObject item = (GameObject)Instantiate (Power, gameObject.transform.position, Quaternion.identity);
 								item.transform.parent = pausableObj.transform;
-								if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+								if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 										pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(item);
 								}
 						} 
 						if (gameObject.name.IndexOf ("_B") >= 0) {
 								GameObject item = (GameObject)Instantiate (Bomb, gameObject.transform.position, Quaternion.identity);
 								item.transform.parent = pausableObj.transform;
-								if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+								if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 										pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(item);
 								}
 						}

@@ -177,75 +177,75 @@ public class Obake : MonoBehaviour
 						if (gameObject.name.StartsWith ("obake_250")) {
 								GameObject go = (GameObject)Instantiate (pang_250, gameObject.transform.position, Quaternion.identity);
 								go.transform.parent = pausableObj.transform;
-								if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+								if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 										pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(go);
 								}
 								CommonControl.scorePlus (25000);
 								go = (GameObject)Instantiate (obake_200_R, gameObject.transform.position, Quaternion.identity);
 								go.transform.parent = pausableObj.transform;
-								if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+								if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 										pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(go);
 								}
 								go = (GameObject)Instantiate (obake_200_L, gameObject.transform.position, Quaternion.identity);
 								go.transform.parent = pausableObj.transform;
-								if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+								if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 										pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(go);
 								}
 						} else if (gameObject.name.StartsWith ("obake_200")) {
 								GameObject go = (GameObject)Instantiate (pang_200, gameObject.transform.position, Quaternion.identity);
 								go.transform.parent = pausableObj.transform;
-								if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+								if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 										pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(go);
 								}
 								CommonControl.scorePlus (20000);
 								go = (GameObject)Instantiate (obake_150_R, gameObject.transform.position, Quaternion.identity);
 								go.transform.parent = pausableObj.transform;
-								if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+								if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 										pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(go);
 								}
 								go = (GameObject)Instantiate (obake_150_L, gameObject.transform.position, Quaternion.identity);
 								go.transform.parent = pausableObj.transform;
-								if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+								if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 										pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(go);
 								}
 						} else if (gameObject.name.StartsWith ("obake_150")) {
 								GameObject go = (GameObject)Instantiate (pang_150, gameObject.transform.position, Quaternion.identity);
 								go.transform.parent = pausableObj.transform;
-								if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+								if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 										pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(go);
 								}
 								CommonControl.scorePlus (15000);
 								go = (GameObject)Instantiate (obake_100_R, gameObject.transform.position, Quaternion.identity);
 								go.transform.parent = pausableObj.transform;
-								if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+								if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 										pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(go);
 								}
 								go = (GameObject)Instantiate (obake_100_L, gameObject.transform.position, Quaternion.identity);
 								go.transform.parent = pausableObj.transform;
-								if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+								if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 										pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(go);
 								}
 						} else if (gameObject.name.StartsWith ("obake_100")) {
 								GameObject go = (GameObject)Instantiate (pang_100, gameObject.transform.position, Quaternion.identity);
 								go.transform.parent = pausableObj.transform;
-								if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+								if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 										pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(go);
 								}
 								CommonControl.scorePlus (10000);
 								go = (GameObject)Instantiate (obake_50_R, gameObject.transform.position, Quaternion.identity);
 								go.transform.parent = pausableObj.transform;
-								if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+								if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 										pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(go);
 								}
 								go = (GameObject)Instantiate (obake_50_L, gameObject.transform.position, Quaternion.identity);
 								go.transform.parent = pausableObj.transform;
-								if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+								if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 										pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(go);
 								}
 						} else if (gameObject.name.StartsWith ("obake_50")) {
 								GameObject go = (GameObject)Instantiate (pang_50, gameObject.transform.position, Quaternion.identity);
 								go.transform.parent = pausableObj.transform;
-								if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+								if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 										pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(go);
 								}
 								CommonControl.scorePlus (5000);
@@ -254,14 +254,14 @@ public class Obake : MonoBehaviour
 						if (gameObject.name.IndexOf ("_P") >= 0) {
 								GameObject item = (GameObject)Instantiate (Power, gameObject.transform.position, Quaternion.identity);
 								item.transform.parent = allPauserObj.transform;
-								if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+								if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 										pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(item);
 								}
 						} 
 						if (gameObject.name.IndexOf ("_B") >= 0) {
 								GameObject item = (GameObject)Instantiate (Bomb, gameObject.transform.position, Quaternion.identity);
 								item.transform.parent = allPauserObj.transform;
-								if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+								if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 										pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(item);
 								}
 						}

@@ -39,13 +39,13 @@ public class PopEnemy : MonoBehaviour {
 				if (flanWaitTime <= 0) {
 					GameObject outObj = null;
 					outObj = (GameObject)(Instantiate (cloudObj, this.gameObject.transform.position, Quaternion.identity));
-					if (Common.getCurrentCharacter () == 3 && StageControl.isSuper) {
+					if (Common.getCurrentCharacter () == Common.SAKUYA && StageControl.isSuper) {
 						pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(outObj);
 					}
 					
 					outObj = (GameObject)(Instantiate (flanObj, this.gameObject.transform.position, Quaternion.identity));
 					outObj.transform.parent = pausableObj.transform;
-					if (Common.getCurrentCharacter () == 3 && StageControl.isSuper) {
+					if (Common.getCurrentCharacter () == Common.SAKUYA && StageControl.isSuper) {
 						pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(outObj);
 					}
 					
@@ -78,7 +78,7 @@ public class PopEnemy : MonoBehaviour {
 					ad = (GameObject)(Instantiate (cloudObj, this.gameObject.transform.position, Quaternion.identity));
 					if(ad != null){
 						ad.transform.parent = pausableObj.transform;
-						if (Common.getCurrentCharacter () == 3 && StageControl.isSuper) {
+						if (Common.getCurrentCharacter () == Common.SAKUYA && StageControl.isSuper) {
 							pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(ad);
 						}
 					}
@@ -120,7 +120,7 @@ public class PopEnemy : MonoBehaviour {
 
 					if(ad != null){
 						ad.transform.parent = pausableObj.transform;
-						if (Common.getCurrentCharacter () == 3 && StageControl.isSuper) {
+						if (Common.getCurrentCharacter () == Common.SAKUYA && StageControl.isSuper) {
 							pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(ad);
 						}
 					}

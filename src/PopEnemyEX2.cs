@@ -53,10 +53,10 @@ public class PopEnemyEX2 : MonoBehaviour {
 						Quaternion.identity
 					);
 
-					// Super-pausing registration is only done for character 3 while
+					// Super-pausing registration is only done for Sakuya while
 					// StageControl.isSuper is set; the same check follows every spawn in these
 					// spawners.
-					if (Common.getCurrentCharacter () == 3) {
+					if (Common.getCurrentCharacter () == Common.SAKUYA) {
 						if (StageControl.isSuper) {
 							pausableObj.GetComponent<Pausable> ().addSuperPausingRigidbody (g);
 						}
@@ -70,7 +70,7 @@ public class PopEnemyEX2 : MonoBehaviour {
 
 					g.transform.parent = pausableObj.transform;
 
-					if (Common.getCurrentCharacter () == 3) {
+					if (Common.getCurrentCharacter () == Common.SAKUYA) {
 						if (StageControl.isSuper) {
 							pausableObj.GetComponent<Pausable> ().addSuperPausingRigidbody (g);
 						}
@@ -113,7 +113,7 @@ public class PopEnemyEX2 : MonoBehaviour {
 					if (g != null) {
 						g.transform.parent = pausableObj.transform;
 
-						if (Common.getCurrentCharacter () == 3) {
+						if (Common.getCurrentCharacter () == Common.SAKUYA) {
 							if (StageControl.isSuper) {
 								pausableObj.GetComponent<Pausable> ().addSuperPausingRigidbody (g);
 							}
@@ -169,7 +169,7 @@ public class PopEnemyEX2 : MonoBehaviour {
 						if (g2 != null) {
 							g2.transform.parent = pausableObj.transform;
 
-							if (Common.getCurrentCharacter () == 3) {
+							if (Common.getCurrentCharacter () == Common.SAKUYA) {
 								if (StageControl.isSuper) {
 									pausableObj.GetComponent<Pausable> ().addSuperPausingRigidbody (g2);
 								}
@@ -222,7 +222,7 @@ public class PopEnemyEX2 : MonoBehaviour {
 						if(g2 != null){
 							g2.transform.parent = pausableObj.transform;
 
-							if (Common.getCurrentCharacter () == 3) {
+							if (Common.getCurrentCharacter () == Common.SAKUYA) {
 								if (StageControl.isSuper) {
 									pausableObj.GetComponent<Pausable> ().addSuperPausingRigidbody (g2);
 								}
@@ -233,7 +233,7 @@ public class PopEnemyEX2 : MonoBehaviour {
 					if (g != null) {
 						g.transform.parent = pausableObj.transform;
 
-						if (Common.getCurrentCharacter () == 3) {
+						if (Common.getCurrentCharacter () == Common.SAKUYA) {
 							if (StageControl.isSuper) {
 								pausableObj.GetComponent<Pausable> ().addSuperPausingRigidbody (g);
 							}

@@ -80,7 +80,7 @@ public class PopEnemyEX31 : MonoBehaviour {
 				if (g != null) {
 					g.transform.parent = pausableObj.transform;
 
-					if (Common.getCurrentCharacter () == 3) {
+					if (Common.getCurrentCharacter () == Common.SAKUYA) {
 						if (StageControl.isSuper) {
 							pausableObj.GetComponent<Pausable> ().addSuperPausingRigidbody (g);
 						}
@@ -164,7 +164,7 @@ public class PopEnemyEX31 : MonoBehaviour {
 					if (enemys[i] != null) {
 						enemys [i].transform.parent = pausableObj.transform;
 
-						if (Common.getCurrentCharacter () == 3) {
+						if (Common.getCurrentCharacter () == Common.SAKUYA) {
 							if (StageControl.isSuper) {
 								pausableObj.GetComponent<Pausable> ().addSuperPausingRigidbody (enemys [i]);
 							}

@@ -72,7 +72,7 @@ public class PopEnemyEX4 : MonoBehaviour {
 				if (g != null) {
 					g.transform.parent = pausableObj.transform;
 
-					if (Common.getCurrentCharacter () == 3) {
+					if (Common.getCurrentCharacter () == Common.SAKUYA) {
 						if (StageControl.isSuper) {
 							pausableObj.GetComponent<Pausable> ().addSuperPausingRigidbody (g);
 						}
@@ -128,7 +128,7 @@ public class PopEnemyEX4 : MonoBehaviour {
 				if (g2 != null) {
 					g2.transform.parent = pausableObj.transform;
 
-					if (Common.getCurrentCharacter () == 3) {
+					if (Common.getCurrentCharacter () == Common.SAKUYA) {
 						if (StageControl.isSuper) {
 							pausableObj.GetComponent<Pausable> ().addSuperPausingRigidbody (g2);
 						}

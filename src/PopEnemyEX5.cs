@@ -107,7 +107,7 @@ public class PopEnemyEX5 : MonoBehaviour {
 				if(obj1 != null)
 				{
 					obj1.transform.parent = this.pausableObj.transform;
-					if(Common.getCurrentCharacter() == 3)
+					if(Common.getCurrentCharacter() == Common.SAKUYA)
 					{
 						if(StageControl.isSuper)
 						{
@@ -252,10 +252,10 @@ public class PopEnemyEX5 : MonoBehaviour {
 				
 				if(obj2 != null)
 				{
-					// Spawns go under PausableObject. For character 3 during StageControl.isSuper,
+					// Spawns go under PausableObject. For Sakuya during StageControl.isSuper,
 					// they are also handed to addSuperPausingRigidbody.
 					obj2.transform.parent = this.pausableObj.transform;
-					if(Common.getCurrentCharacter() == 3)
+					if(Common.getCurrentCharacter() == Common.SAKUYA)
 					{
 						if(StageControl.isSuper)
 						{

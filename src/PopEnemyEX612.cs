@@ -126,7 +126,7 @@ public class PopEnemyEX612 : MonoBehaviour {
 							// Parented to the slot point, so the shot moves with it while inert.
 							this.objs[i].transform.parent = this.popPlaceObj[i].transform;
 							
-							if(Common.getCurrentCharacter() == 3)
+							if(Common.getCurrentCharacter() == Common.SAKUYA)
 							{
 								if(StageControl.isSuper)
 								{
@@ -223,7 +223,7 @@ public class PopEnemyEX612 : MonoBehaviour {
 								this.cloudObj, this.bossObj.transform.position, Quaternion.identity);
 							cloud.transform.parent = this.pausableObj.transform;
 							
-							if(Common.getCurrentCharacter() == 3)
+							if(Common.getCurrentCharacter() == Common.SAKUYA)
 							{
 								if(StageControl.isSuper)
 								{

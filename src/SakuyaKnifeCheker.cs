@@ -2,7 +2,7 @@ using UnityEngine;
 
 
 /// <summary>
-/// Each frame, for character 3 and unless either pauser is active, re-enables any disabled Bullet
+/// Each frame, for Sakuya and unless either pauser is active, re-enables any disabled Bullet
 /// on objects tagged "shot".
 /// </summary>
 public class SakuyaKnifeCheker : MonoBehaviour {
@@ -19,7 +19,7 @@ public class SakuyaKnifeCheker : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		if(Common.getCurrentCharacter() == 3 &&
+		if(Common.getCurrentCharacter() == Common.SAKUYA &&
 			!this.stageControl.GetComponent<StageControl>().getSakuyaPauser() &&
 			!this.stageControl.GetComponent<StageControl>().getPauser())
 		{

@@ -66,7 +66,7 @@ public class ScoreViewer : MonoBehaviour
 		totalScore = CommonControl.getScore() + (CommonControl.getLife() * LifeMagnification) + (CommonControl.getBomb() * BombMagnification);
 
 		//画像表示
-		if(currentCharacter == 0){
+		if(currentCharacter == Common.REIMU){
 			BustUpReimu.SetActive(true);
 			MiniReimu.SetActive(true);
 			// A strict comparison, so equalling the record neither saves it nor shows
@@ -77,7 +77,7 @@ public class ScoreViewer : MonoBehaviour
 			}
 			// This runs whether or not a record was set, and always after any setData call.
 			SaveAndLoad.initReimuSaveData();
-		}else if(currentCharacter == 1){
+		}else if(currentCharacter == Common.MARISA){
 			BustUpMarisa.SetActive(true);
 			MiniMarisa.SetActive(true);
 			if(totalScore > MarisaSaveData.getHighscore()){
@@ -85,7 +85,7 @@ public class ScoreViewer : MonoBehaviour
 				HighScoreUpdate.SetActive(true);
 			}
 			SaveAndLoad.initMarisaSaveData();
-		}else if(currentCharacter == 2){
+		}else if(currentCharacter == Common.YOUMU){
 			BustUpYoumu.SetActive(true);
 			MiniYoumu.SetActive(true);
 			if(totalScore > YoumuSaveData.getHighscore()){
@@ -93,7 +93,7 @@ public class ScoreViewer : MonoBehaviour
 				HighScoreUpdate.SetActive(true);
 			}
 			SaveAndLoad.initYoumuSaveData();
-		}else if(currentCharacter == 3){
+		}else if(currentCharacter == Common.SAKUYA){
 			BustUpSakuya.SetActive(true);
 			MiniSakuya.SetActive(true);
 			if(totalScore > SakuyaSaveData.getHighscore()){

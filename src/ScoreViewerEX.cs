@@ -94,7 +94,7 @@ public class ScoreViewerEX : MonoBehaviour {
 		
 		// 選択キャラクターとHighScoreの判定
         // れいむHighScore判定
-        if (this.currentCharacter == 0) {
+        if (this.currentCharacter == Common.REIMU) {
             // 立ち絵表示
             this.BustUpReimu.SetActive(true) ;
             // Mini立ち絵表示
@@ -109,7 +109,7 @@ public class ScoreViewerEX : MonoBehaviour {
             // This call runs whether or not a new high score was written.
             SaveAndLoad.initReimuSaveDataEx ();
         // まりさHighScore判定
-        } else if (this.currentCharacter == 1) {
+        } else if (this.currentCharacter == Common.MARISA) {
             // 立ち絵表示
             this.BustUpMarisa.SetActive(true);
             // Mini立ち絵表示
@@ -121,7 +121,7 @@ public class ScoreViewerEX : MonoBehaviour {
             }
             SaveAndLoad.initMarisaSaveDataEx ();
         // みょんHighScore判定
-        } else if (this.currentCharacter == 2) {
+        } else if (this.currentCharacter == Common.YOUMU) {
             // 立ち絵表示
             this.BustUpYoumu.SetActive(true);
             // Mini立ち絵表示
@@ -133,7 +133,7 @@ public class ScoreViewerEX : MonoBehaviour {
             }
             SaveAndLoad.initYoumuSaveDataEx ();
         // さくやHighScore判定
-        } else if (this.currentCharacter == 3) {
+        } else if (this.currentCharacter == Common.SAKUYA) {
             // 立ち絵表示
             this.BustUpSakuya.SetActive(true);
             // Mini立ち絵表示

@@ -96,7 +96,7 @@ public class Slash : MonoBehaviour {
 				GameObject item = (GameObject)Instantiate(Thunder, c.gameObject.transform.position, Quaternion.identity);
 				item.transform.parent = pausableObj.transform;
 
-				//早苗のスーパー
+				//咲夜のスーパー
 				if (Common.getCurrentCharacter() == Common.SAKUYA
 					&& StageControl.isSuper)
 				{

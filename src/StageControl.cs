@@ -276,7 +276,7 @@ public class StageControl : MonoBehaviour {
 		stageGuiText.text = Application.loadedLevelName;
 		
 		switch (nowCharacter){
-		case 0:
+		case Common.REIMU:
 			playerObject = GameObject.Find("Reimu_Back");
 			otherObject1 = GameObject.Find("Marisa");
 			otherObject1.SetActive(false);
@@ -288,7 +288,7 @@ public class StageControl : MonoBehaviour {
 			// which character is in use.
 			superTime = MAX_SUPER_TIME[nowCharacter];
 			break;
-		case 1:
+		case Common.MARISA:
 			playerObject = GameObject.Find("Marisa_Back");
 			otherObject1 = GameObject.Find("Reimu");
 			otherObject1.SetActive(false);
@@ -298,7 +298,7 @@ public class StageControl : MonoBehaviour {
 			otherObject2.SetActive(false);
 			superTime = MAX_SUPER_TIME[nowCharacter];
 			break;
-		case 2:
+		case Common.YOUMU:
 			playerObject = GameObject.Find("Youmu_Back");
 			otherObject1 = GameObject.Find("Reimu");
 			otherObject1.SetActive(false);
@@ -308,7 +308,7 @@ public class StageControl : MonoBehaviour {
 			otherObject2.SetActive(false);
 			superTime = MAX_SUPER_TIME[nowCharacter];
 			break;
-		case 3:
+		case Common.SAKUYA:
 			playerObject = GameObject.Find("Sakuya_Back");
 			otherObject1 = GameObject.Find("Reimu");
 			otherObject1.SetActive(false);
@@ -530,8 +530,8 @@ public class StageControl : MonoBehaviour {
 			return;
 		}
 		
-		// While the character with index 3 is in super mode, the stage timer is frozen.
-		if (Common.getCurrentCharacter() == 3 && isSuper){
+		// While Sakuya is in super mode, the stage timer is frozen.
+		if (Common.getCurrentCharacter() == Common.SAKUYA && isSuper){
 		}else{
 			time -= Time.deltaTime;
 		}
@@ -542,7 +542,7 @@ public class StageControl : MonoBehaviour {
 			if (waitCountDownSeCount <= 0){
 				// The countdown sound is also held back in that frozen state. Its one-second timer
 				// stays at or below zero, so the sound plays on the first frame after super ends.
-				if (!(Common.getCurrentCharacter() == 3 && isSuper)){
+				if (!(Common.getCurrentCharacter() == Common.SAKUYA && isSuper)){
 					playCountDownSe();
 					waitCountDownSeCount = 1.0f;
 				}
@@ -601,7 +601,7 @@ public class StageControl : MonoBehaviour {
 					// The hit object is created fully transparent, keeping the same colour but
 					// with alpha 0.
 					obj.GetComponent<SpriteRenderer>().color = new Color(obj.GetComponent<SpriteRenderer>().color.r,obj.GetComponent<SpriteRenderer>().color.g,obj.GetComponent<SpriteRenderer>().color.b,0);
-					if (Common.getCurrentCharacter() == 3 && isSuper){
+					if (Common.getCurrentCharacter() == Common.SAKUYA && isSuper){
 						pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(obj);
 					}
 				}
@@ -784,14 +784,14 @@ public class StageControl : MonoBehaviour {
 		
 		//IKU-CUT-IN
 		if (CommonControl.doIkuCutin) {
-			if (Common.getCurrentCharacter() == 3 && isSuper){
+			if (Common.getCurrentCharacter() == Common.SAKUYA && isSuper){
 			}else{
 				if (nowCutin != null){
 					Destroy(nowCutin);
 				}
 				nowCutin = (GameObject)Instantiate(ikuThunder, new Vector2(0.0f,0.0f), Quaternion.identity);
 				nowCutin.transform.parent = pausableObj.transform;
-				if (Common.getCurrentCharacter() == 3 && isSuper){
+				if (Common.getCurrentCharacter() == Common.SAKUYA && isSuper){
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(nowCutin);
 				}
 				
@@ -801,7 +801,7 @@ public class StageControl : MonoBehaviour {
 		
 		if (CommonControl.doPlayThunderSe){
 		
-			if (Common.getCurrentCharacter() == 3 && isSuper) {
+			if (Common.getCurrentCharacter() == Common.SAKUYA && isSuper) {
 			}else{
 				thunderWait = THUNDER_WAIT;
 				
@@ -822,7 +822,7 @@ public class StageControl : MonoBehaviour {
 				for (int i = 0; i < rengaCnt;i++){
 					GameObject obj = (GameObject)Instantiate(thunderObj, new Vector2(rengaObj[i].transform.position.x, rengaObj[i].transform.position.y + 1.0f), Quaternion.identity);
 					obj.transform.parent = rengaObj[i].transform;
-					if (Common.getCurrentCharacter() == 3 && isSuper){
+					if (Common.getCurrentCharacter() == Common.SAKUYA && isSuper){
 						pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(obj);
 					}
 				}
@@ -835,7 +835,7 @@ public class StageControl : MonoBehaviour {
 			}
 			nowCutin = (GameObject)Instantiate(reimuSpeca, new Vector2(0.0f,0.0f), Quaternion.identity);
 			nowCutin.transform.parent = pausableObj.transform;
-			if (Common.getCurrentCharacter() == 3 && isSuper){
+			if (Common.getCurrentCharacter() == Common.SAKUYA && isSuper){
 				pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(nowCutin);
 			}
 			
@@ -847,7 +847,7 @@ public class StageControl : MonoBehaviour {
 			}
 			nowCutin = (GameObject)Instantiate(marisaSpeca, new Vector2(0.0f,0.0f), Quaternion.identity);
 			nowCutin.transform.parent = pausableObj.transform;
-			if (Common.getCurrentCharacter() == 3 && isSuper){
+			if (Common.getCurrentCharacter() == Common.SAKUYA && isSuper){
 				pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(nowCutin);
 			}
 			
@@ -859,7 +859,7 @@ public class StageControl : MonoBehaviour {
 			}
 			nowCutin = (GameObject)Instantiate(youmuSpeca, new Vector2(0.0f,0.0f), Quaternion.identity);
 			nowCutin.transform.parent = pausableObj.transform;
-			if (Common.getCurrentCharacter() == 3 && isSuper){
+			if (Common.getCurrentCharacter() == Common.SAKUYA && isSuper){
 				pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(nowCutin);
 			}
 			
@@ -987,7 +987,7 @@ public class StageControl : MonoBehaviour {
 					
 					GameObject obj = (GameObject)Instantiate(bossSpellCard[nowBossSpellCardNum], new Vector2(0.0f,0.0f), Quaternion.identity);
 					obj.transform.parent = pausableObj.transform;
-					if (Common.getCurrentCharacter() == 3 && isSuper){
+					if (Common.getCurrentCharacter() == Common.SAKUYA && isSuper){
 						pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(obj);
 					}
 					cutInOneTimeEndedSecond = true;
@@ -996,7 +996,7 @@ public class StageControl : MonoBehaviour {
 					if (Application.loadedLevelName == "5-5"){
 						obj = (GameObject)Instantiate(orinObj, new Vector2(0.0f,0.0f), Quaternion.identity);
 						obj.transform.parent = pausableObj.transform;
-						if (Common.getCurrentCharacter() == 3 && isSuper){
+						if (Common.getCurrentCharacter() == Common.SAKUYA && isSuper){
 							pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(obj);
 						}
 					}
@@ -1024,7 +1024,7 @@ public class StageControl : MonoBehaviour {
 					if (Application.loadedLevelName == "1-5"){
 						GameObject obj = (GameObject)Instantiate(bossOjamaObj_L, bossObj.transform.position, Quaternion.identity);
 						obj.transform.parent = pausableObj.transform;
-						if (Common.getCurrentCharacter() == 3 && isSuper){
+						if (Common.getCurrentCharacter() == Common.SAKUYA && isSuper){
 							pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(obj);
 						}
 						// On 1-5 the right-side helper object joins from the third spell card on.
@@ -1032,7 +1032,7 @@ public class StageControl : MonoBehaviour {
 						if (nowBossSpellCardNum >= 2){
 							obj = (GameObject)Instantiate(bossOjamaObj_R, bossObj.transform.position, Quaternion.identity);
 							obj.transform.parent = pausableObj.transform;
-							if (Common.getCurrentCharacter() == 3 && isSuper){
+							if (Common.getCurrentCharacter() == Common.SAKUYA && isSuper){
 								pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(obj);
 							}
 						}
@@ -1267,15 +1267,15 @@ public class StageControl : MonoBehaviour {
 					if (Application.loadedLevelName.EndsWith("5")){
 						s = "Map" + int.Parse(stage).ToString() + "-" + (int.Parse(stage) + 1).ToString().ToString();
 						//save
-						if (nowCharacter == 0){
+						if (nowCharacter == Common.REIMU){
 							// Progress is saved as the next stage number, with the current score,
 							// lives and bombs, plus the fixed value -100.
 							ReimuSaveData.setData(int.Parse(stage) + 1, CommonControl.getScore(), CommonControl.getLife(), CommonControl.getBomb(), -100);
-						}else if (nowCharacter == 1){
+						}else if (nowCharacter == Common.MARISA){
 							MarisaSaveData.setData(int.Parse(stage) + 1, CommonControl.getScore(), CommonControl.getLife(), CommonControl.getBomb(), -100);
-						}else if (nowCharacter == 2){
+						}else if (nowCharacter == Common.YOUMU){
 							YoumuSaveData.setData(int.Parse(stage) + 1, CommonControl.getScore(), CommonControl.getLife(), CommonControl.getBomb(), -100);
-						}else if (nowCharacter == 3){
+						}else if (nowCharacter == Common.SAKUYA){
 							SakuyaSaveData.setData(int.Parse(stage) + 1, CommonControl.getScore(), CommonControl.getLife(), CommonControl.getBomb(), -100);
 						}
 						SaveAndLoad.Save();
@@ -1283,14 +1283,14 @@ public class StageControl : MonoBehaviour {
 					}else if (Application.loadedLevelName.EndsWith("2") && isEx){
 						s = "MapEX" + int.Parse(stage).ToString() + "-" + (int.Parse(stage) + 1).ToString().ToString();
 						//save
-						if (nowCharacter == 0){
+						if (nowCharacter == Common.REIMU){
 							// EX saves also store the continue count read in init.
 							ReimuSaveData.setDataEx(int.Parse(stage) + 1, CommonControl.getScore(), CommonControl.getLife(), CommonControl.getBomb(), -100, isContinue);
-						}else if (nowCharacter == 1){
+						}else if (nowCharacter == Common.MARISA){
 							MarisaSaveData.setDataEx(int.Parse(stage) + 1, CommonControl.getScore(), CommonControl.getLife(), CommonControl.getBomb(), -100, isContinue);
-						}else if (nowCharacter == 2){
+						}else if (nowCharacter == Common.YOUMU){
 							YoumuSaveData.setDataEx(int.Parse(stage) + 1, CommonControl.getScore(), CommonControl.getLife(), CommonControl.getBomb(), -100, isContinue);
-						}else if (nowCharacter == 3){
+						}else if (nowCharacter == Common.SAKUYA){
 							SakuyaSaveData.setDataEx(int.Parse(stage) + 1, CommonControl.getScore(), CommonControl.getLife(), CommonControl.getBomb(), -100, isContinue);
 						}
 						SaveAndLoad.SaveEx();
@@ -1343,7 +1343,7 @@ public class StageControl : MonoBehaviour {
 				if (Application.loadedLevelName == "1-5"){
 					GameObject cloudObject = (GameObject)Instantiate(cloudObj, new Vector2(0f, 2.5f), Quaternion.identity);
 					cloudObject.transform.parent = pausableObj.transform;
-					if (Common.getCurrentCharacter() == 3 && isSuper){
+					if (Common.getCurrentCharacter() == Common.SAKUYA && isSuper){
 						pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(cloudObject);
 					}
 					
@@ -1438,7 +1438,7 @@ public class StageControl : MonoBehaviour {
 			if (Application.loadedLevelName == "1-5"){
 				GameObject cloudObject = (GameObject)Instantiate(cloudObj, new Vector2(0f, 2.5f), Quaternion.identity);
 				cloudObject.transform.parent = pausableObj.transform;
-				if (Common.getCurrentCharacter() == 3 && isSuper){
+				if (Common.getCurrentCharacter() == Common.SAKUYA && isSuper){
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(cloudObject);
 				}
 				bossObj.SetActive(true);
@@ -1459,7 +1459,7 @@ public class StageControl : MonoBehaviour {
 	}
 	
 	private void playShotSe(){
-		if (nowCharacter == 2 && isSuper){
+		if (nowCharacter == Common.YOUMU && isSuper){
 			audioSourceSe.PlayOneShot(youmuBombSe, CommonParameter.seVolume);
 		}else{
 			audioSourceSe.PlayOneShot(shotSe[nowCharacter], CommonParameter.seVolume);
@@ -1535,9 +1535,8 @@ public class StageControl : MonoBehaviour {
 				audioSource.pitch = 1.0f;
 				
 				//サクヤ
-				if (Common.getCurrentCharacter() == 3){
-					// When super ends for the character with index 3, the time-stop pause is
-					// lifted.
+				if (Common.getCurrentCharacter() == Common.SAKUYA){
+					// When Sakuya's super ends, the time-stop pause is lifted.
 					isSakuyaPauser = false;
 							SakuyaPauser.Resume();
 				}
@@ -1588,9 +1587,9 @@ public class StageControl : MonoBehaviour {
 	}
 	
 	public void setPause(bool b){
-		// The pause screen is never shown during that character's super, whatever value is passed
+		// The pause screen is never shown during Sakuya's super, whatever value is passed
 		// in.
-		if (Common.getCurrentCharacter() == 3 && isSuper){
+		if (Common.getCurrentCharacter() == Common.SAKUYA && isSuper){
 			pauseObj.SetActive(false);
 		}else{
 			pauseObj.SetActive(b);
@@ -1604,7 +1603,7 @@ public class StageControl : MonoBehaviour {
 		for (int i = 0;i < allEnemyObject.Length;i++){
 			GameObject obj = (GameObject)Instantiate(thunderObj, new Vector2(allEnemyObject[i].transform.position.x, allEnemyObject[i].transform.position.y + 1.0f), Quaternion.identity);
 			obj.transform.parent = allEnemyObject[i].transform;
-			if (Common.getCurrentCharacter() == 3 && isSuper){
+			if (Common.getCurrentCharacter() == Common.SAKUYA && isSuper){
 				pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(obj);
 			}
 		}

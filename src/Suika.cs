@@ -81,9 +81,9 @@ public class Suika : MonoBehaviour {
                 GameObject cloud = (GameObject)Instantiate(this.cloudObj, popObjs[placeNo].transform.position, Quaternion.identity);
                 if (cloud != null) {
                     cloud.transform.parent = this.pausableObj.transform;
-                    // In the super state with character 3, new rigidbodies have to be registered
+                    // In the super state with Sakuya, new rigidbodies have to be registered
                     // with Pausable as well as being parented.
-                    if (Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+                    if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
                         pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(cloud);
                     }
                 }
@@ -101,7 +101,7 @@ public class Suika : MonoBehaviour {
                 if (tmp != null) {
                     tmp.transform.parent = pausableObj.transform;
 
-                    if (Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+                    if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
                         pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(tmp);
                     }
                 }

@@ -126,7 +126,7 @@ public class Suika_EX62 : MonoBehaviour {
 
                         if (kedamaTmp[k] != null) {
                             kedamaTmp[k].transform.parent = this.pausableObj.transform;
-                            if (Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+                            if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
                                 pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(kedamaTmp[k]);
                             }
                         }
@@ -181,7 +181,7 @@ public class Suika_EX62 : MonoBehaviour {
 
                     if (suikaTmp != null) {
                         suikaTmp.transform.parent = this.pausableObj.transform;
-                        if (Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+                        if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
                             pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(suikaTmp);
                         }
                     }

@@ -74,9 +74,9 @@ public class Sukima2 : MonoBehaviour {
 				if (popEnemy != null) {
 					// Parenting under PausableObject lets the shared pause logic reach the spawn.
 					popEnemy.transform.parent = pausableObj.transform;
-					// Character 3 in super mode needs each new rigidbody registered so it pauses
+					// Sakuya in super mode needs each new rigidbody registered so it pauses
 					// with the rest.
-					if (Common.getCurrentCharacter () == 3 && StageControl.isSuper) {
+					if (Common.getCurrentCharacter () == Common.SAKUYA && StageControl.isSuper) {
 						pausableObj.GetComponent<Pausable> ().addSuperPausingRigidbody (popEnemy);
 					}
 				}
@@ -87,7 +87,7 @@ public class Sukima2 : MonoBehaviour {
 					GameObject shot = (GameObject)Instantiate (shotObj, gameObject.transform.position, Quaternion.identity);
 					if (shot != null) {
 						shot.transform.parent = pausableObj.transform;
-						if (Common.getCurrentCharacter () == 3 && StageControl.isSuper) {
+						if (Common.getCurrentCharacter () == Common.SAKUYA && StageControl.isSuper) {
 							pausableObj.GetComponent<Pausable> ().addSuperPausingRigidbody (shot);
 						}
 					}

@@ -89,7 +89,7 @@ public class Sukima_EX2 : MonoBehaviour {
 			} while(randomSpawn == selfNumber);
             GameObject popObj = (GameObject) Instantiate(sukimaObj, new Vector2(PLACE_X[randomSpawn], PLACE_Y), Quaternion.identity);
 			popObj.transform.parent = pausableObj.transform;
-			if (Common.getCurrentCharacter () == 3 && StageControl.isSuper) {
+			if (Common.getCurrentCharacter () == Common.SAKUYA && StageControl.isSuper) {
 				pausableObj.GetComponent<Pausable> ().addSuperPausingRigidbody (popObj);
 			}
 

@@ -49,19 +49,19 @@ public class TatieManager1 : MonoBehaviour
 		// after the switch throws.
 		currentCharacter = Common.getCurrentCharacter();
 		switch(currentCharacter){
-		case 0:
+		case Common.REIMU:
 			ACTIVE_CHAR_SU = CHAR_REIMU_SU;
 			ACTIVE_CHAR_ODOROKI = CHAR_REIMU_ODOROKI;
 			break;
-		case 1:
+		case Common.MARISA:
 			ACTIVE_CHAR_SU = CHAR_MARISA_SU;
 			ACTIVE_CHAR_ODOROKI = CHAR_MARISA_ODOROKI;
 			break;
-		case 2:
+		case Common.YOUMU:
 			ACTIVE_CHAR_SU = CHAR_YOUMU_SU;
 			ACTIVE_CHAR_ODOROKI = CHAR_YOUMU_ODOROKI;
 			break;
-		case 3:
+		case Common.SAKUYA:
 			ACTIVE_CHAR_SU = CHAR_SAKUYA_SU;
 			ACTIVE_CHAR_ODOROKI = CHAR_SAKUYA_ODOROKI;
 			break;

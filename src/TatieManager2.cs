@@ -65,22 +65,22 @@ public class TatieManager2 : MonoBehaviour
 		// Expects 0–3. Otherwise the three active portraits stay null and the next line throws.
 		currentCharacter = Common.getCurrentCharacter();
 		switch(currentCharacter){
-		case 0:
+		case Common.REIMU:
 			ACTIVE_CHAR_SU = CHAR_REIMU_SU;
 			ACTIVE_CHAR_ODOROKI = CHAR_REIMU_ODOROKI;
 			ACTIVE_CHAR_RAKU = CHAR_REIMU_RAKU;
 			break;
-		case 1:
+		case Common.MARISA:
 			ACTIVE_CHAR_SU = CHAR_MARISA_SU;
 			ACTIVE_CHAR_ODOROKI = CHAR_MARISA_ODOROKI;
 			ACTIVE_CHAR_RAKU = CHAR_MARISA_RAKU;
 			break;
-		case 2:
+		case Common.YOUMU:
 			ACTIVE_CHAR_SU = CHAR_YOUMU_SU;
 			ACTIVE_CHAR_ODOROKI = CHAR_YOUMU_ODOROKI;
 			ACTIVE_CHAR_RAKU = CHAR_YOUMU_RAKU;
 			break;
-		case 3:
+		case Common.SAKUYA:
 			ACTIVE_CHAR_SU = CHAR_SAKUYA_SU;
 			ACTIVE_CHAR_ODOROKI = CHAR_SAKUYA_ODOROKI;
 			ACTIVE_CHAR_RAKU = CHAR_SAKUYA_RAKU;

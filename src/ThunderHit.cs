@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Thunder hitbox; unlike the other attacks, during Sanae's super it registers all three dropped
-/// item kinds with Pausable.
+/// Thunder hitbox; during Sakuya's super it registers all three dropped item kinds with Pausable.
 /// </summary>
 public class ThunderHit : MonoBehaviour {
 	private Vector2 direction;
@@ -55,7 +54,7 @@ public class ThunderHit : MonoBehaviour {
 				GameObject item = (GameObject)Instantiate(Power, c.gameObject.transform.position, Quaternion.identity);
 				item.transform.parent = pausableObj.transform;
 
-				//早苗のスーパー	
+				//咲夜のスーパー	
 				if (Common.getCurrentCharacter() == Common.SAKUYA
 					&& StageControl.isSuper)
 				{
@@ -67,7 +66,7 @@ public class ThunderHit : MonoBehaviour {
 				GameObject item = (GameObject)Instantiate(Bomb, c.gameObject.transform.position, Quaternion.identity);
 				item.transform.parent = pausableObj.transform;
 
-				//早苗のスーパー
+				//咲夜のスーパー
 				if (Common.getCurrentCharacter() == Common.SAKUYA
 					&& StageControl.isSuper)
 				{
@@ -79,7 +78,7 @@ public class ThunderHit : MonoBehaviour {
 				GameObject item = (GameObject)Instantiate(Thunder, c.gameObject.transform.position, Quaternion.identity);
 				item.transform.parent = pausableObj.transform;
 
-				//早苗のスーパー
+				//咲夜のスーパー
 				if (Common.getCurrentCharacter() == Common.SAKUYA
 					&& StageControl.isSuper)
 				{

@@ -95,7 +95,7 @@ public class Youmu_Kengeki : MonoBehaviour {
 				GameObject item = (GameObject)Instantiate(Thunder, c.gameObject.transform.position, Quaternion.identity);
 				item.transform.parent = pausableObj.transform;
 
-				//早苗のスーパー
+				//咲夜のスーパー
 				if (Common.getCurrentCharacter() == Common.SAKUYA
 					&& StageControl.isSuper)
 				{

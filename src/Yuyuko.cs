@@ -79,7 +79,7 @@ public class Yuyuko : MonoBehaviour {
                         this.changeAttackSprite();
                         GameObject butterfly = (GameObject)Instantiate(this.butterfly, this.gameObject.transform.position, Quaternion.identity);
                         butterfly.transform.parent = this.pausableObj.transform;
-                        if (Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+                        if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
                             pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(butterfly);
                         }
                     }

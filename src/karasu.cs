@@ -222,9 +222,9 @@ public class karasu : MonoBehaviour {
 			{
 				GameObject boom = (GameObject)Instantiate(pang_250, gameObject.transform.position, Quaternion.identity);
 				boom.transform.parent = pausableObj.transform;
-				// While character 3's super is active, each spawned object is registered with
-				// Pausable so it keeps moving.
-				if(Common.getCurrentCharacter()==3 && StageControl.isSuper)
+				// While Sakuya's super is active, each spawned object is registered with
+				// Pausable so the time stop freezes it too.
+				if(Common.getCurrentCharacter()==Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(boom);	//彼女の能力中は動かす
 				}
@@ -232,13 +232,13 @@ public class karasu : MonoBehaviour {
 				
 				boom = (GameObject)Instantiate(karasu_200_R, gameObject.transform.position, Quaternion.identity);
 				boom.transform.parent = pausableObj.transform;
-				if(Common.getCurrentCharacter()==3 && StageControl.isSuper)
+				if(Common.getCurrentCharacter()==Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(boom);	//彼女の能力中は動かす
 				}
 				boom = (GameObject)Instantiate(karasu_200_L, gameObject.transform.position, Quaternion.identity);
 				boom.transform.parent = pausableObj.transform;
-				if(Common.getCurrentCharacter()==3 && StageControl.isSuper)
+				if(Common.getCurrentCharacter()==Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(boom);	//彼女の能力中は動かす
 				}
@@ -247,7 +247,7 @@ public class karasu : MonoBehaviour {
 			{
 				GameObject boom = (GameObject)Instantiate(pang_200, gameObject.transform.position, Quaternion.identity);
 				boom.transform.parent = pausableObj.transform;
-				if(Common.getCurrentCharacter()==3 && StageControl.isSuper)
+				if(Common.getCurrentCharacter()==Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(boom);	//彼女の能力中は動かす
 				}
@@ -255,13 +255,13 @@ public class karasu : MonoBehaviour {
 				
 				boom = (GameObject)Instantiate(karasu_150_R, gameObject.transform.position, Quaternion.identity);
 				boom.transform.parent = pausableObj.transform;
-				if(Common.getCurrentCharacter()==3 && StageControl.isSuper)
+				if(Common.getCurrentCharacter()==Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(boom);	//彼女の能力中は動かす
 				}
 				boom = (GameObject)Instantiate(karasu_150_L, gameObject.transform.position, Quaternion.identity);
 				boom.transform.parent = pausableObj.transform;
-				if(Common.getCurrentCharacter()==3 && StageControl.isSuper)
+				if(Common.getCurrentCharacter()==Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(boom);	//彼女の能力中は動かす
 				}
@@ -270,7 +270,7 @@ public class karasu : MonoBehaviour {
 			{
 				GameObject boom = (GameObject)Instantiate(pang_150, gameObject.transform.position, Quaternion.identity);
 				boom.transform.parent = pausableObj.transform;
-				if(Common.getCurrentCharacter()==3 && StageControl.isSuper)
+				if(Common.getCurrentCharacter()==Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(boom);	//彼女の能力中は動かす
 				}
@@ -278,13 +278,13 @@ public class karasu : MonoBehaviour {
 				
 				boom = (GameObject)Instantiate(karasu_100_R, gameObject.transform.position, Quaternion.identity);
 				boom.transform.parent = pausableObj.transform;
-				if(Common.getCurrentCharacter()==3 && StageControl.isSuper)
+				if(Common.getCurrentCharacter()==Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(boom);	//彼女の能力中は動かす
 				}
 				boom = (GameObject)Instantiate(karasu_100_L, gameObject.transform.position, Quaternion.identity);
 				boom.transform.parent = pausableObj.transform;
-				if(Common.getCurrentCharacter()==3 && StageControl.isSuper)
+				if(Common.getCurrentCharacter()==Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(boom);	//彼女の能力中は動かす
 				}
@@ -293,7 +293,7 @@ public class karasu : MonoBehaviour {
 			{
 				GameObject boom = (GameObject)Instantiate(pang_100, gameObject.transform.position, Quaternion.identity);
 				boom.transform.parent = pausableObj.transform;
-				if(Common.getCurrentCharacter()==3 && StageControl.isSuper)
+				if(Common.getCurrentCharacter()==Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(boom);	//彼女の能力中は動かす
 				}
@@ -301,13 +301,13 @@ public class karasu : MonoBehaviour {
 
 				boom = (GameObject)Instantiate(karasu_50_R, gameObject.transform.position, Quaternion.identity);
 				boom.transform.parent = pausableObj.transform;
-				if(Common.getCurrentCharacter()==3 && StageControl.isSuper)
+				if(Common.getCurrentCharacter()==Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(boom);	//彼女の能力中は動かす
 				}
 				boom = (GameObject)Instantiate(karasu_50_L, gameObject.transform.position, Quaternion.identity);
 				boom.transform.parent = pausableObj.transform;
-				if(Common.getCurrentCharacter()==3 && StageControl.isSuper)
+				if(Common.getCurrentCharacter()==Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(boom);	//彼女の能力中は動かす
 				}
@@ -316,7 +316,7 @@ public class karasu : MonoBehaviour {
 			{
 				GameObject boom = (GameObject)Instantiate(pang_50, gameObject.transform.position, Quaternion.identity);
 				boom.transform.parent = pausableObj.transform;
-				if(Common.getCurrentCharacter()==3 && StageControl.isSuper)
+				if(Common.getCurrentCharacter()==Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(boom);	//彼女の能力中は動かす
 				}
@@ -329,7 +329,7 @@ public class karasu : MonoBehaviour {
 			{
 				GameObject power = (GameObject)Instantiate(Power, gameObject.transform.position, Quaternion.identity);
 				power.transform.parent = allPauserObj.transform;
-				if(Common.getCurrentCharacter()==3 && StageControl.isSuper)
+				if(Common.getCurrentCharacter()==Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(power);	//彼女の能力中は動かす
 				}
@@ -338,7 +338,7 @@ public class karasu : MonoBehaviour {
 			{
 				GameObject bomb = (GameObject)Instantiate(Bomb, gameObject.transform.position, Quaternion.identity);
 				bomb.transform.parent = allPauserObj.transform;
-				if(Common.getCurrentCharacter()==3 && StageControl.isSuper)
+				if(Common.getCurrentCharacter()==Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(bomb);	//彼女の能力中は動かす
 				}

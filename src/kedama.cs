@@ -287,7 +287,7 @@ public class kedama : MonoBehaviour {
 				{
 					pang250.transform.parent = pausableObj.transform;
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang250);
 				}
@@ -319,11 +319,11 @@ public class kedama : MonoBehaviour {
 				{
 					leftObj.transform.parent = pausableObj.transform;
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(rightObj);
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(leftObj);
 				}
@@ -334,7 +334,7 @@ public class kedama : MonoBehaviour {
 				{
 					pang250.transform.parent = pausableObj.transform;
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang250);
 				}
@@ -361,11 +361,11 @@ public class kedama : MonoBehaviour {
 				{
 					leftObj.transform.parent = pausableObj.transform;
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(rightObj);
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(leftObj);
 				}
@@ -376,7 +376,7 @@ public class kedama : MonoBehaviour {
 				{
 					pang250.transform.parent = pausableObj.transform;
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang250);
 				}
@@ -403,11 +403,11 @@ public class kedama : MonoBehaviour {
 				{
 					leftObj.transform.parent = pausableObj.transform;
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(rightObj);
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(leftObj);
 				}
@@ -418,7 +418,7 @@ public class kedama : MonoBehaviour {
 				{
 					pang250.transform.parent = pausableObj.transform;
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang250);
 				}
@@ -445,11 +445,11 @@ public class kedama : MonoBehaviour {
 				{
 					leftObj.transform.parent = pausableObj.transform;
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(rightObj);
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(leftObj);
 				}
@@ -461,7 +461,7 @@ public class kedama : MonoBehaviour {
 				{
 					pang250.transform.parent = pausableObj.transform;
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang250);
 				}
@@ -490,11 +490,11 @@ public class kedama : MonoBehaviour {
 				{
 					leftObj.transform.parent = pausableObj.transform;
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(rightObj);
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(leftObj);
 				}
@@ -505,7 +505,7 @@ public class kedama : MonoBehaviour {
 				{
 					pang200.transform.parent = pausableObj.transform;
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang200);
 				}
@@ -533,11 +533,11 @@ public class kedama : MonoBehaviour {
 				{
 					leftObj.transform.parent = pausableObj.transform;
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(rightObj);
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(leftObj);
 				}
@@ -549,7 +549,7 @@ public class kedama : MonoBehaviour {
 				{
 					pang150.transform.parent = pausableObj.transform;
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang150);
 				}
@@ -577,11 +577,11 @@ public class kedama : MonoBehaviour {
 				{
 					leftObj.transform.parent = pausableObj.transform;
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(rightObj);
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(leftObj);
 				}
@@ -593,7 +593,7 @@ public class kedama : MonoBehaviour {
 				{
 					pang100.transform.parent = pausableObj.transform;
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper && pausableObj != null)
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper && pausableObj != null)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang100);
 				}
@@ -621,11 +621,11 @@ public class kedama : MonoBehaviour {
 				{
 					leftObj.transform.parent = pausableObj.transform;
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(rightObj);
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(leftObj);
 				}
@@ -636,7 +636,7 @@ public class kedama : MonoBehaviour {
 				{
 					pang50.transform.parent = pausableObj.transform;
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang50);
 				}
@@ -662,7 +662,7 @@ public class kedama : MonoBehaviour {
 				{
 					item_obj.transform.parent = allPauserObj.transform;
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(item_obj);
 				}
@@ -673,7 +673,7 @@ public class kedama : MonoBehaviour {
 				{
 					item_obj.transform.parent = allPauserObj.transform;
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(item_obj);
 				}
@@ -684,7 +684,7 @@ public class kedama : MonoBehaviour {
 				{
 					item_obj.transform.parent = allPauserObj.transform;
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(item_obj);
 				}
@@ -695,7 +695,7 @@ public class kedama : MonoBehaviour {
 				{
 					item_obj.transform.parent = allPauserObj.transform;
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
 				{
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(item_obj);
 				}

@@ -328,12 +328,12 @@ public class kedamap : MonoBehaviour
 			
 			if (gameObject.name.StartsWith ("kedama_250")) {
 
-                // The effect goes under pausableObj so pausing also covers it. When character 3's
+                // The effect goes under pausableObj so pausing also covers it. When Sakuya's
                 // super is active, it is also registered so the super pause freezes it.
                 GameObject pang250 = (GameObject)Instantiate(pang_250, gameObject.transform.position, Quaternion.identity);
                 pang250.transform.parent = pausableObj.transform;
 				
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang250);
 				}
 
@@ -352,11 +352,11 @@ public class kedamap : MonoBehaviour
 				rightObj.transform.parent = pausableObj.transform;
 				leftObj.transform.parent  = pausableObj.transform;
 				
-				if(Common.getCurrentCharacter () == 3 && StageControl.isSuper){
+				if(Common.getCurrentCharacter () == Common.SAKUYA && StageControl.isSuper){
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(rightObj);
 				}
 				
-				if(Common.getCurrentCharacter () == 3 && StageControl.isSuper){
+				if(Common.getCurrentCharacter () == Common.SAKUYA && StageControl.isSuper){
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(leftObj);
 				}
 
@@ -365,7 +365,7 @@ public class kedamap : MonoBehaviour
                 GameObject pang200 = (GameObject)Instantiate(pang_200, gameObject.transform.position, Quaternion.identity);
                 pang200.transform.parent = pausableObj.transform;
 
-                if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+                if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
                 {
                     pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang200);
                 }
@@ -382,11 +382,11 @@ public class kedamap : MonoBehaviour
 				rightObj.transform.parent = pausableObj.transform;
 				leftObj.transform.parent  = pausableObj.transform;
 				
-				if(Common.getCurrentCharacter () == 3 && StageControl.isSuper){
+				if(Common.getCurrentCharacter () == Common.SAKUYA && StageControl.isSuper){
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(rightObj);
 				}
 				
-				if(Common.getCurrentCharacter () == 3 && StageControl.isSuper){
+				if(Common.getCurrentCharacter () == Common.SAKUYA && StageControl.isSuper){
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(leftObj);
 				}
 				
@@ -395,7 +395,7 @@ public class kedamap : MonoBehaviour
                 GameObject pang150 = (GameObject)Instantiate(pang_150, gameObject.transform.position, Quaternion.identity);
                 pang150.transform.parent = pausableObj.transform;
 
-                if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+                if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
                 {
                     pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang150);
                 }
@@ -411,11 +411,11 @@ public class kedamap : MonoBehaviour
 				rightObj.transform.parent = pausableObj.transform;
 				leftObj.transform.parent  = pausableObj.transform;
 				
-				if(Common.getCurrentCharacter () == 3 && StageControl.isSuper){
+				if(Common.getCurrentCharacter () == Common.SAKUYA && StageControl.isSuper){
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(rightObj);
 				}
 				
-				if(Common.getCurrentCharacter () == 3 && StageControl.isSuper){
+				if(Common.getCurrentCharacter () == Common.SAKUYA && StageControl.isSuper){
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(leftObj);
 				}
 
@@ -424,7 +424,7 @@ public class kedamap : MonoBehaviour
                 GameObject pang100 = (GameObject)Instantiate(pang_100, gameObject.transform.position, Quaternion.identity);
                 pang100.transform.parent = pausableObj.transform;
 
-                if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+                if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
                 {
                     pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang100);
                 }
@@ -441,11 +441,11 @@ public class kedamap : MonoBehaviour
 				rightObj.transform.parent = pausableObj.transform;
 				leftObj.transform.parent  = pausableObj.transform;
 				
-				if(Common.getCurrentCharacter () == 3 && StageControl.isSuper){
+				if(Common.getCurrentCharacter () == Common.SAKUYA && StageControl.isSuper){
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(rightObj);
 				}
 				
-				if(Common.getCurrentCharacter () == 3 && StageControl.isSuper){
+				if(Common.getCurrentCharacter () == Common.SAKUYA && StageControl.isSuper){
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(leftObj);
 				}
 
@@ -454,7 +454,7 @@ public class kedamap : MonoBehaviour
                 GameObject pang50 = (GameObject)Instantiate(pang_50, gameObject.transform.position, Quaternion.identity);
                 pang50.transform.parent = pausableObj.transform;
 
-                if (Common.getCurrentCharacter() == 3 && StageControl.isSuper)
+                if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper)
                 {
                     pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang50);
                 }
@@ -482,7 +482,7 @@ public class kedamap : MonoBehaviour
 
                 power.transform.parent = pausableObj.transform;
 				
-				if(Common.getCurrentCharacter () == 3 && StageControl.isSuper){
+				if(Common.getCurrentCharacter () == Common.SAKUYA && StageControl.isSuper){
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(power);
 				}
 			}
@@ -493,7 +493,7 @@ public class kedamap : MonoBehaviour
 
                 bomb.transform.parent = pausableObj.transform;
 				
-				if(Common.getCurrentCharacter () == 3 && StageControl.isSuper){
+				if(Common.getCurrentCharacter () == Common.SAKUYA && StageControl.isSuper){
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(bomb);
 				}
 			}
@@ -504,7 +504,7 @@ public class kedamap : MonoBehaviour
 
                 iku.transform.parent = pausableObj.transform;
 				
-				if(Common.getCurrentCharacter () == 3 && StageControl.isSuper){
+				if(Common.getCurrentCharacter () == Common.SAKUYA && StageControl.isSuper){
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(iku);
 				}				
 			}
@@ -515,7 +515,7 @@ public class kedamap : MonoBehaviour
 
                 sukima.transform.parent = pausableObj.transform;
 				
-				if(Common.getCurrentCharacter () == 3 && StageControl.isSuper){
+				if(Common.getCurrentCharacter () == Common.SAKUYA && StageControl.isSuper){
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(sukima);
 				}				
 			}

@@ -264,9 +264,9 @@ public class neko : MonoBehaviour {
 				// Spawned objects go under PausableObject so pausing covers them.
 				pang.transform.parent = pausableObj.transform;
 				
-				// With character 3 in super mode, new bodies are also registered for the super
+				// With Sakuya in super mode, new bodies are also registered for the super
 				// pause.
-				if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang);
 				}
 				
@@ -276,14 +276,14 @@ public class neko : MonoBehaviour {
 				pang = (GameObject)Instantiate(neko_200_R, this.gameObject.transform.position, Quaternion.identity);
 				pang.transform.parent = pausableObj.transform;
 				
-				if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang);
 				}
 				
 				pang = (GameObject)Instantiate(neko_200_L, this.gameObject.transform.position, Quaternion.identity);
 				pang.transform.parent = pausableObj.transform;
 				
-				if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang);
 				}
 				
@@ -291,7 +291,7 @@ public class neko : MonoBehaviour {
 				GameObject pang = (GameObject)Instantiate(pang_200, this.gameObject.transform.position, Quaternion.identity);
 				pang.transform.parent = pausableObj.transform;
 				
-				if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang);
 				}
 				
@@ -300,21 +300,21 @@ public class neko : MonoBehaviour {
 				pang = (GameObject)Instantiate(neko_150_R, this.gameObject.transform.position, Quaternion.identity);
 				pang.transform.parent = pausableObj.transform;
 				
-				if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang);
 				}
 				
 				pang = (GameObject)Instantiate(neko_150_L, this.gameObject.transform.position, Quaternion.identity);
 				pang.transform.parent = pausableObj.transform;
 				
-				if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang);
 				}
 			} else if (this.name.StartsWith("neko_150")) {
 				GameObject pang = (GameObject)Instantiate(pang_150, this.gameObject.transform.position, Quaternion.identity);
 				pang.transform.parent = pausableObj.transform;
 				
-				if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang);
 				}
 				
@@ -323,21 +323,21 @@ public class neko : MonoBehaviour {
 				pang = (GameObject)Instantiate(neko_100_R, this.gameObject.transform.position, Quaternion.identity);
 				pang.transform.parent = pausableObj.transform;
 				
-				if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang);
 				}
 				
 				pang = (GameObject)Instantiate(neko_100_L, this.gameObject.transform.position, Quaternion.identity);
 				pang.transform.parent = pausableObj.transform;
 				
-				if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang);
 				}
 			} else if (this.name.StartsWith("neko_100")) {
 				GameObject pang = (GameObject)Instantiate(pang_100, this.gameObject.transform.position, Quaternion.identity);
 				pang.transform.parent = pausableObj.transform;
 				
-				if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang);
 				}
 				
@@ -346,21 +346,21 @@ public class neko : MonoBehaviour {
 				pang = (GameObject)Instantiate(neko_50_R, this.gameObject.transform.position, Quaternion.identity);
 				pang.transform.parent = pausableObj.transform;
 				
-				if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang);
 				}
 
 				pang = (GameObject)Instantiate(neko_50_L, this.gameObject.transform.position, Quaternion.identity);
 				pang.transform.parent = pausableObj.transform;
 				
-				if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang);
 				}
 			} else if (this.name.StartsWith("neko_50")) {
 				GameObject pang = (GameObject)Instantiate(pang_50, this.gameObject.transform.position, Quaternion.identity);
 				pang.transform.parent = pausableObj.transform;
 				
-				if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang);
 				}
 				
@@ -373,7 +373,7 @@ public class neko : MonoBehaviour {
 				GameObject powerObj = (GameObject)Instantiate(Power, this.gameObject.transform.position, Quaternion.identity);
 				powerObj.transform.parent = pausableObj.transform;
 				
-				if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(powerObj);
 				}
 			}
@@ -382,7 +382,7 @@ public class neko : MonoBehaviour {
 				GameObject bombObj = (GameObject)Instantiate(Bomb, this.gameObject.transform.position, Quaternion.identity);
 				bombObj.transform.parent = pausableObj.transform;
 				
-				if(Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if(Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(bombObj);
 				}
 			}

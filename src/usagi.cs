@@ -298,85 +298,85 @@ public class usagi : MonoBehaviour {
 			if (gameObject.name.StartsWith("usagi_250") || gameObject.name.StartsWith("kaeru_250")) {
 				GameObject pang = (GameObject)Instantiate(pang_250, gameObject.transform.position, Quaternion.identity);
 				pang.transform.parent = pausableObj.transform;
-				// While character 3's super is active, new objects are registered so they freeze
+				// While Sakuya's super is active, new objects are registered so they freeze
 				// along with everything else.
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang);
 				}
 				CommonControl.scorePlus (25000);
 				GameObject r_spawn = (GameObject)Instantiate(usagi_200_R, gameObject.transform.position, Quaternion.identity);
 				r_spawn.transform.parent = pausableObj.transform;
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(r_spawn);
 				}
 				
 				GameObject l_spawn = (GameObject)Instantiate(usagi_200_L, gameObject.transform.position, Quaternion.identity);
 				l_spawn.transform.parent = pausableObj.transform;
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(l_spawn);
 				}
 				
 			} else if (gameObject.name.StartsWith("usagi_200") || gameObject.name.StartsWith("kaeru_200")) {
 				GameObject pang = (GameObject)Instantiate(pang_200, gameObject.transform.position, Quaternion.identity);
 				pang.transform.parent = pausableObj.transform;
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang);
 				}
 				CommonControl.scorePlus (20000);
 				GameObject r_spawn = (GameObject)Instantiate(usagi_150_R, gameObject.transform.position, Quaternion.identity);
 				r_spawn.transform.parent = pausableObj.transform;
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(r_spawn);
 				}
 				
 				GameObject l_spawn = (GameObject)Instantiate(usagi_150_L, gameObject.transform.position, Quaternion.identity);
 				l_spawn.transform.parent = pausableObj.transform;
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(l_spawn);
 				}
 				
 			} else if (gameObject.name.StartsWith("usagi_150") || gameObject.name.StartsWith("kaeru_150")) {
 				GameObject pang = (GameObject)Instantiate(pang_150, gameObject.transform.position, Quaternion.identity);
 				pang.transform.parent = pausableObj.transform;
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang);
 				}
 				CommonControl.scorePlus (15000);
 				GameObject r_spawn = (GameObject)Instantiate(usagi_100_R, gameObject.transform.position, Quaternion.identity);
 				r_spawn.transform.parent = pausableObj.transform;
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(r_spawn);
 				}
 				
 				GameObject l_spawn = (GameObject)Instantiate(usagi_100_L, gameObject.transform.position, Quaternion.identity);
 				l_spawn.transform.parent = pausableObj.transform;
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(l_spawn);
 				}
 				
 			} else if (gameObject.name.StartsWith("usagi_100") || gameObject.name.StartsWith("kaeru_100")) {
 				GameObject pang = (GameObject)Instantiate(pang_100, gameObject.transform.position, Quaternion.identity);
 				pang.transform.parent = pausableObj.transform;
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang);
 				}
 				CommonControl.scorePlus (10000);
 				GameObject r_spawn = (GameObject)Instantiate(usagi_50_R, gameObject.transform.position, Quaternion.identity);
 				r_spawn.transform.parent = pausableObj.transform;
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(r_spawn);
 				}
 				
 				GameObject l_spawn = (GameObject)Instantiate(usagi_50_L, gameObject.transform.position, Quaternion.identity);
 				l_spawn.transform.parent = pausableObj.transform;
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(l_spawn);
 				}
 				
 			} else if (gameObject.name.StartsWith("usagi_50") || gameObject.name.StartsWith("kaeru_50")) {
 				GameObject pang = (GameObject)Instantiate(pang_50, gameObject.transform.position, Quaternion.identity);
 				pang.transform.parent = pausableObj.transform;
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(pang);
 				}
 				CommonControl.scorePlus (5000);
@@ -389,7 +389,7 @@ public class usagi : MonoBehaviour {
 				// Drops are parented to AllPauser rather than PausableObject, unlike the split
 				// enemies.
 				p.transform.parent = allPauserObj.transform;
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(p);
 				}
 			}
@@ -397,7 +397,7 @@ public class usagi : MonoBehaviour {
 			if (gameObject.name.IndexOf("_B") >= 0) {
 				GameObject b = (GameObject)Instantiate(Bomb, gameObject.transform.position, Quaternion.identity);
 				b.transform.parent = allPauserObj.transform;
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(b);
 				}
 			}
@@ -407,7 +407,7 @@ public class usagi : MonoBehaviour {
 				if (i != null && allPauserObj != null) {
 					i.transform.parent = allPauserObj.transform;
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(i);
 				}
 			}
@@ -417,7 +417,7 @@ public class usagi : MonoBehaviour {
 				if (s != null && allPauserObj != null) {
 					s.transform.parent = allPauserObj.transform;
 				}
-				if (Common.getCurrentCharacter() == 3 && StageControl.isSuper) {
+				if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 					pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(s);
 				}
 			}

@@ -46,7 +46,7 @@ public class warning : MonoBehaviour {
 					if (StageControl.moveEnemy) {
 						GameObject popObj = (GameObject) Instantiate(bambooObj, bambooPlaceObj.transform.position, Quaternion.identity);
 						popObj.transform.parent = pausableObj.transform;
-						if (Common.getCurrentCharacter () == 3 && StageControl.isSuper) {
+						if (Common.getCurrentCharacter () == Common.SAKUYA && StageControl.isSuper) {
 							pausableObj.GetComponent<Pausable> ().addSuperPausingRigidbody (popObj);
 						}
 					}
