@@ -239,7 +239,7 @@ public class CharSelectManager : MonoBehaviour
 		// exists; BACK has none.
 		switch (this.activeFlag)
 		{
-		case 0:
+		case (int)ActiveButton.REIMU:
 			ChangeActive(SEL_REIMU, this.SEL_BACK);
 			this.activeFlag = (int)ActiveButton.BACK;
 
@@ -250,7 +250,7 @@ public class CharSelectManager : MonoBehaviour
 			// 立ち絵変更（自分（れいむ））
 			StartCoroutine(BustUpFadeOut (this.CHAR_REIMU_ON, this.CHAR_REIMU_OFF));
 			break;
-		case 1:
+		case (int)ActiveButton.MARISA:
 			ChangeActive(SEL_MARISA, this.SEL_REIMU);
 			this.activeFlag = (int)ActiveButton.REIMU;
 
@@ -267,7 +267,7 @@ public class CharSelectManager : MonoBehaviour
 			// 立ち絵変更（上に変更される次のキャラ（れいむ））
 			StartCoroutine(BustUpFadeIn (this.CHAR_REIMU_ON, this.CHAR_REIMU_OFF));
 			break;
-		case 2:
+		case (int)ActiveButton.MYON:
 			ChangeActive(SEL_MYON, this.SEL_MARISA);
 			this.activeFlag = (int)ActiveButton.MARISA;
 
@@ -284,7 +284,7 @@ public class CharSelectManager : MonoBehaviour
 			// 立ち絵変更（上に変更される次のキャラ（まりさ））
 			StartCoroutine(BustUpFadeIn (this.CHAR_MARISA_ON, this.CHAR_MARISA_OFF));
 			break;
-		case 3:
+		case (int)ActiveButton.SAKUYA:
 			ChangeActive(SEL_SAKUYA, this.SEL_MYON);
 			this.activeFlag = (int)ActiveButton.MYON;
 
@@ -301,7 +301,7 @@ public class CharSelectManager : MonoBehaviour
 			// 立ち絵変更（上に変更される次のキャラ（みょん））
 			StartCoroutine(BustUpFadeIn (this.CHAR_MYON_ON, this.CHAR_MYON_OFF));
 			break;
-		case 4:
+		case (int)ActiveButton.BACK:
 			ChangeActive(SEL_BACK, this.SEL_SAKUYA);
 			this.activeFlag = (int)ActiveButton.SAKUYA;
 
@@ -334,7 +334,7 @@ public class CharSelectManager : MonoBehaviour
 		// destroyed and only the incoming heroine gets a new one.
 		switch (this.activeFlag)
 		{
-		case 0:
+		case (int)ActiveButton.REIMU:
 			ChangeActive(SEL_REIMU, this.SEL_MARISA);
 			this.activeFlag = (int)ActiveButton.MARISA;
 
@@ -351,7 +351,7 @@ public class CharSelectManager : MonoBehaviour
 			// 立ち絵変更（下に変更される次のキャラ（まりさ））
 			StartCoroutine(BustUpFadeIn (this.CHAR_MARISA_ON, this.CHAR_MARISA_OFF));
 			break;
-		case 1:
+		case (int)ActiveButton.MARISA:
 			ChangeActive(SEL_MARISA, this.SEL_MYON);
 			this.activeFlag = (int)ActiveButton.MYON;
 
@@ -368,7 +368,7 @@ public class CharSelectManager : MonoBehaviour
 			// 立ち絵変更（下に変更される次のキャラ（みょん））
 			StartCoroutine(BustUpFadeIn (this.CHAR_MYON_ON, this.CHAR_MYON_OFF));
 			break;
-		case 2:
+		case (int)ActiveButton.MYON:
 			ChangeActive(SEL_MYON, this.SEL_SAKUYA);
 			this.activeFlag = (int)ActiveButton.SAKUYA;
 
@@ -385,7 +385,7 @@ public class CharSelectManager : MonoBehaviour
 			// 立ち絵変更（下に変更される次のキャラ（さくや））
 			StartCoroutine(BustUpFadeIn (this.CHAR_SAKUYA_ON, this.CHAR_SAKUYA_OFF));
 			break;
-		case 3:
+		case (int)ActiveButton.SAKUYA:
 			ChangeActive(SEL_SAKUYA, this.SEL_BACK);
 			this.activeFlag = (int)ActiveButton.BACK;
 
@@ -396,7 +396,7 @@ public class CharSelectManager : MonoBehaviour
 			// 立ち絵変更（自分（さくや））
 			StartCoroutine(BustUpFadeOut (this.CHAR_SAKUYA_ON, this.CHAR_SAKUYA_OFF));
 			break;
-		case 4:
+		case (int)ActiveButton.BACK:
 			ChangeActive(SEL_BACK, this.SEL_REIMU);
 			this.activeFlag = (int)ActiveButton.REIMU;
 

@@ -55,7 +55,7 @@ public class ConfigManager : MonoBehaviour {
 	// Use this for initialization
 	void Start (){
 		// Start needs activeFlag 0, since only the BGM button is left active below.
-		activeFlag = 0;
+		activeFlag = (int)ActiveButton.BGM;
 		//オーディオ初期化
 		audioSource = gameObject.GetComponent<AudioSource>();
 		audioSource.loop = true;
@@ -155,25 +155,25 @@ public class ConfigManager : MonoBehaviour {
 	private void ChangeActiveUp(){
 		SE_CHOICE.audio.Play ();
 		switch(activeFlag){
-			case 0:
+			case (int)ActiveButton.BGM:
 				BGM.SetActive (false);
 				EXIT.SetActive (true);
-				activeFlag = 2;
+				activeFlag = (int)ActiveButton.EXIT;
 			break;
-			case 1:
+			case (int)ActiveButton.SE:
 				SE.SetActive (false);
 				BGM.SetActive (true);
-				activeFlag = 0;	
+				activeFlag = (int)ActiveButton.BGM;	
 				break;
-			case 2:
+			case (int)ActiveButton.EXIT:
 				EXIT.SetActive (false);
 				SE.SetActive (true);
-				activeFlag = 1;
+				activeFlag = (int)ActiveButton.SE;
 				break;
 			default:
 				BGM.SetActive (false);
 				SE.SetActive (true);
-				activeFlag = 1;
+				activeFlag = (int)ActiveButton.SE;
 				break;
 		}
 	}
@@ -182,25 +182,25 @@ public class ConfigManager : MonoBehaviour {
 		SE_CHOICE.audio.Play ();
 
 		switch(activeFlag){
-			case 0:
+			case (int)ActiveButton.BGM:
 				BGM.SetActive (false);
 				SE.SetActive (true);
-				activeFlag = 1;
+				activeFlag = (int)ActiveButton.SE;
 				break;
-			case 1:
+			case (int)ActiveButton.SE:
 				SE.SetActive (false);
 				EXIT.SetActive (true);
-				activeFlag = 2;
+				activeFlag = (int)ActiveButton.EXIT;
 				break;
-			case 2:
+			case (int)ActiveButton.EXIT:
 				EXIT.SetActive (false);
 				BGM.SetActive (true);
-				activeFlag = 0;
+				activeFlag = (int)ActiveButton.BGM;
 				break;
 			default:
 				BGM.SetActive (false);
 				SE.SetActive (true);
-				activeFlag = 1;
+				activeFlag = (int)ActiveButton.SE;
 				break;
 		}
 	}
@@ -210,13 +210,13 @@ public class ConfigManager : MonoBehaviour {
 	/// </summary>
 	private void ZKeyProcess(){
 			switch (activeFlag) {
-				case 0:
+				case (int)ActiveButton.BGM:
 					isSceneMoving = false;
 					break;
-				case 1:
+				case (int)ActiveButton.SE:
 					isSceneMoving = false;
 					break;
-				case 2:
+				case (int)ActiveButton.EXIT:
 					CommonParameter.setData(bgmTempVolume, seTempVolume);
 					SaveAndLoad.Save ();
 					ChangeScene (sceneName_Title);
@@ -237,14 +237,14 @@ public class ConfigManager : MonoBehaviour {
 
 	private void RightKeyProcess(){
 			switch (activeFlag) {
-				case 0:
+				case (int)ActiveButton.BGM:
 						// The step is capped at 10 so it always matches a case in ChangeBGMChart.
 						if (bgmVolume < 10) {
 								bgmVolume++;
 								ChangeBGMChart ();
 						}
 						break;
-				case 1:
+				case (int)ActiveButton.SE:
 						if (seVolume < 10) {
 								seVolume++;
 								ChangeSEChart ();
@@ -252,7 +252,7 @@ public class ConfigManager : MonoBehaviour {
 							SE_OK.audio.Play();
 						}
 						break;
-				case 2:
+				case (int)ActiveButton.EXIT:
 					break;
 				default:
 						if (bgmVolume < 10) {
@@ -265,20 +265,20 @@ public class ConfigManager : MonoBehaviour {
 
 	private void LeftKeyProcess(){
 			switch (activeFlag) {
-				case 0:
+				case (int)ActiveButton.BGM:
 						if (bgmVolume > 0) {
 								bgmVolume--;
 								ChangeBGMChart ();
 						} 
 						break;
-				case 1:
+				case (int)ActiveButton.SE:
 						if (seVolume > 0) {
 								seVolume--;
 								ChangeSEChart ();
 							SE_OK.audio.Play();
 						}
 						break;
-				case 2:
+				case (int)ActiveButton.EXIT:
 					break;
 				default:
 						if (bgmVolume > 0) {

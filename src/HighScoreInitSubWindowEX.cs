@@ -16,7 +16,7 @@ public class HighScoreInitSubWindowEX : MonoBehaviour
 	/// <summary>
 	/// Defaults to CANCEL so that a stray Z press never wipes the EX scores.
 	/// </summary>
-	private int activeButtonFlag = 1;	//見えているボタンを識別するための変数。0:初期化する 1:初期化しない
+	private int activeButtonFlag = (int)ActiveButton.CANCEL;	//見えているボタンを識別するための変数。0:初期化する 1:初期化しない
 	private bool isSubWindow;
 
 	/**

@@ -43,11 +43,11 @@ public class PlayerDataManager : MonoBehaviour
 
     // ハイスコア切替フラグ
     
-    int activeHighScore=0;
+    int activeHighScore=(int)ACTIVEHIGHSCORE.NORMAL;
 
     // フラグ数値
     // 0:初期化 1:終了
-    private int activeFlag=1;
+    private int activeFlag=(int)ACTIVEBUTTON.EXIT;
 
     // シーン移行フラグ
     private bool isSceneMoving =  false ;
@@ -220,21 +220,21 @@ public class PlayerDataManager : MonoBehaviour
         // activeFlagの値によってそれぞれの処理を実行する
         switch (activeFlag)
         {
-            case 0: // 初期化を選択中
+            case (int)ACTIVEBUTTON.INIT: // 初期化を選択中
                 this.INIT_BUTTON.SetActive(false);
                 this.EXIT_BUTTON.SetActive(true);
-                activeFlag = 1;
+                activeFlag = (int)ACTIVEBUTTON.EXIT;
                 break;
-            case 1:// 終了を選択中(初期状態)
+            case (int)ACTIVEBUTTON.EXIT:// 終了を選択中(初期状態)
                 this.EXIT_BUTTON.SetActive(false);
                 this.INIT_BUTTON.SetActive(true);
-                activeFlag = 0;
+                activeFlag = (int)ACTIVEBUTTON.INIT;
                 break;
             // Any value outside 0 and 1 falls back to exit being selected.
             default:
                 this.INIT_BUTTON.SetActive(false);
                 this.EXIT_BUTTON.SetActive(true);
-                activeFlag = 1;
+                activeFlag = (int)ACTIVEBUTTON.EXIT;
                 break;
         }
 
@@ -251,9 +251,9 @@ public class PlayerDataManager : MonoBehaviour
         // activeHighScoreの値によってそれぞれの処理を実行する
         switch (activeHighScore)
         {
-            case 0: // 通常を表示中
+            case (int)ACTIVEHIGHSCORE.NORMAL: // 通常を表示中
                 HIGHSCOREVIEWER.SendMessage("RefreshEXScore");
-                activeHighScore = 1;
+                activeHighScore = (int)ACTIVEHIGHSCORE.EX;
                 
                 TOPBAND_NORMAL.SetActive(false);
                 TOPBAND_RIGHTARROW.SetActive(false);
@@ -261,9 +261,9 @@ public class PlayerDataManager : MonoBehaviour
                 TOPBAND_LEFTARROW.SetActive(true);
                 break;
                 
-            case 1:// EXを表示中
+            case (int)ACTIVEHIGHSCORE.EX:// EXを表示中
                 HIGHSCOREVIEWER.SendMessage("RefreshNormalScore");
-                activeHighScore = 0;
+                activeHighScore = (int)ACTIVEHIGHSCORE.NORMAL;
                 
                 TOPBAND_NORMAL.SetActive(true);
                 TOPBAND_RIGHTARROW.SetActive(true);
@@ -275,7 +275,7 @@ public class PlayerDataManager : MonoBehaviour
             // band can stop matching the scores.
             default:
                 HIGHSCOREVIEWER.SendMessage("RefreshEXScore");
-                activeHighScore = 1;
+                activeHighScore = (int)ACTIVEHIGHSCORE.EX;
                 break;
         }
 
@@ -291,7 +291,7 @@ public class PlayerDataManager : MonoBehaviour
         {
             // Initialize opens the reset sub-window for whichever score set, normal or EX, is
             // being shown.
-            case 0:
+            case (int)ACTIVEBUTTON.INIT:
                 // サウンドエフェクトを再生
                 SE_OK.audio.Play();
                 
@@ -299,13 +299,13 @@ public class PlayerDataManager : MonoBehaviour
                 isSubWindow = true;
                 
                 //サブウィンドウレイヤーを表示
-                if(activeHighScore==0)
+                if(activeHighScore==(int)ACTIVEHIGHSCORE.NORMAL)
                 {
                     SUB_WINDOW.SetActive(true);
                     //サブウィンドウに操作権限を渡す
                     SUB_WINDOW.SendMessage("UnlockOperationAuthority");
                 }
-                else if(activeHighScore==1)
+                else if(activeHighScore==(int)ACTIVEHIGHSCORE.EX)
                 {
                     SUB_WINDOWEX.SetActive(true);
                     //サブウィンドウに操作権限を渡す
@@ -313,7 +313,7 @@ public class PlayerDataManager : MonoBehaviour
                 }
                 break;
 
-            case 1://exit
+            case (int)ACTIVEBUTTON.EXIT://exit
                 // The same guard as in Update. ChangeScene must not run twice.
                 if (isSceneMoving)
                 {

@@ -42,7 +42,7 @@ public class TitleManager : MonoBehaviour
     
     // フラグ数値
     // 0:ゲームスタート 1:プレイヤーデータ 2:コンフィグ 3:終了 4:エクストラ
-    private int activeFlag=0;
+    private int activeFlag=(int)ActiveButton.START;
 
     // シーン移行フラグ
     private bool isSceneMoving = false;
@@ -181,44 +181,44 @@ public class TitleManager : MonoBehaviour
         // activeFlagの値によってそれぞれの処理を実行する
         switch (activeFlag)
         {
-            case 0:
+            case (int)ActiveButton.START:
                 START.SetActive(false);
                 END.SetActive(true);
-                activeFlag = 3;
+                activeFlag = (int)ActiveButton.END;
                 break;
 
-            case 4:
+            case (int)ActiveButton.EXTRA:
                 EXTRA.SetActive(false);
                 START.SetActive(true);
-                activeFlag = 0;
+                activeFlag = (int)ActiveButton.START;
                 break;
 
-            case 1:
+            case (int)ActiveButton.PLAYERDATA:
                 PLAYERDATA.SetActive(false);
                 // EXTRA is skipped when it is locked, so activeFlag is never 4 unless isClear is
                 // true.
                 if ( this.isClear )
                 {
                     EXTRA.SetActive(true);
-                    activeFlag = 4;
+                    activeFlag = (int)ActiveButton.EXTRA;
                 }
                 else
                 {
                     START.SetActive(true);
-                    activeFlag = 0;
+                    activeFlag = (int)ActiveButton.START;
                 }
                 break;
 
-            case 2:
+            case (int)ActiveButton.CONFIG:
                 CONFIG.SetActive(false);
                     PLAYERDATA.SetActive(true);
-                    activeFlag = 1;
+                    activeFlag = (int)ActiveButton.PLAYERDATA;
                 break;
 
-            case 3:
+            case (int)ActiveButton.END:
                 END.SetActive(false);
                 CONFIG.SetActive(true);
-                activeFlag = 2;
+                activeFlag = (int)ActiveButton.CONFIG;
                 break;
 
             // This fallback does not show the same button as ChangeActiveDown's fallback. Both
@@ -226,7 +226,7 @@ public class TitleManager : MonoBehaviour
             default: 
                 START.SetActive(false);
                 CONFIG.SetActive(true);
-                activeFlag = 2;
+                activeFlag = (int)ActiveButton.CONFIG;
                 break;
         }
     }
@@ -242,48 +242,48 @@ public class TitleManager : MonoBehaviour
         // activeFlagの値によってそれぞれの処理を実行する
         switch (activeFlag)
         {
-            case 0:
+            case (int)ActiveButton.START:
                 START.SetActive(false);
                 if( this.isClear )
                 {
                     EXTRA.SetActive(true);
-                    activeFlag = 4;
+                    activeFlag = (int)ActiveButton.EXTRA;
                 }
                 else
                 {
                     PLAYERDATA.SetActive(true);
-                    activeFlag = 1;
+                    activeFlag = (int)ActiveButton.PLAYERDATA;
                 }
                 break;
 
-            case 4:
+            case (int)ActiveButton.EXTRA:
                 EXTRA.SetActive(false);
                 PLAYERDATA.SetActive(true);
-                activeFlag = 1;
+                activeFlag = (int)ActiveButton.PLAYERDATA;
                 break;
 
-            case 1:
+            case (int)ActiveButton.PLAYERDATA:
                 PLAYERDATA.SetActive(false);
                 CONFIG.SetActive(true);
-                activeFlag = 2;
+                activeFlag = (int)ActiveButton.CONFIG;
                 break;
 
-            case 2:
+            case (int)ActiveButton.CONFIG:
                 CONFIG.SetActive(false);
                 END.SetActive(true);
-                activeFlag = 3;
+                activeFlag = (int)ActiveButton.END;
                 break;
 
-            case 3:
+            case (int)ActiveButton.END:
                 END.SetActive(false);
                 START.SetActive(true);
-                activeFlag = 0;
+                activeFlag = (int)ActiveButton.START;
                 break;
 
             default:
                 START.SetActive(false);
                 PLAYERDATA.SetActive(true);
-                activeFlag = 1;
+                activeFlag = (int)ActiveButton.PLAYERDATA;
                 break;
 
         }
@@ -298,23 +298,23 @@ public class TitleManager : MonoBehaviour
         // activeFlagの値によってそれぞれの処理を実行する
         switch (activeFlag)
         {
-            case 0:
+            case (int)ActiveButton.START:
                 ChangeScene(sceneName_CharacterSelect);
                 break;
                 
-            case 4:
+            case (int)ActiveButton.EXTRA:
                 ChangeScene(sceneName_CharacterSelectEX);
                 break;
 
-            case 1:
+            case (int)ActiveButton.PLAYERDATA:
                 ChangeScene(sceneName_PlyaerData);
                 break;
 
-            case 2:
+            case (int)ActiveButton.CONFIG:
                 ChangeScene(sceneName_Config);
                 break;
 
-            case 3:
+            case (int)ActiveButton.END:
                 GameEnd();
                 break;
             // An unknown selection starts the normal game.
