@@ -190,7 +190,7 @@ public class CommonControl : MonoBehaviour {
 		}
 		
 		// Score is capped at int.MaxValue.
-		if (after >= 2147483647){
+		if (after >= int.MaxValue){
 			score = int.MaxValue;
 		} else {
 			score = score + plusScore;

@@ -70,16 +70,16 @@ public class Obake : MonoBehaviour
 								if (isCreated) {
 										//左に弾く
 										if (isLeft) {
-												gameObject.rigidbody2D.AddForce (new Vector2 (-70.0f, SPEED));
+												gameObject.rigidbody2D.AddForce (new Vector2 (-SPEED, SPEED));
 										} else {
 												gameObject.rigidbody2D.AddForce (new Vector2 (SPEED, SPEED));
 										}
 								} else {
 										//左に弾く
 										if (isLeft) {
-												gameObject.rigidbody2D.AddForce (new Vector2 (-70.0f, -70.0f));
+												gameObject.rigidbody2D.AddForce (new Vector2 (-SPEED, -SPEED));
 										} else {
-												gameObject.rigidbody2D.AddForce (new Vector2 (SPEED, -70.0f));
+												gameObject.rigidbody2D.AddForce (new Vector2 (SPEED, -SPEED));
 										}
 								}
 								oneTimeEnded = true;
@@ -103,13 +103,13 @@ public class Obake : MonoBehaviour
 										gameObject.rigidbody2D.AddForce (new Vector2 (SPEED, SPEED));
 										//左 下
 								} else if (x < 0 && y < 0) {
-										gameObject.rigidbody2D.AddForce (new Vector2 (-70.0f, -70.0f));
+										gameObject.rigidbody2D.AddForce (new Vector2 (-SPEED, -SPEED));
 										//左 上
 								} else if (x < 0 && y >= 0) {
-										gameObject.rigidbody2D.AddForce (new Vector2 (-70.0f, SPEED));
+										gameObject.rigidbody2D.AddForce (new Vector2 (-SPEED, SPEED));
 										//右 下
 								} else if (x >= 0 && y < 0) {
-										gameObject.rigidbody2D.AddForce (new Vector2 (SPEED, -70.0f));
+										gameObject.rigidbody2D.AddForce (new Vector2 (SPEED, -SPEED));
 								}
 						}
 				}else {

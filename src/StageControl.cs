@@ -55,14 +55,14 @@ public class StageControl : MonoBehaviour {
 	private float waitClearTime = 3.0f;
 	private float waitStartTime = 4.0f;
 	private float waitChangeTime = 7.0f;
-	private float selectedGameOverTime = 5.0f;
-	private float loseTime = 0.5f;
+	private float selectedGameOverTime = GAMEOVER_SE_TIME;
+	private float loseTime = LOSE_SE_TIME;
 	private float gameoverWaitTime = 2f;
 	private float waitTimeUpTime = 3.0f;
-	private float waitCutInTime = 2.0f;
-	private float waitCutInTimeSecond = 1.0f;
-	private float waitCutInTimeThird = 1.0f;
-	private float waitCutInTimeForth = 1.0f;
+	private float waitCutInTime = WAIT_CUTIN_TIME_FIRST;
+	private float waitCutInTimeSecond = WAIT_CUTIN_TIME;
+	private float waitCutInTimeThird = WAIT_CUTIN_TIME;
+	private float waitCutInTimeForth = WAIT_CUTIN_TIME;
 	private float waitCutInTimeFifth = 4.0f;
 	private float waitCountDownSeCount = 1.0f;
 	private float waitPreScenarioTime = 3.0f;
@@ -1608,8 +1608,8 @@ public class StageControl : MonoBehaviour {
 			}
 		}
 		
-		// This pause is the same as THUNDER_WAIT, so the kills follow the thunder visuals.
-		yield return new WaitForSeconds(0.5f);
+		// The kills follow the thunder visuals after THUNDER_WAIT.
+		yield return new WaitForSeconds(THUNDER_WAIT);
 		
 		allEnemyObject = GameObject.FindGameObjectsWithTag("Enemy");
 		for (int i = 0;i < allEnemyObject.Length;i++){

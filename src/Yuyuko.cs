@@ -47,25 +47,25 @@ public class Yuyuko : MonoBehaviour {
     private void init() {
         this.moving = false;
         this.attacking = false;
-        this.nextPos = 1;
-        this.waitDelay = 5f;
+        this.nextPos = LEFT_POS;
+        this.waitDelay = WAIT1;
     }
 
     void Update () {
         // Spell card 0 fires only at the left point, 1 at left and right, 2 at all three. Any
         // other number keeps the last setting.
         if (StageControl.getNowSpellCardNum() == 0) {
-            this.attack[0] = false;
-            this.attack[1] = true;
-            this.attack[2] = false;
+            this.attack[CENTER_POS] = false;
+            this.attack[LEFT_POS] = true;
+            this.attack[RIGHT_POS] = false;
         } else if (StageControl.getNowSpellCardNum() == 1) {
-            this.attack[0] = false;
-            this.attack[1] = true;
-            this.attack[2] = true;
+            this.attack[CENTER_POS] = false;
+            this.attack[LEFT_POS] = true;
+            this.attack[RIGHT_POS] = true;
         } else if (StageControl.getNowSpellCardNum() == 2) {
-            this.attack[0] = true;
-            this.attack[1] = true;
-            this.attack[2] = true;
+            this.attack[CENTER_POS] = true;
+            this.attack[LEFT_POS] = true;
+            this.attack[RIGHT_POS] = true;
         }
 
         if (canMove) {

@@ -7,8 +7,8 @@ public class daija : MonoBehaviour {
 	private const float STEP3TIME = (3f);		//退場するまでの時間
 
 	private float waitTime;		//出現までの時間
-	private float step2waitTime = (2f);		//次の段階までの時間 (2f)
-	private float step3waitTime = (3f);		//退場するまでの時間 (3f)
+	private float step2waitTime = STEP2TIME;		//次の段階までの時間
+	private float step3waitTime = STEP3TIME;		//退場するまでの時間
 	private Vector2[] popPlace = new Vector2[4];	//出現位置(左上、右上、左下、右下)
 	private GameObject daijaPlace;
 

@@ -68,7 +68,7 @@ public class kedama_50 : MonoBehaviour {
 			}
 			
 			// 右へ進んでいる場合
-			if(rigidbody2D.velocity.x >= 1.3000001f) {
+			if(rigidbody2D.velocity.x > 1.3f) {
 				// Keeps horizontal speed pinned at X_SPEED: a rightward speed outside 1.1 to 1.3,
 				// such as 1.5 after a push, is reset to 1.2. Zero counts as rightward.
 				rigidbody2D.velocity = new Vector2(X_SPEED, rigidbody2D.velocity.y);
@@ -81,7 +81,7 @@ public class kedama_50 : MonoBehaviour {
 				// The same band, mirrored for leftward motion, so collisions never stall a
 				// fuzzball or speed it up sideways.
 				rigidbody2D.velocity = new Vector2(-X_SPEED, rigidbody2D.velocity.y);
-			} else if(rigidbody2D.velocity.x <= -1.3000001f) {
+			} else if(rigidbody2D.velocity.x < -1.3f) {
 				rigidbody2D.velocity = new Vector2(-X_SPEED, rigidbody2D.velocity.y);
 			}
 		} 

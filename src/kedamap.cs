@@ -343,8 +343,8 @@ public class kedamap : MonoBehaviour
 				
 				// Child names keep this enemy's colour letter and append "_C". Item flags such as
 				// _P and _B are not carried over, so drops happen only once per lineage.
-				rightObjName = kedamaNameCreater ("kedama_250", "kedama_200", "_R_C");
-				leftObjName = kedamaNameCreater ("kedama_250", "kedama_200", "_L_C");
+				rightObjName = kedamaNameCreater ("kedama_250", "kedama_200", R + C);
+				leftObjName = kedamaNameCreater ("kedama_250", "kedama_200", L + C);
 				
 				rightObj = Instantiate (kedama_200_R, gameObject.transform.position, Quaternion.identity) as GameObject;
 				leftObj = Instantiate (kedama_200_L, gameObject.transform.position, Quaternion.identity) as GameObject;
@@ -373,8 +373,8 @@ public class kedamap : MonoBehaviour
 				
 				CommonControl.scorePlus (20000);
 				
-				rightObjName = kedamaNameCreater ("kedama_200", "kedama_150", "_R_C");
-				leftObjName = kedamaNameCreater ("kedama_200", "kedama_150", "_L_C");
+				rightObjName = kedamaNameCreater ("kedama_200", "kedama_150", R + C);
+				leftObjName = kedamaNameCreater ("kedama_200", "kedama_150", L + C);
 				
 				rightObj = Instantiate (kedama_150_R, gameObject.transform.position, Quaternion.identity) as GameObject;
 				leftObj = Instantiate (kedama_150_L, gameObject.transform.position, Quaternion.identity) as GameObject;
@@ -402,8 +402,8 @@ public class kedamap : MonoBehaviour
 								
 				CommonControl.scorePlus (15000);
 				
-				rightObjName = kedamaNameCreater ("kedama_150", "kedama_100", "_R_C");
-				leftObjName = kedamaNameCreater ("kedama_150", "kedama_100", "_L_C");
+				rightObjName = kedamaNameCreater ("kedama_150", "kedama_100", R + C);
+				leftObjName = kedamaNameCreater ("kedama_150", "kedama_100", L + C);
 				
 				rightObj = Instantiate (kedama_100_R, gameObject.transform.position, Quaternion.identity) as GameObject;
 				leftObj = Instantiate (kedama_100_L, gameObject.transform.position, Quaternion.identity) as GameObject;
@@ -432,8 +432,8 @@ public class kedamap : MonoBehaviour
 				
 				CommonControl.scorePlus (10000);
 				
-				rightObjName = kedamaNameCreater ("kedama_100", "kedama_50", "_R_C");
-				leftObjName = kedamaNameCreater ("kedama_100", "kedama_50", "_L_C");
+				rightObjName = kedamaNameCreater ("kedama_100", "kedama_50", R + C);
+				leftObjName = kedamaNameCreater ("kedama_100", "kedama_50", L + C);
 				
 				rightObj = Instantiate (kedama_50_R, gameObject.transform.position, Quaternion.identity) as GameObject;
 				leftObj = Instantiate (kedama_50_L, gameObject.transform.position, Quaternion.identity) as GameObject;
