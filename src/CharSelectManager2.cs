@@ -102,7 +102,6 @@ public class CharSelectManager2 : MonoBehaviour {
 		}
 		
 		Color trans = new Color(rValue/255, gValue/255, bValue/255, 1);
-		GameObject controllObj = this.gameObject;
 		this.gameObject.renderer.material.SetColor("_EmisColor", trans);
 		
 		

@@ -68,7 +68,7 @@ public class Chart_marisa : MonoBehaviour {
 
 	void Update () {
 		//MeshFilterから頂点情報（vertices）を取り出す
-		Mesh mesh = (Mesh)GetComponent<MeshFilter>().mesh;
+		Mesh mesh = GetComponent<MeshFilter>().mesh;
 		Vector3[] vertices = mesh.vertices;
 		if(deformationTime < 10) { // 変形が停止するまでループ
 			// After 10 frames v0.y = -120 + 50 = -70, v1 = (20, -150) and v2 = (-40, -164). v3

@@ -65,7 +65,7 @@ public class Chart_myon : MonoBehaviour {
 	
 	void Update () {
 		//MeshFilterから頂点情報（vertices）を取り出す
-		Mesh mesh = (Mesh)GetComponent<MeshFilter>().mesh;
+		Mesh mesh = GetComponent<MeshFilter>().mesh;
 		Vector3[] vertices = mesh.vertices;
 		if(deformationTime < 10) { // 変形が停止するまでループ
 			// v0 stays still. After 10 frames v1 = (40, -163) and v2 = (-40, -163), a symmetric

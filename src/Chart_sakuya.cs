@@ -63,7 +63,7 @@ public class Chart_sakuya : MonoBehaviour {
 	
 	void Update () {
 		//MeshFilterから頂点情報（vertices）を取り出す
-		Mesh mesh = (Mesh)GetComponent<MeshFilter>().mesh;
+		Mesh mesh = GetComponent<MeshFilter>().mesh;
 		Vector3[] vertices = mesh.vertices;
 
 		if(deformationTime < 8) { // 変形が停止するまでループ

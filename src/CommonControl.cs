@@ -170,9 +170,7 @@ public class CommonControl : MonoBehaviour {
 		//int型の最大値・最小値は、-2,147,483,648～2,147,483,647です。
 		
 		long before = score;
-		long after = before;
-		long plus = plusScore;
-		after = after + plus;
+		long after = before + plusScore;
 		// Extra lives at 1,000,000, 2,000,000 and 4,000,000, then every 8,000,000; a single add
 		// grants at most one life even if it crosses several marks.
 		if (before < 1000000 && after >= 1000000){

@@ -31,7 +31,7 @@ public class Jikinerai : MonoBehaviour {
 			direction = (Vector2)(playerObj.transform.position - gameObject.transform.position);
 			direction = direction.normalized;
 			// 外見を変える
-			transform.gameObject.transform.LookAt2D (playerObj.transform, Vector2.up);
+			transform.LookAt2D (playerObj.transform, Vector2.up);
 			
 		} else {
 			// Stg1Thumローリング時は自機はいない

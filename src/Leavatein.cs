@@ -82,7 +82,7 @@ public class Leavatein : MonoBehaviour {
 		// 開始位置は自機
 		startTransform = startTargetObj.transform;
 		// 開始位置に向かせる
-		transform.gameObject.transform.LookAt2D (startTargetObj.transform, Vector2.up);
+		transform.LookAt2D (startTargetObj.transform, Vector2.up);
 
 		// 子オブジェクトを取得
 		leavatein [0] = gameObject.transform.FindChild("Leavatein1").gameObject;

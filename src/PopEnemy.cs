@@ -37,8 +37,7 @@ public class PopEnemy : MonoBehaviour {
 				flanWaitTime -= Time.deltaTime;
 
 				if (flanWaitTime <= 0) {
-					GameObject outObj = null;
-					outObj = (GameObject)(Instantiate (cloudObj, this.gameObject.transform.position, Quaternion.identity));
+					GameObject outObj = (GameObject)Instantiate (cloudObj, this.gameObject.transform.position, Quaternion.identity);
 					if (Common.getCurrentCharacter () == Common.SAKUYA && StageControl.isSuper) {
 						pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(outObj);
 					}

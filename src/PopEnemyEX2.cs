@@ -46,9 +46,7 @@ public class PopEnemyEX2 : MonoBehaviour {
 				// not by getTime.
 				flanWaitTime -= Time.deltaTime;
 				if (flanWaitTime <= 0) {
-					GameObject g = null;
-
-					g = (GameObject)Instantiate (cloudObj,
+					GameObject g = (GameObject)Instantiate (cloudObj,
 						gameObject.transform.position,
 						Quaternion.identity
 					);

@@ -370,7 +370,7 @@ public class StageControl : MonoBehaviour {
 		for (int i = 0;i < allEnemyObject.Length;i++){
 			allEnemyObject[i].rigidbody2D.isKinematic = true;
 		}
-		((Character)playerObject.GetComponent<Character>()).enabled = false;
+		playerObject.GetComponent<Character>().enabled = false;
 		
 		
 		AudioSource[] sources = gameObject.GetComponents<AudioSource>();
@@ -930,7 +930,7 @@ public class StageControl : MonoBehaviour {
 					allEnemyObject[i].rigidbody2D.isKinematic = false;
 				}
 			}
-			((Character)playerObject.GetComponent<Character>()).enabled = true;
+			playerObject.GetComponent<Character>().enabled = true;
 			isGameStarting = false;
 			isPlaying = true;
 			canSuper = true;
@@ -1046,7 +1046,7 @@ public class StageControl : MonoBehaviour {
 				if (Application.loadedLevelName == "EX1-2" && cutInOneTimeEndedForth){
 					// The step is per frame, not scaled by deltaTime, so the speed depends on
 					// frame rate.
-					bossObj.transform.position = Vector2.MoveTowards((Vector2)bossObj.transform.position,new Vector2(-2.1f, 1.7f),0.03f);
+					bossObj.transform.position = Vector2.MoveTowards(bossObj.transform.position,new Vector2(-2.1f, 1.7f),0.03f);
 				}
 				
 				waitCutInTimeForth -= Time.deltaTime;
@@ -1265,7 +1265,7 @@ public class StageControl : MonoBehaviour {
 					s = "BadEpilogueEx";
 				}else {
 					if (Application.loadedLevelName.EndsWith("5")){
-						s = "Map" + int.Parse(stage).ToString() + "-" + (int.Parse(stage) + 1).ToString().ToString();
+						s = "Map" + int.Parse(stage).ToString() + "-" + (int.Parse(stage) + 1).ToString();
 						//save
 						if (nowCharacter == Common.REIMU){
 							// Progress is saved as the next stage number, with the current score,
@@ -1281,7 +1281,7 @@ public class StageControl : MonoBehaviour {
 						SaveAndLoad.Save();
 						
 					}else if (Application.loadedLevelName.EndsWith("2") && isEx){
-						s = "MapEX" + int.Parse(stage).ToString() + "-" + (int.Parse(stage) + 1).ToString().ToString();
+						s = "MapEX" + int.Parse(stage).ToString() + "-" + (int.Parse(stage) + 1).ToString();
 						//save
 						if (nowCharacter == Common.REIMU){
 							// EX saves also store the continue count read in init.
@@ -1323,7 +1323,7 @@ public class StageControl : MonoBehaviour {
 				// object in the loop.
 				bossObj.GetComponent<Yuyuko>().doMove(false);
 			}
-			allBoss[i].transform.position = Vector2.MoveTowards((Vector2)allBoss[i].transform.position,new Vector2(0f, 2.5f),0.05f);
+			allBoss[i].transform.position = Vector2.MoveTowards(allBoss[i].transform.position,new Vector2(0f, 2.5f),0.05f);
 		}
 		
 		for (int i = 0; i < allBoss.Length;i++){
@@ -1405,11 +1405,11 @@ public class StageControl : MonoBehaviour {
 			// later 2-5 cards and the third 5-5 card, y 1.6 for the fourth 5-5 card, and y 2.5
 			// otherwise. Both loops below must use the same targets, or allStop never turns true.
 			if ((nowBossSpellCardNum >= 2 && Application.loadedLevelName == "2-5") || (nowBossSpellCardNum == 2 && Application.loadedLevelName =="5-5")){
-				allBoss[i].transform.position = Vector2.MoveTowards((Vector2)allBoss[i].transform.position,new Vector2(0f, 1.2f),0.05f);
+				allBoss[i].transform.position = Vector2.MoveTowards(allBoss[i].transform.position,new Vector2(0f, 1.2f),0.05f);
 			}else if (nowBossSpellCardNum == 3 && Application.loadedLevelName =="5-5"){
-				allBoss[i].transform.position = Vector2.MoveTowards((Vector2)allBoss[i].transform.position,new Vector2(0f, 1.6f),0.05f);
+				allBoss[i].transform.position = Vector2.MoveTowards(allBoss[i].transform.position,new Vector2(0f, 1.6f),0.05f);
 			}else{
-				allBoss[i].transform.position = Vector2.MoveTowards((Vector2)allBoss[i].transform.position,new Vector2(0f, 2.5f),0.05f);
+				allBoss[i].transform.position = Vector2.MoveTowards(allBoss[i].transform.position,new Vector2(0f, 2.5f),0.05f);
 			}
 		}
 		
@@ -1566,9 +1566,7 @@ public class StageControl : MonoBehaviour {
 	}
 	
 	public bool getPlaying(){
-		bool rtn;
-		rtn = isPlaying;
-		return rtn;
+		return isPlaying;
 	}
 	
 	public bool isExStage(){
@@ -1581,9 +1579,7 @@ public class StageControl : MonoBehaviour {
 	}
 	
 	public float getTime(){
-		float rtn;
-		rtn = time;
-		return rtn;
+		return time;
 	}
 	
 	public void setPause(bool b){

@@ -80,11 +80,11 @@ public class usagi : MonoBehaviour {
 	void Start () {
 		// These four child objects must exist with exactly these names, or Start throws and the
 		// enemy never gets set up.
-		usagiMiddleObj1 = (GameObject)gameObject.transform.FindChild(USAGI_MIDDLE_OBJ_NAME1).gameObject;
-		usagiMiddleObj2 = (GameObject)gameObject.transform.FindChild(USAGI_MIDDLE_OBJ_NAME2).gameObject;
+		usagiMiddleObj1 = gameObject.transform.FindChild(USAGI_MIDDLE_OBJ_NAME1).gameObject;
+		usagiMiddleObj2 = gameObject.transform.FindChild(USAGI_MIDDLE_OBJ_NAME2).gameObject;
 
-		usagiUnderObj1 = (GameObject)gameObject.transform.FindChild(USAGI_UNDER_OBJ_NAME1).gameObject;
-		usagiUnderObj2 = (GameObject)gameObject.transform.FindChild(USAGI_UNDER_OBJ_NAME2).gameObject;
+		usagiUnderObj1 = gameObject.transform.FindChild(USAGI_UNDER_OBJ_NAME1).gameObject;
+		usagiUnderObj2 = gameObject.transform.FindChild(USAGI_UNDER_OBJ_NAME2).gameObject;
 
 		// Only the magnitude is taken here; Update flips the sign to match the facing each frame.
 		X_SPEED = usagi_speed.USAGI_X_SPEED;
