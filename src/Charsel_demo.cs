@@ -25,7 +25,7 @@ public class Charsel_demo : MonoBehaviour {
 	private int maxShot = 1; // 一度で発射できるショット数
 	private bool isActive = true; // キー操作をするか
 	private Animator anim; // 博麗霊夢の挙動
-	private Vector3 vector3; // 座標
+	private Vector3 position; // 座標
 	
 	void Start() {
 		anim = GetComponent("Animator") as Animator;
@@ -38,7 +38,7 @@ public class Charsel_demo : MonoBehaviour {
 		SE_POWERUP.audio.volume = CommonParameter.seVolume;
 		SE_SHOOT.audio.volume = CommonParameter.seVolume;
 
-		vector3 = gameObject.transform.localPosition;
+		position = gameObject.transform.localPosition;
 	}
 	
 	void Update() {
@@ -125,8 +125,8 @@ public class Charsel_demo : MonoBehaviour {
 
 	void setActive() {
 		isActive = true;
-		vector3.x = 0f;
-		gameObject.transform.localPosition = vector3;
+		position.x = 0f;
+		gameObject.transform.localPosition = position;
 	}
 
 	/// <summary>
@@ -135,8 +135,8 @@ public class Charsel_demo : MonoBehaviour {
 	/// </summary>
 	void setNonActive() {
 		isActive = false;
-		vector3.x = 500f;
-		gameObject.transform.localPosition = vector3;
+		position.x = 500f;
+		gameObject.transform.localPosition = position;
 
 		// ショートレベルを初期化
 		shotLevel = 1; 

@@ -4,25 +4,25 @@ public class CloudWalker1 : MonoBehaviour {
 	/*
 	 * 変数
 	 */
-	Vector3 vector3; // 座標
+	Vector3 position; // 座標
 	int timer; // 画面外に出た時点から次の移動まで
 
 	void Start() {
-		vector3 = gameObject.transform.localPosition;
+		position = gameObject.transform.localPosition;
 		// Starting the timer at 1200 makes the first wrap come after 1030 frames (about 721
 		// units), not a full period.
 		timer = 1200;
 	}
 
 	void Update() {
-		gameObject.transform.localPosition = vector3;
+		gameObject.transform.localPosition = position;
 		
-		vector3.x -= 0.7f;
+		position.x -= 0.7f;
 		timer++;
 		// After that the cloud wraps every 2230 frames. At 0.7 units per frame it travels about
 		// 1561 units before jumping back to x = 840.
 		if( timer == 2230 ) {
-			vector3.x = 840f;
+			position.x = 840f;
 			timer = 0;
 		}
 	}

@@ -9,7 +9,7 @@ public class Map_Reimu : MonoBehaviour
 {
 
 	private Animator anim;
-	private Vector3 vector3;
+	private Vector3 position;
 
 	/// <summary>
 	/// Same start pose as Map_CharMove: facing left, not shooting.
@@ -28,15 +28,15 @@ public class Map_Reimu : MonoBehaviour
 	{
 		// Only x is reset; y keeps whatever the scene gave it. Example: 250 × -0.792 moves x from
 		// 237 to about 39 and adds about 43 to y.
-		vector3 = gameObject.transform.localPosition;
-		vector3.x = 237f;
-		gameObject.transform.localPosition = vector3;
+		position = gameObject.transform.localPosition;
+		position.x = 237f;
+		gameObject.transform.localPosition = position;
 
 		int i = 0;
 		for(i=0; i<250; i++){
-			gameObject.transform.localPosition = vector3;
-			vector3.x -= 0.792f;
-			vector3.y += 0.172f;
+			gameObject.transform.localPosition = position;
+			position.x -= 0.792f;
+			position.y += 0.172f;
 			yield return new WaitForSeconds(0.001f);
 		}
 

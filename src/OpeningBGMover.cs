@@ -7,13 +7,13 @@ using UnityEngine;
 public class OpeningBGMover : MonoBehaviour
 {
 	public GameObject OperationGuide_0;
-	private Vector3 vector3_0;
+	private Vector3 guide0Position;
 	private int timer;
 
 	/** 初期化処理 */
 	private void Start()
 	{
-		vector3_0 = OperationGuide_0.transform.localPosition;
+		guide0Position = OperationGuide_0.transform.localPosition;
 		timer = 0;
 	}
 
@@ -23,8 +23,8 @@ public class OpeningBGMover : MonoBehaviour
 		// Counts frames, not time. 2000 frames × 0.2 scroll the guide 400 units up, and then it
 		// stops.
 		if(timer < 2000){
-			OperationGuide_0.transform.localPosition = vector3_0;
-			vector3_0.y += 0.2f;
+			OperationGuide_0.transform.localPosition = guide0Position;
+			guide0Position.y += 0.2f;
 		}
 		timer++;
 	}

@@ -9,13 +9,13 @@ public class OperationGuideManager : MonoBehaviour {
 	/*
 	 * 変数
 	 */
-	Vector3 vector3_0, vector3_1, vector3_2; // 座標
+	Vector3 guide0Position, guide1Position, guide2Position; // 座標
 	int timer; // 画面から消えるまでの時間
 
 	void Start() {
-		vector3_0 = OperationGuide_0.transform.localPosition;
-		vector3_1 = OperationGuide_1.transform.localPosition;
-		vector3_2 = OperationGuide_2.transform.localPosition;
+		guide0Position = OperationGuide_0.transform.localPosition;
+		guide1Position = OperationGuide_1.transform.localPosition;
+		guide2Position = OperationGuide_2.transform.localPosition;
 		timer = 0;
 	}
 
@@ -24,21 +24,21 @@ public class OperationGuideManager : MonoBehaviour {
 	/// 3000 frames, so each covers 1500 units.
 	/// </summary>
 	void Update() {
-		OperationGuide_0.transform.localPosition = vector3_0;
-		OperationGuide_1.transform.localPosition = vector3_1;
-		OperationGuide_2.transform.localPosition = vector3_2;
+		OperationGuide_0.transform.localPosition = guide0Position;
+		OperationGuide_1.transform.localPosition = guide1Position;
+		OperationGuide_2.transform.localPosition = guide2Position;
 
-		vector3_0.x -= 0.5f;
-		vector3_1.x -= 0.5f;
-		vector3_2.x -= 0.5f;
+		guide0Position.x -= 0.5f;
+		guide1Position.x -= 0.5f;
+		guide2Position.x -= 0.5f;
 		
 		timer++;
 		// The wraps are spaced 1000 frames apart, so the guides follow one another across the
 		// screen.
-		if( timer == 1000 ) vector3_0.x = 850f;
-		if( timer == 2000 ) vector3_1.x = 850f;
+		if( timer == 1000 ) guide0Position.x = 850f;
+		if( timer == 2000 ) guide1Position.x = 850f;
 		if( timer == 3000 ) {
-			vector3_2.x = 850f;
+			guide2Position.x = 850f;
 			timer = 0;
 		}
 	}

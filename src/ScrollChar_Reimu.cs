@@ -7,19 +7,19 @@ using UnityEngine;
 public class ScrollChar_Reimu : MonoBehaviour {
 
 	GameObject Credit;
-	Vector3    vector3;
+	Vector3    position;
 	private int timer;
 	// Use this for initialization
 	void Start () {
 		Credit = gameObject;
-		vector3 = Credit.transform.localPosition;
+		position = Credit.transform.localPosition;
 		timer = 0;
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		Credit.transform.localPosition = vector3;
-		vector3.y += 0.48f;
+		Credit.transform.localPosition = position;
+		position.y += 0.48f;
 		timer ++;
 		if(timer > 1500)
 		{
