@@ -74,99 +74,99 @@ public class KedamaColorChanger : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// オブジェクト名
-		string fileKey = gameObject.name;
+		string objectName = gameObject.name;
 		SpriteRenderer renderer = gameObject.GetComponent<SpriteRenderer>();
 
 		// A name matching a size but no color suffix, or no size at all, keeps the sprite already
 		// on the renderer.
-		if (fileKey.StartsWith(KEDAMA_50)) {
+		if (objectName.StartsWith(KEDAMA_50)) {
 			// The suffix letter must come right after the number; a name such as kedama_50_b
 			// matches none of these tests.
-			if(fileKey.StartsWith("kedama_50b")) {
+			if(objectName.StartsWith("kedama_50b")) {
 				renderer.sprite = kedama_50b;
-			} else if(fileKey.StartsWith("kedama_50g")) {
+			} else if(objectName.StartsWith("kedama_50g")) {
 				renderer.sprite = kedama_50g;
-			} else if(fileKey.StartsWith("kedama_50o")) {
+			} else if(objectName.StartsWith("kedama_50o")) {
 				renderer.sprite = kedama_50o;
-			} else if(fileKey.StartsWith("kedama_50p")) {
+			} else if(objectName.StartsWith("kedama_50p")) {
 				renderer.sprite = kedama_50p;
-			} else if(fileKey.StartsWith("kedama_50y")) {
+			} else if(objectName.StartsWith("kedama_50y")) {
 				renderer.sprite = kedama_50y;
-			} else if(fileKey.StartsWith("kedama_50s")) {
+			} else if(objectName.StartsWith("kedama_50s")) {
 				renderer.sprite = kedama_50s;
 			}
-		} else if (fileKey.StartsWith(KEDAMA_100)) {
-			if(fileKey.StartsWith("kedama_100b")) {
+		} else if (objectName.StartsWith(KEDAMA_100)) {
+			if(objectName.StartsWith("kedama_100b")) {
 				renderer.sprite = kedama_100b;
-			} else if(fileKey.StartsWith("kedama_100g")) {
+			} else if(objectName.StartsWith("kedama_100g")) {
 				renderer.sprite = kedama_100g;
-			} else if(fileKey.StartsWith("kedama_100o")) {
+			} else if(objectName.StartsWith("kedama_100o")) {
 				renderer.sprite = kedama_100o;
-			} else if(fileKey.StartsWith("kedama_100p")) {
+			} else if(objectName.StartsWith("kedama_100p")) {
 				renderer.sprite = kedama_100p;
-			} else if(fileKey.StartsWith("kedama_100y")) {
+			} else if(objectName.StartsWith("kedama_100y")) {
 				renderer.sprite = kedama_100y;
-			} else if(fileKey.StartsWith("kedama_100s")) {
+			} else if(objectName.StartsWith("kedama_100s")) {
 				renderer.sprite = kedama_100s;
 			}
-		} else if (fileKey.StartsWith(KEDAMA_150)) {
-			if(fileKey.StartsWith("kedama_150b")) {
+		} else if (objectName.StartsWith(KEDAMA_150)) {
+			if(objectName.StartsWith("kedama_150b")) {
 				renderer.sprite = kedama_150b;
-			} else if(fileKey.StartsWith("kedama_150g")) {
+			} else if(objectName.StartsWith("kedama_150g")) {
 				renderer.sprite = kedama_150g;
-			} else if(fileKey.StartsWith("kedama_150o")) {
+			} else if(objectName.StartsWith("kedama_150o")) {
 				renderer.sprite = kedama_150o;
-			} else if(fileKey.StartsWith("kedama_150p")) {
+			} else if(objectName.StartsWith("kedama_150p")) {
 				renderer.sprite = kedama_150p;
-			} else if(fileKey.StartsWith("kedama_150y")) {
+			} else if(objectName.StartsWith("kedama_150y")) {
 				renderer.sprite = kedama_150y;
-			} else if(fileKey.StartsWith("kedama_150s")) {
+			} else if(objectName.StartsWith("kedama_150s")) {
 				renderer.sprite = kedama_150s;
 			}
-		} else if (fileKey.StartsWith(KEDAMA_200)) {
-			if(fileKey.StartsWith("kedama_200b")) {
+		} else if (objectName.StartsWith(KEDAMA_200)) {
+			if(objectName.StartsWith("kedama_200b")) {
 				renderer.sprite = kedama_200b;
-			} else if(fileKey.StartsWith("kedama_200g")) {
+			} else if(objectName.StartsWith("kedama_200g")) {
 				renderer.sprite = kedama_200g;
-			} else if(fileKey.StartsWith("kedama_200o")) {
+			} else if(objectName.StartsWith("kedama_200o")) {
 				renderer.sprite = kedama_200o;
-			} else if(fileKey.StartsWith("kedama_200p")) {
+			} else if(objectName.StartsWith("kedama_200p")) {
 				renderer.sprite = kedama_200p;
-			} else if(fileKey.StartsWith("kedama_200y")) {
+			} else if(objectName.StartsWith("kedama_200y")) {
 				renderer.sprite = kedama_200y;
-			} else if(fileKey.StartsWith("kedama_200s")) {
+			} else if(objectName.StartsWith("kedama_200s")) {
 				renderer.sprite = kedama_200s;
 			}
-		} else if (fileKey.StartsWith(KEDAMA_250)) {
-			if(fileKey.StartsWith("kedama_250b")) {
+		} else if (objectName.StartsWith(KEDAMA_250)) {
+			if(objectName.StartsWith("kedama_250b")) {
 				renderer.sprite = kedama_250b;
-			} else if(fileKey.StartsWith("kedama_250g")) {
+			} else if(objectName.StartsWith("kedama_250g")) {
 				renderer.sprite = kedama_250g;
-			} else if(fileKey.StartsWith("kedama_250o")) {
+			} else if(objectName.StartsWith("kedama_250o")) {
 				renderer.sprite = kedama_250o;
-			} else if(fileKey.StartsWith("kedama_250p")) {
+			} else if(objectName.StartsWith("kedama_250p")) {
 				renderer.sprite = kedama_250p;
-			} else if(fileKey.StartsWith("kedama_250y")) {
+			} else if(objectName.StartsWith("kedama_250y")) {
 				renderer.sprite = kedama_250y;
-			} else if(fileKey.StartsWith("kedama_250s")) {
+			} else if(objectName.StartsWith("kedama_250s")) {
 				renderer.sprite = kedama_250s;
 			}
-		} else if (fileKey.StartsWith(KEDAMA_300)) {
+		} else if (objectName.StartsWith(KEDAMA_300)) {
 			// Sizes 300 to 450 have only the s variant, so any other letter leaves the sprite
 			// unchanged.
-			if(fileKey.StartsWith("kedama_300s")) {
+			if(objectName.StartsWith("kedama_300s")) {
 				renderer.sprite = kedama_300s;
 			}
-		} else if (fileKey.StartsWith(KEDAMA_350)) {
-			if(fileKey.StartsWith("kedama_350s")) {
+		} else if (objectName.StartsWith(KEDAMA_350)) {
+			if(objectName.StartsWith("kedama_350s")) {
 				renderer.sprite = kedama_350s;
 			}
-		} else if (fileKey.StartsWith(KEDAMA_400)) {
-			if(fileKey.StartsWith("kedama_400s")) {
+		} else if (objectName.StartsWith(KEDAMA_400)) {
+			if(objectName.StartsWith("kedama_400s")) {
 				renderer.sprite = kedama_400s;
 			}
-		} else if (fileKey.StartsWith(KEDAMA_450)) {
-			if(fileKey.StartsWith("kedama_450s")) {
+		} else if (objectName.StartsWith(KEDAMA_450)) {
+			if(objectName.StartsWith("kedama_450s")) {
 				renderer.sprite = kedama_450s;
 			}
 		}

@@ -31,8 +31,8 @@ public class SaveAndLoad : MonoBehaviour {
 	private const string DEF_BGM_VOLUME = "0.1";
 	private const string DEF_SE_VOLUME = "0.4";
 	//暗号用パラメータ
-	private const string DesIV  = "ABFKSFEOOEIOEVEC";
-	private const string DesKey = "PLACEHOLDER_KEY!";
+	private const string RijndaelIV  = "ABFKSFEOOEIOEVEC";
+	private const string RijndaelKey = "PLACEHOLDER_KEY!";
 	
 	//セーブデータの区切り文字
 	private const int SAVE_DATA_SEPARATOR = 5;
@@ -76,18 +76,18 @@ public class SaveAndLoad : MonoBehaviour {
 	public static void Load(){
 		string strReadData = string.Empty;		//標準のセーブデータ
 		string strReadDataEx = string.Empty;	//追加キャラのセーブデータ
-		int exc = 0;
+		int fileState = 0;
 		if( File.Exists( SAVE_FILE) && !File.Exists( SAVE_FILE_EX) ){
-			exc = 1;
+			fileState = 1;
 		}else if(!File.Exists( SAVE_FILE) && File.Exists( SAVE_FILE_EX)) {
-			exc = 2;
+			fileState = 2;
 		}else if(!File.Exists( SAVE_FILE) && !File.Exists( SAVE_FILE_EX)) {
-			exc = 3;
+			fileState = 3;
 		}
-		// exc 0 means both files exist, 1 means only the main file, 2 means only the Ex file, and
-		// 3 means neither. Each missing file is first filled with default values in memory and
+		// fileState 0 means both files exist, 1 means only the main file, 2 means only the Ex file,
+		// and 3 means neither. Each missing file is first filled with default values in memory and
 		// then written, so the next Load finds both files.
-		switch(exc){
+		switch(fileState){
 		case 0:
 			byte[] readbyte = ReadData(SAVE_FILE);
 			strReadData = Decrypter(readbyte);
@@ -132,22 +132,22 @@ public class SaveAndLoad : MonoBehaviour {
 			break;
 		}
 		//ロードデータ解析用文字列
-		string	reimu_area = string.Empty;
-		string 	reimu_score = string.Empty;
-		string 	reimu_life = string.Empty;
-		string 	reimu_bomb = string.Empty;
-		string 	reimu_highscore = string.Empty;
-		string 	reimu_iscontinue = string.Empty;
+		string	area = string.Empty;
+		string 	score = string.Empty;
+		string 	life = string.Empty;
+		string 	bomb = string.Empty;
+		string 	highscore = string.Empty;
+		string 	iscontinue = string.Empty;
 		char c = '=';
 		// There is no case 3 here. Both sets of data were already set in memory from defaults
 		// above, so nothing needs parsing.
-		switch(exc){
+		switch(fileState){
 		case 0:
-			reimu_area = string.Empty;
-			reimu_score = string.Empty;
-			reimu_life = string.Empty;
-			reimu_bomb = string.Empty;
-			reimu_highscore = string.Empty;
+			area = string.Empty;
+			score = string.Empty;
+			life = string.Empty;
+			bomb = string.Empty;
+			highscore = string.Empty;
 			// Splitting on the first character of Environment.NewLine can leave a '\r' on each
 			// piece. The loop below strips it, so that StartsWith and the value text see clean
 			// lines.
@@ -160,11 +160,11 @@ public class SaveAndLoad : MonoBehaviour {
 			// first. If the file does reach index 20, the parse below overwrites them.
 			if(strList.Length < 17){	//4人目のデータがない場合、4人目を生成しておく
 				SakuyaSaveData.setData(DEF_AREA, DEF_SCORE, DEF_LIFE, DEF_BOMB, DEF_HIGH_SCORE);
-				reimu_area = string.Empty;
-				reimu_score = string.Empty;
-				reimu_life = string.Empty;
-				reimu_bomb = string.Empty;
-				reimu_highscore = string.Empty;
+				area = string.Empty;
+				score = string.Empty;
+				life = string.Empty;
+				bomb = string.Empty;
+				highscore = string.Empty;
 			}
 			for(int i = 0;i < strList.Length;i++){	
 				
@@ -175,80 +175,80 @@ public class SaveAndLoad : MonoBehaviour {
 				// decides which character receives the values. For example, index 10 always goes
 				// to Marisa.
 				if( i == SAVE_DATA_SEPARATOR){					   			//1人目のキャライベント終了時、値を反映後セーブデータをクリア
-					ReimuSaveData.setData(int.Parse(reimu_area),int.Parse(reimu_score),int.Parse(reimu_life),int.Parse(reimu_bomb),int.Parse(reimu_highscore));
-					reimu_area = string.Empty;
-					reimu_score = string.Empty;
-					reimu_life = string.Empty;
-					reimu_bomb = string.Empty;
-					reimu_highscore = string.Empty;
+					ReimuSaveData.setData(int.Parse(area),int.Parse(score),int.Parse(life),int.Parse(bomb),int.Parse(highscore));
+					area = string.Empty;
+					score = string.Empty;
+					life = string.Empty;
+					bomb = string.Empty;
+					highscore = string.Empty;
 				}else if( i == SAVE_DATA_SEPARATOR*2 ){								//2人目のキャライベント終了時、値を反映後セーブデータをクリア
-					MarisaSaveData.setData(int.Parse(reimu_area),int.Parse(reimu_score),int.Parse(reimu_life),int.Parse(reimu_bomb),int.Parse(reimu_highscore));
-					reimu_area = string.Empty;
-					reimu_score = string.Empty;
-					reimu_life = string.Empty;
-					reimu_bomb = string.Empty;
-					reimu_highscore = string.Empty;
+					MarisaSaveData.setData(int.Parse(area),int.Parse(score),int.Parse(life),int.Parse(bomb),int.Parse(highscore));
+					area = string.Empty;
+					score = string.Empty;
+					life = string.Empty;
+					bomb = string.Empty;
+					highscore = string.Empty;
 				}else if( i == SAVE_DATA_SEPARATOR*3 ){								//3人目のキャライベント終了時、値を反映後セーブデータをクリア
-					YoumuSaveData.setData(int.Parse(reimu_area),int.Parse(reimu_score),int.Parse(reimu_life),int.Parse(reimu_bomb),int.Parse(reimu_highscore));
-					reimu_area = string.Empty;
-					reimu_score = string.Empty;
-					reimu_life = string.Empty;
-					reimu_bomb = string.Empty;
-					reimu_highscore = string.Empty;
+					YoumuSaveData.setData(int.Parse(area),int.Parse(score),int.Parse(life),int.Parse(bomb),int.Parse(highscore));
+					area = string.Empty;
+					score = string.Empty;
+					life = string.Empty;
+					bomb = string.Empty;
+					highscore = string.Empty;
 				}else if( i == SAVE_DATA_SEPARATOR*4 ){								//4人目のキャライベント終了時、値を反映後セーブデータをクリア
 					// Sakuya is applied only when index 20 exists, which needs at least 21 lines.
 					// With the volume lines after Sakuya's block, this holds.
-					SakuyaSaveData.setData(int.Parse(reimu_area),int.Parse(reimu_score),int.Parse(reimu_life),int.Parse(reimu_bomb),int.Parse(reimu_highscore));
-					reimu_area = string.Empty;
-					reimu_score = string.Empty;
-					reimu_life = string.Empty;
-					reimu_bomb = string.Empty;
-					reimu_highscore = string.Empty;
+					SakuyaSaveData.setData(int.Parse(area),int.Parse(score),int.Parse(life),int.Parse(bomb),int.Parse(highscore));
+					area = string.Empty;
+					score = string.Empty;
+					life = string.Empty;
+					bomb = string.Empty;
+					highscore = string.Empty;
 				}
 				// Split(c)[1] takes the text between the first and second '='. For a line
 				// "reimu_score=1200" that gives "1200". A line with a matching prefix but no value
 				// gives an empty string.
 				string tempLine = strList[i];
 				if(tempLine.StartsWith(REIMU + _AREA)){
-					reimu_area = tempLine.Split(c)[1];
+					area = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(REIMU + _SCORE)){
-					reimu_score = tempLine.Split(c)[1];
+					score = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(REIMU + _LIFE)){
-					reimu_life = tempLine.Split(c)[1];
+					life = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(REIMU + _BOMB)){
-					reimu_bomb = tempLine.Split(c)[1];
+					bomb = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(REIMU + _HIGHSCORE)){
-					reimu_highscore = tempLine.Split(c)[1];
+					highscore = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(MARISA + _AREA)){
-					reimu_area = tempLine.Split(c)[1];
+					area = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(MARISA + _SCORE)){
-					reimu_score = tempLine.Split(c)[1];
+					score = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(MARISA + _LIFE)){
-					reimu_life = tempLine.Split(c)[1];
+					life = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(MARISA + _BOMB)){
-					reimu_bomb = tempLine.Split(c)[1];
+					bomb = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(MARISA + _HIGHSCORE)){
-					reimu_highscore = tempLine.Split(c)[1];
+					highscore = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(YOUMU + _AREA)){
-					reimu_area = tempLine.Split(c)[1];
+					area = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(YOUMU + _SCORE)){
-					reimu_score = tempLine.Split(c)[1];
+					score = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(YOUMU + _LIFE)){
-					reimu_life = tempLine.Split(c)[1];
+					life = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(YOUMU + _BOMB)){
-					reimu_bomb = tempLine.Split(c)[1];
+					bomb = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(YOUMU + _HIGHSCORE)){
-					reimu_highscore = tempLine.Split(c)[1];
+					highscore = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(SAKUYA + _AREA)){
-					reimu_area = tempLine.Split(c)[1];
+					area = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(SAKUYA + _SCORE)){
-					reimu_score = tempLine.Split(c)[1];
+					score = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(SAKUYA + _LIFE)){
-					reimu_life = tempLine.Split(c)[1];
+					life = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(SAKUYA + _BOMB)){
-					reimu_bomb = tempLine.Split(c)[1];
+					bomb = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(SAKUYA + _HIGHSCORE)){
-					reimu_highscore = tempLine.Split(c)[1];
+					highscore = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(BGM_VOLUME)){
 					CommonParameter.bgmVolume = float.Parse(tempLine.Split(c)[1]);
 				}else if(tempLine.StartsWith(SE_VOLUME)){
@@ -257,12 +257,12 @@ public class SaveAndLoad : MonoBehaviour {
 			}	
 			// The temporary strings are cleared so that nothing left over from the main file leaks
 			// into the first Ex block.
-			reimu_area = string.Empty;
-			reimu_score = string.Empty;
-			reimu_life = string.Empty;
-			reimu_bomb = string.Empty;
-			reimu_highscore = string.Empty;
-			reimu_iscontinue = string.Empty;
+			area = string.Empty;
+			score = string.Empty;
+			life = string.Empty;
+			bomb = string.Empty;
+			highscore = string.Empty;
+			iscontinue = string.Empty;
 			strList = strReadDataEx.Split(Environment.NewLine[0]);
 			//以下、読み込んだデータを分解・反映します。
 			for(int i = 0;i < strList.Length;i++){
@@ -274,96 +274,96 @@ public class SaveAndLoad : MonoBehaviour {
 				// Same block rule with six lines. Reimu is applied at index 6, and Sakuya at index
 				// 24, which needs at least 25 lines.
 				if( i == SAVE_DATA_SEPARATOR_EX){					   			//1人目のキャライベント終了時、値を反映後セーブデータをクリア
-					ReimuSaveData.setDataEx(int.Parse(reimu_area),int.Parse(reimu_score),int.Parse(reimu_life),int.Parse(reimu_bomb),int.Parse(reimu_highscore),int.Parse(reimu_iscontinue));
-					reimu_area = string.Empty;
-					reimu_score = string.Empty;
-					reimu_life = string.Empty;
-					reimu_bomb = string.Empty;
-					reimu_highscore = string.Empty;
-					reimu_iscontinue = string.Empty;
+					ReimuSaveData.setDataEx(int.Parse(area),int.Parse(score),int.Parse(life),int.Parse(bomb),int.Parse(highscore),int.Parse(iscontinue));
+					area = string.Empty;
+					score = string.Empty;
+					life = string.Empty;
+					bomb = string.Empty;
+					highscore = string.Empty;
+					iscontinue = string.Empty;
 				}else if( i == SAVE_DATA_SEPARATOR_EX*2 ){								//2人目のキャライベント終了時、値を反映後セーブデータをクリア
-					MarisaSaveData.setDataEx(int.Parse(reimu_area),int.Parse(reimu_score),int.Parse(reimu_life),int.Parse(reimu_bomb),int.Parse(reimu_highscore),int.Parse(reimu_iscontinue));
-					reimu_area = string.Empty;
-					reimu_score = string.Empty;
-					reimu_life = string.Empty;
-					reimu_bomb = string.Empty;
-					reimu_highscore = string.Empty;
-					reimu_iscontinue = string.Empty;
+					MarisaSaveData.setDataEx(int.Parse(area),int.Parse(score),int.Parse(life),int.Parse(bomb),int.Parse(highscore),int.Parse(iscontinue));
+					area = string.Empty;
+					score = string.Empty;
+					life = string.Empty;
+					bomb = string.Empty;
+					highscore = string.Empty;
+					iscontinue = string.Empty;
 				}else if( i == SAVE_DATA_SEPARATOR_EX*3 ){								//3人目のキャライベント終了時、値を反映後セーブデータをクリア
-					YoumuSaveData.setDataEx(int.Parse(reimu_area),int.Parse(reimu_score),int.Parse(reimu_life),int.Parse(reimu_bomb),int.Parse(reimu_highscore),int.Parse(reimu_iscontinue));
-					reimu_area = string.Empty;
-					reimu_score = string.Empty;
-					reimu_life = string.Empty;
-					reimu_bomb = string.Empty;
-					reimu_highscore = string.Empty;
-					reimu_iscontinue = string.Empty;
+					YoumuSaveData.setDataEx(int.Parse(area),int.Parse(score),int.Parse(life),int.Parse(bomb),int.Parse(highscore),int.Parse(iscontinue));
+					area = string.Empty;
+					score = string.Empty;
+					life = string.Empty;
+					bomb = string.Empty;
+					highscore = string.Empty;
+					iscontinue = string.Empty;
 				}else if( i == SAVE_DATA_SEPARATOR_EX*4 ){								//4人目のキャライベント終了時、値を反映後セーブデータをクリア
-					SakuyaSaveData.setDataEx(int.Parse(reimu_area),int.Parse(reimu_score),int.Parse(reimu_life),int.Parse(reimu_bomb),int.Parse(reimu_highscore),int.Parse(reimu_iscontinue));
-					reimu_area = string.Empty;
-					reimu_score = string.Empty;
-					reimu_life = string.Empty;
-					reimu_bomb = string.Empty;
-					reimu_highscore = string.Empty;
-					reimu_iscontinue = string.Empty;
+					SakuyaSaveData.setDataEx(int.Parse(area),int.Parse(score),int.Parse(life),int.Parse(bomb),int.Parse(highscore),int.Parse(iscontinue));
+					area = string.Empty;
+					score = string.Empty;
+					life = string.Empty;
+					bomb = string.Empty;
+					highscore = string.Empty;
+					iscontinue = string.Empty;
 				}
 				string tempLine = strList[i];
 				if(tempLine.StartsWith(REIMU + _AREA)){
-					reimu_area = tempLine.Split(c)[1];
+					area = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(REIMU + _SCORE)){
-					reimu_score = tempLine.Split(c)[1];
+					score = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(REIMU + _LIFE)){
-					reimu_life = tempLine.Split(c)[1];
+					life = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(REIMU + _BOMB)){
-					reimu_bomb = tempLine.Split(c)[1];
+					bomb = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(REIMU + _HIGHSCORE)){
-					reimu_highscore = tempLine.Split(c)[1];
+					highscore = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(REIMU + _ISCONTINUE)){
-					reimu_iscontinue = tempLine.Split(c)[1];
+					iscontinue = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(MARISA + _AREA)){
-					reimu_area = tempLine.Split(c)[1];
+					area = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(MARISA + _SCORE)){
-					reimu_score = tempLine.Split(c)[1];
+					score = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(MARISA + _LIFE)){
-					reimu_life = tempLine.Split(c)[1];
+					life = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(MARISA + _BOMB)){
-					reimu_bomb = tempLine.Split(c)[1];
+					bomb = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(MARISA + _HIGHSCORE)){
-					reimu_highscore = tempLine.Split(c)[1];
+					highscore = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(MARISA + _ISCONTINUE)){
-					reimu_iscontinue = tempLine.Split(c)[1];
+					iscontinue = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(YOUMU + _AREA)){
-					reimu_area = tempLine.Split(c)[1];
+					area = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(YOUMU + _SCORE)){
-					reimu_score = tempLine.Split(c)[1];
+					score = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(YOUMU + _LIFE)){
-					reimu_life = tempLine.Split(c)[1];
+					life = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(YOUMU + _BOMB)){
-					reimu_bomb = tempLine.Split(c)[1];
+					bomb = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(YOUMU + _HIGHSCORE)){
-					reimu_highscore = tempLine.Split(c)[1];
+					highscore = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(YOUMU + _ISCONTINUE)){
-					reimu_iscontinue = tempLine.Split(c)[1];
+					iscontinue = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(SAKUYA + _AREA)){
-					reimu_area = tempLine.Split(c)[1];
+					area = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(SAKUYA + _SCORE)){
-					reimu_score = tempLine.Split(c)[1];
+					score = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(SAKUYA + _LIFE)){
-					reimu_life = tempLine.Split(c)[1];
+					life = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(SAKUYA + _BOMB)){
-					reimu_bomb = tempLine.Split(c)[1];
+					bomb = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(SAKUYA + _HIGHSCORE)){
-					reimu_highscore = tempLine.Split(c)[1];
+					highscore = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(SAKUYA + _ISCONTINUE)){
-					reimu_iscontinue = tempLine.Split(c)[1];
+					iscontinue = tempLine.Split(c)[1];
 				}
 			}	
 			break;
 		case 1:			
-			reimu_area = string.Empty;
-			reimu_score = string.Empty;
-			reimu_life = string.Empty;
-			reimu_bomb = string.Empty;
-			reimu_highscore = string.Empty;
+			area = string.Empty;
+			score = string.Empty;
+			life = string.Empty;
+			bomb = string.Empty;
+			highscore = string.Empty;
 			strList = strReadData.Split(Environment.NewLine[0]);
 			//以下、読み込んだデータを分解・反映します。
 			for(int i = 0;i < strList.Length;i++){
@@ -371,84 +371,84 @@ public class SaveAndLoad : MonoBehaviour {
 			}
 			if(strList.Length < 17){	//4人目のデータがない場合、4人目を生成しておく
 				SakuyaSaveData.setData(DEF_AREA, DEF_SCORE, DEF_LIFE, DEF_BOMB, DEF_HIGH_SCORE);
-				reimu_area = string.Empty;
-				reimu_score = string.Empty;
-				reimu_life = string.Empty;
-				reimu_bomb = string.Empty;
-				reimu_highscore = string.Empty;
+				area = string.Empty;
+				score = string.Empty;
+				life = string.Empty;
+				bomb = string.Empty;
+				highscore = string.Empty;
 			}
 			for(int i = 0;i < strList.Length;i++){	
 				
 				if( i == SAVE_DATA_SEPARATOR){					   			//1人目のキャライベント終了時、値を反映後セーブデータをクリア
-					ReimuSaveData.setData(int.Parse(reimu_area),int.Parse(reimu_score),int.Parse(reimu_life),int.Parse(reimu_bomb),int.Parse(reimu_highscore));
-					reimu_area = string.Empty;
-					reimu_score = string.Empty;
-					reimu_life = string.Empty;
-					reimu_bomb = string.Empty;
-					reimu_highscore = string.Empty;
+					ReimuSaveData.setData(int.Parse(area),int.Parse(score),int.Parse(life),int.Parse(bomb),int.Parse(highscore));
+					area = string.Empty;
+					score = string.Empty;
+					life = string.Empty;
+					bomb = string.Empty;
+					highscore = string.Empty;
 				}else if( i == SAVE_DATA_SEPARATOR*2 ){								//2人目のキャライベント終了時、値を反映後セーブデータをクリア
-					MarisaSaveData.setData(int.Parse(reimu_area),int.Parse(reimu_score),int.Parse(reimu_life),int.Parse(reimu_bomb),int.Parse(reimu_highscore));
-					reimu_area = string.Empty;
-					reimu_score = string.Empty;
-					reimu_life = string.Empty;
-					reimu_bomb = string.Empty;
-					reimu_highscore = string.Empty;
+					MarisaSaveData.setData(int.Parse(area),int.Parse(score),int.Parse(life),int.Parse(bomb),int.Parse(highscore));
+					area = string.Empty;
+					score = string.Empty;
+					life = string.Empty;
+					bomb = string.Empty;
+					highscore = string.Empty;
 				}else if( i == SAVE_DATA_SEPARATOR*3 ){								//3人目のキャライベント終了時、値を反映後セーブデータをクリア
-					YoumuSaveData.setData(int.Parse(reimu_area),int.Parse(reimu_score),int.Parse(reimu_life),int.Parse(reimu_bomb),int.Parse(reimu_highscore));
-					reimu_area = string.Empty;
-					reimu_score = string.Empty;
-					reimu_life = string.Empty;
-					reimu_bomb = string.Empty;
-					reimu_highscore = string.Empty;
+					YoumuSaveData.setData(int.Parse(area),int.Parse(score),int.Parse(life),int.Parse(bomb),int.Parse(highscore));
+					area = string.Empty;
+					score = string.Empty;
+					life = string.Empty;
+					bomb = string.Empty;
+					highscore = string.Empty;
 				}else if( i == SAVE_DATA_SEPARATOR*4 ){								//4人目のキャライベント終了時、値を反映後セーブデータをクリア
-					SakuyaSaveData.setData(int.Parse(reimu_area),int.Parse(reimu_score),int.Parse(reimu_life),int.Parse(reimu_bomb),int.Parse(reimu_highscore));
-					reimu_area = string.Empty;
-					reimu_score = string.Empty;
-					reimu_life = string.Empty;
-					reimu_bomb = string.Empty;
-					reimu_highscore = string.Empty;
+					SakuyaSaveData.setData(int.Parse(area),int.Parse(score),int.Parse(life),int.Parse(bomb),int.Parse(highscore));
+					area = string.Empty;
+					score = string.Empty;
+					life = string.Empty;
+					bomb = string.Empty;
+					highscore = string.Empty;
 				}
 				string tempLine = strList[i];
 				if(tempLine.StartsWith(REIMU + _AREA)){
-					reimu_area = tempLine.Split(c)[1];
+					area = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(REIMU + _SCORE)){
-					reimu_score = tempLine.Split(c)[1];
+					score = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(REIMU + _LIFE)){
-					reimu_life = tempLine.Split(c)[1];
+					life = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(REIMU + _BOMB)){
-					reimu_bomb = tempLine.Split(c)[1];
+					bomb = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(REIMU + _HIGHSCORE)){
-					reimu_highscore = tempLine.Split(c)[1];
+					highscore = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(MARISA + _AREA)){
-					reimu_area = tempLine.Split(c)[1];
+					area = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(MARISA + _SCORE)){
-					reimu_score = tempLine.Split(c)[1];
+					score = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(MARISA + _LIFE)){
-					reimu_life = tempLine.Split(c)[1];
+					life = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(MARISA + _BOMB)){
-					reimu_bomb = tempLine.Split(c)[1];
+					bomb = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(MARISA + _HIGHSCORE)){
-					reimu_highscore = tempLine.Split(c)[1];
+					highscore = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(YOUMU + _AREA)){
-					reimu_area = tempLine.Split(c)[1];
+					area = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(YOUMU + _SCORE)){
-					reimu_score = tempLine.Split(c)[1];
+					score = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(YOUMU + _LIFE)){
-					reimu_life = tempLine.Split(c)[1];
+					life = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(YOUMU + _BOMB)){
-					reimu_bomb = tempLine.Split(c)[1];
+					bomb = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(YOUMU + _HIGHSCORE)){
-					reimu_highscore = tempLine.Split(c)[1];
+					highscore = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(SAKUYA + _AREA)){
-					reimu_area = tempLine.Split(c)[1];
+					area = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(SAKUYA + _SCORE)){
-					reimu_score = tempLine.Split(c)[1];
+					score = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(SAKUYA + _LIFE)){
-					reimu_life = tempLine.Split(c)[1];
+					life = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(SAKUYA + _BOMB)){
-					reimu_bomb = tempLine.Split(c)[1];
+					bomb = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(SAKUYA + _HIGHSCORE)){
-					reimu_highscore = tempLine.Split(c)[1];
+					highscore = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(BGM_VOLUME)){
 					CommonParameter.bgmVolume = float.Parse(tempLine.Split(c)[1]);
 				}else if(tempLine.StartsWith(SE_VOLUME)){
@@ -457,12 +457,12 @@ public class SaveAndLoad : MonoBehaviour {
 			}	
 			break;
 		case 2:
-			reimu_area = string.Empty;
-			reimu_score = string.Empty;
-			reimu_life = string.Empty;
-			reimu_bomb = string.Empty;
-			reimu_highscore = string.Empty;
-			reimu_iscontinue = string.Empty;
+			area = string.Empty;
+			score = string.Empty;
+			life = string.Empty;
+			bomb = string.Empty;
+			highscore = string.Empty;
+			iscontinue = string.Empty;
 			strList = strReadDataEx.Split(Environment.NewLine[0]);
 			//以下、読み込んだデータを分解・反映します。
 			for(int i = 0;i < strList.Length;i++){
@@ -472,87 +472,87 @@ public class SaveAndLoad : MonoBehaviour {
 			for(int i = 0;i < strList.Length;i++){	
 				
 				if( i == SAVE_DATA_SEPARATOR_EX){					   			//1人目のキャライベント終了時、値を反映後セーブデータをクリア
-					ReimuSaveData.setDataEx(int.Parse(reimu_area),int.Parse(reimu_score),int.Parse(reimu_life),int.Parse(reimu_bomb),int.Parse(reimu_highscore),int.Parse(reimu_iscontinue));
-					reimu_area = string.Empty;
-					reimu_score = string.Empty;
-					reimu_life = string.Empty;
-					reimu_bomb = string.Empty;
-					reimu_highscore = string.Empty;
-					reimu_iscontinue = string.Empty;
+					ReimuSaveData.setDataEx(int.Parse(area),int.Parse(score),int.Parse(life),int.Parse(bomb),int.Parse(highscore),int.Parse(iscontinue));
+					area = string.Empty;
+					score = string.Empty;
+					life = string.Empty;
+					bomb = string.Empty;
+					highscore = string.Empty;
+					iscontinue = string.Empty;
 				}else if( i == SAVE_DATA_SEPARATOR_EX*2 ){								//2人目のキャライベント終了時、値を反映後セーブデータをクリア
-					MarisaSaveData.setDataEx(int.Parse(reimu_area),int.Parse(reimu_score),int.Parse(reimu_life),int.Parse(reimu_bomb),int.Parse(reimu_highscore),int.Parse(reimu_iscontinue));
-					reimu_area = string.Empty;
-					reimu_score = string.Empty;
-					reimu_life = string.Empty;
-					reimu_bomb = string.Empty;
-					reimu_highscore = string.Empty;
-					reimu_iscontinue = string.Empty;
+					MarisaSaveData.setDataEx(int.Parse(area),int.Parse(score),int.Parse(life),int.Parse(bomb),int.Parse(highscore),int.Parse(iscontinue));
+					area = string.Empty;
+					score = string.Empty;
+					life = string.Empty;
+					bomb = string.Empty;
+					highscore = string.Empty;
+					iscontinue = string.Empty;
 				}else if( i == SAVE_DATA_SEPARATOR_EX*3 ){								//3人目のキャライベント終了時、値を反映後セーブデータをクリア
-					YoumuSaveData.setDataEx(int.Parse(reimu_area),int.Parse(reimu_score),int.Parse(reimu_life),int.Parse(reimu_bomb),int.Parse(reimu_highscore),int.Parse(reimu_iscontinue));
-					reimu_area = string.Empty;
-					reimu_score = string.Empty;
-					reimu_life = string.Empty;
-					reimu_bomb = string.Empty;
-					reimu_highscore = string.Empty;
-					reimu_iscontinue = string.Empty;
+					YoumuSaveData.setDataEx(int.Parse(area),int.Parse(score),int.Parse(life),int.Parse(bomb),int.Parse(highscore),int.Parse(iscontinue));
+					area = string.Empty;
+					score = string.Empty;
+					life = string.Empty;
+					bomb = string.Empty;
+					highscore = string.Empty;
+					iscontinue = string.Empty;
 				}else if( i == SAVE_DATA_SEPARATOR_EX*4 ){								//4人目のキャライベント終了時、値を反映後セーブデータをクリア
-					SakuyaSaveData.setDataEx(int.Parse(reimu_area),int.Parse(reimu_score),int.Parse(reimu_life),int.Parse(reimu_bomb),int.Parse(reimu_highscore),int.Parse(reimu_iscontinue));
-					reimu_area = string.Empty;
-					reimu_score = string.Empty;
-					reimu_life = string.Empty;
-					reimu_bomb = string.Empty;
-					reimu_highscore = string.Empty;
-					reimu_iscontinue = string.Empty;
+					SakuyaSaveData.setDataEx(int.Parse(area),int.Parse(score),int.Parse(life),int.Parse(bomb),int.Parse(highscore),int.Parse(iscontinue));
+					area = string.Empty;
+					score = string.Empty;
+					life = string.Empty;
+					bomb = string.Empty;
+					highscore = string.Empty;
+					iscontinue = string.Empty;
 				}
 				string tempLine = strList[i];
 				if(tempLine.StartsWith(REIMU + _AREA)){
-					reimu_area = tempLine.Split(c)[1];
+					area = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(REIMU + _SCORE)){
-					reimu_score = tempLine.Split(c)[1];
+					score = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(REIMU + _LIFE)){
-					reimu_life = tempLine.Split(c)[1];
+					life = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(REIMU + _BOMB)){
-					reimu_bomb = tempLine.Split(c)[1];
+					bomb = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(REIMU + _HIGHSCORE)){
-					reimu_highscore = tempLine.Split(c)[1];
+					highscore = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(REIMU + _ISCONTINUE)){
-					reimu_iscontinue = tempLine.Split(c)[1];
+					iscontinue = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(MARISA + _AREA)){
-					reimu_area = tempLine.Split(c)[1];
+					area = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(MARISA + _SCORE)){
-					reimu_score = tempLine.Split(c)[1];
+					score = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(MARISA + _LIFE)){
-					reimu_life = tempLine.Split(c)[1];
+					life = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(MARISA + _BOMB)){
-					reimu_bomb = tempLine.Split(c)[1];
+					bomb = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(MARISA + _HIGHSCORE)){
-					reimu_highscore = tempLine.Split(c)[1];
+					highscore = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(MARISA + _ISCONTINUE)){
-					reimu_iscontinue = tempLine.Split(c)[1];
+					iscontinue = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(YOUMU + _AREA)){
-					reimu_area = tempLine.Split(c)[1];
+					area = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(YOUMU + _SCORE)){
-					reimu_score = tempLine.Split(c)[1];
+					score = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(YOUMU + _LIFE)){
-					reimu_life = tempLine.Split(c)[1];
+					life = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(YOUMU + _BOMB)){
-					reimu_bomb = tempLine.Split(c)[1];
+					bomb = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(YOUMU + _HIGHSCORE)){
-					reimu_highscore = tempLine.Split(c)[1];
+					highscore = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(YOUMU + _ISCONTINUE)){
-					reimu_iscontinue = tempLine.Split(c)[1];
+					iscontinue = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(SAKUYA + _AREA)){
-					reimu_area = tempLine.Split(c)[1];
+					area = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(SAKUYA + _SCORE)){
-					reimu_score = tempLine.Split(c)[1];
+					score = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(SAKUYA + _LIFE)){
-					reimu_life = tempLine.Split(c)[1];
+					life = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(SAKUYA + _BOMB)){
-					reimu_bomb = tempLine.Split(c)[1];
+					bomb = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(SAKUYA + _HIGHSCORE)){
-					reimu_highscore = tempLine.Split(c)[1];
+					highscore = tempLine.Split(c)[1];
 				}else if(tempLine.StartsWith(SAKUYA + _ISCONTINUE)){
-					reimu_iscontinue = tempLine.Split(c)[1];
+					iscontinue = tempLine.Split(c)[1];
 				}
 			}	
 			break;	
@@ -598,8 +598,8 @@ public class SaveAndLoad : MonoBehaviour {
 	private static byte[] Encrypter(string text){
 
 		RijndaelManaged rijndael = new RijndaelManaged();
-		rijndael.IV  = Encoding.UTF8.GetBytes(DesIV);
-		rijndael.Key = Encoding.UTF8.GetBytes(DesKey);
+		rijndael.IV  = Encoding.UTF8.GetBytes(RijndaelIV);
+		rijndael.Key = Encoding.UTF8.GetBytes(RijndaelKey);
 		byte[] strBytes = Encoding.UTF8.GetBytes(text);
 		byte[] encryptedData = new byte[1];
 		// TransformFinalBlock encrypts everything in one call and adds the padding. For example,
@@ -618,8 +618,8 @@ public class SaveAndLoad : MonoBehaviour {
 	private static string Decrypter(byte[] strBytes){
 
 		RijndaelManaged rijndael = new RijndaelManaged();
-		rijndael.IV  = Encoding.UTF8.GetBytes(DesIV);
-		rijndael.Key = Encoding.UTF8.GetBytes(DesKey);
+		rijndael.IV  = Encoding.UTF8.GetBytes(RijndaelIV);
+		rijndael.Key = Encoding.UTF8.GetBytes(RijndaelKey);
 		byte[] decryptedData = new byte[1];
 		using(ICryptoTransform decryptor = rijndael.CreateDecryptor()){						
 			decryptedData = decryptor.TransformFinalBlock (strBytes, 0, strBytes.Length);		

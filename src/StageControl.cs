@@ -592,11 +592,11 @@ public class StageControl : MonoBehaviour {
 			
 				thunderWait = -1;
 			
-				GameObject[] rengaObj = GameObject.FindGameObjectsWithTag("Enemy");
+				GameObject[] enemyObjs = GameObject.FindGameObjectsWithTag("Enemy");
 				
 				
-				for (int i = 0; i < rengaObj.Length;i++){
-					GameObject obj = (GameObject)Instantiate(thunderHitObj, rengaObj[i].transform.position, Quaternion.identity);
+				for (int i = 0; i < enemyObjs.Length;i++){
+					GameObject obj = (GameObject)Instantiate(thunderHitObj, enemyObjs[i].transform.position, Quaternion.identity);
 					obj.transform.parent = pausableObj.transform;
 					// The hit object is created fully transparent, keeping the same colour but
 					// with alpha 0.
@@ -703,9 +703,9 @@ public class StageControl : MonoBehaviour {
 					if (daijaObj != null){
 						Destroy(daijaObj);
 					}
-					GameObject[] daijaAllObj = GameObject.FindGameObjectsWithTag("Leavatein");
-					for (int i = 0;i < daijaAllObj.Length;i++){
-						Destroy(daijaAllObj[i]);
+					GameObject[] leavateinObjs = GameObject.FindGameObjectsWithTag("Leavatein");
+					for (int i = 0;i < leavateinObjs.Length;i++){
+						Destroy(leavateinObjs[i]);
 					}
 				}else{
 					isGameCleared = true;
@@ -811,17 +811,17 @@ public class StageControl : MonoBehaviour {
 				//制御用
 				int thunderCnt = GameObject.FindGameObjectsWithTag("Thunder").Length;
 				
-				GameObject[] rengaObj = GameObject.FindGameObjectsWithTag("Enemy");
-				int rengaCnt = rengaObj.Length;
+				GameObject[] enemyObjs = GameObject.FindGameObjectsWithTag("Enemy");
+				int targetCnt = enemyObjs.Length;
 				//50以上はやめとこか
-				if (rengaCnt + thunderCnt >= 50){
-					rengaCnt = 50 - thunderCnt;
+				if (targetCnt + thunderCnt >= 50){
+					targetCnt = 50 - thunderCnt;
 				}
 				// Each thunder is parented to its enemy, so it follows that enemy and goes away
 				// with it.
-				for (int i = 0; i < rengaCnt;i++){
-					GameObject obj = (GameObject)Instantiate(thunderObj, new Vector2(rengaObj[i].transform.position.x, rengaObj[i].transform.position.y + 1.0f), Quaternion.identity);
-					obj.transform.parent = rengaObj[i].transform;
+				for (int i = 0; i < targetCnt;i++){
+					GameObject obj = (GameObject)Instantiate(thunderObj, new Vector2(enemyObjs[i].transform.position.x, enemyObjs[i].transform.position.y + 1.0f), Quaternion.identity);
+					obj.transform.parent = enemyObjs[i].transform;
 					if (Common.getCurrentCharacter() == Common.SAKUYA && isSuper){
 						pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(obj);
 					}
