@@ -101,8 +101,8 @@ public class CharSelectManager2 : MonoBehaviour {
 			
 		}
 		
-		Color trans = new Color(rValue/255, gValue/255, bValue/255, 1);
-		this.gameObject.renderer.material.SetColor("_EmisColor", trans);
+		Color color = new Color(rValue/255, gValue/255, bValue/255, 1);
+		this.gameObject.renderer.material.SetColor("_EmisColor", color);
 		
 		
 		//頂点の設定

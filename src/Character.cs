@@ -311,35 +311,35 @@ public class Character : MonoBehaviour
 						// degrees, power 3 or more all three.
 						if (power == 1) {
 							if(!centerBullet || StageControl.isSuper) {
-								GameObject obj = Instantiate (bullet, transform.position, Quaternion.identity) as GameObject;
-								obj.name = "Sakuya_Knife_Center";
-								obj.transform.parent = pausableObj.transform;
+								GameObject centerKnife = Instantiate (bullet, transform.position, Quaternion.identity) as GameObject;
+								centerKnife.name = "Sakuya_Knife_Center";
+								centerKnife.transform.parent = pausableObj.transform;
 								if(StageControl.isSuper) {
-									pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(obj);
+									pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(centerKnife);
 								}
 								CommonControl.doPlayShotSe = true;
 							}
 							
 						} else if (power == 2) {
 							if(!leftBullet || StageControl.isSuper) {
-								GameObject obj2 = Instantiate (bullet, transform.position, Quaternion.identity) as GameObject;
-								obj2.name = "Sakuya_Knife_Left";
-								obj2.transform.parent = pausableObj.transform;
-								obj2.transform.Rotate (new Vector3 (obj2.transform.rotation.x, obj2.transform.rotation.y, 35));
+								GameObject leftKnife = Instantiate (bullet, transform.position, Quaternion.identity) as GameObject;
+								leftKnife.name = "Sakuya_Knife_Left";
+								leftKnife.transform.parent = pausableObj.transform;
+								leftKnife.transform.Rotate (new Vector3 (leftKnife.transform.rotation.x, leftKnife.transform.rotation.y, 35));
 								if(StageControl.isSuper) {
-									pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(obj2);
+									pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(leftKnife);
 								}
 								
 								
 								CommonControl.doPlayShotSe = true;
 							}
 							if(!rightBullet || StageControl.isSuper) {	
-								GameObject obj3 = Instantiate (bullet, transform.position, Quaternion.identity) as GameObject;
-								obj3.name = "Sakuya_Knife_Right";
-								obj3.transform.parent = pausableObj.transform;
-								obj3.transform.Rotate (new Vector3 (obj3.transform.rotation.x, obj3.transform.rotation.y, -35));
+								GameObject rightKnife = Instantiate (bullet, transform.position, Quaternion.identity) as GameObject;
+								rightKnife.name = "Sakuya_Knife_Right";
+								rightKnife.transform.parent = pausableObj.transform;
+								rightKnife.transform.Rotate (new Vector3 (rightKnife.transform.rotation.x, rightKnife.transform.rotation.y, -35));
 								if(StageControl.isSuper) {
-									pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(obj3);
+									pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(rightKnife);
 								}
 								
 								CommonControl.doPlayShotSe = true;
@@ -347,33 +347,33 @@ public class Character : MonoBehaviour
 							
 						} else if (power >=3 ) {
 							if(!centerBullet || StageControl.isSuper) {
-								GameObject obj = Instantiate (bullet, transform.position, Quaternion.identity) as GameObject;
-								obj.name = "Sakuya_Knife_Center";
-								obj.transform.parent = pausableObj.transform;
+								GameObject centerKnife = Instantiate (bullet, transform.position, Quaternion.identity) as GameObject;
+								centerKnife.name = "Sakuya_Knife_Center";
+								centerKnife.transform.parent = pausableObj.transform;
 								if(StageControl.isSuper) {
-									pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(obj);
+									pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(centerKnife);
 								}
 								
 								CommonControl.doPlayShotSe = true;
 							}
 							if(!leftBullet || StageControl.isSuper) {
-								GameObject obj2 = Instantiate (bullet, transform.position, Quaternion.identity) as GameObject;
-								obj2.name = "Sakuya_Knife_Left";
-								obj2.transform.parent = pausableObj.transform;
-								obj2.transform.Rotate (new Vector3 (obj2.transform.rotation.x, obj2.transform.rotation.y, 35));
+								GameObject leftKnife = Instantiate (bullet, transform.position, Quaternion.identity) as GameObject;
+								leftKnife.name = "Sakuya_Knife_Left";
+								leftKnife.transform.parent = pausableObj.transform;
+								leftKnife.transform.Rotate (new Vector3 (leftKnife.transform.rotation.x, leftKnife.transform.rotation.y, 35));
 								if(StageControl.isSuper) {
-									pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(obj2);
+									pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(leftKnife);
 								}
 								
 								CommonControl.doPlayShotSe = true;
 							}
 							if(!rightBullet || StageControl.isSuper) {
-								GameObject obj3 = Instantiate (bullet, transform.position, Quaternion.identity) as GameObject;
-								obj3.name = "Sakuya_Knife_Right";
-								obj3.transform.parent = pausableObj.transform;
-								obj3.transform.Rotate (new Vector3 (obj3.transform.rotation.x, obj3.transform.rotation.y, -35));
+								GameObject rightKnife = Instantiate (bullet, transform.position, Quaternion.identity) as GameObject;
+								rightKnife.name = "Sakuya_Knife_Right";
+								rightKnife.transform.parent = pausableObj.transform;
+								rightKnife.transform.Rotate (new Vector3 (rightKnife.transform.rotation.x, rightKnife.transform.rotation.y, -35));
 								if(StageControl.isSuper) {
-									pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(obj3);
+									pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(rightKnife);
 								}
 								
 								CommonControl.doPlayShotSe = true;

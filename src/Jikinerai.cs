@@ -13,16 +13,16 @@ public class Jikinerai : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// 撃ったときの自機
-		int num = Common.getCurrentCharacter ();
+		int character = Common.getCurrentCharacter ();
 		// Only these four characters are looked up; any other value leaves playerObj null and the
 		// bullet destroys itself.
-		if (num == Common.REIMU) {
+		if (character == Common.REIMU) {
 			playerObj = GameObject.Find("Reimu_Back");
-		} else if (num == Common.MARISA) {
+		} else if (character == Common.MARISA) {
 			playerObj = GameObject.Find("Marisa_Back");
-		} else if (num == Common.YOUMU) {
+		} else if (character == Common.YOUMU) {
 			playerObj = GameObject.Find("Youmu_Back");
-		} else if (num == Common.SAKUYA) {
+		} else if (character == Common.SAKUYA) {
 			playerObj = GameObject.Find("Sakuya_Back");
 		}
 		

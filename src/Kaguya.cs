@@ -24,7 +24,7 @@ public class Kaguya : MonoBehaviour {
 	public GameObject warningObj_R;
 	
 	// 攻撃予告の回数
-	private int num;
+	private int warningCount;
 	
 	// スプライトレンダラ
 	private SpriteRenderer spriterenderer;
@@ -63,7 +63,7 @@ public class Kaguya : MonoBehaviour {
 		// Called from Update once enemies stop moving after a game has started, so each new run
 		// begins with a fresh 5 second wait and the lane cycle counter at zero.
 		changeNormalSprite();
-		num = 0;
+		warningCount = 0;
 	}
 	
 	// Update is called once per frame
@@ -93,15 +93,15 @@ public class Kaguya : MonoBehaviour {
 					// lanes; spell card 0 uses two.
 					if (StageControl.getNowSpellCardNum() >= 1 || Application.loadedLevelName.StartsWith("EX")) {
 						// 予告開始
-						num++;
+						warningCount++;
 						
 						// 右、中央、左の繰り返し
-						if (num == 0 || num % 3 == 0) {
-							// num is raised before this test, so the first warning falls on num 1,
-							// giving the order right, centre, left, right and so on. num is never
-							// 0 here.
+						if (warningCount == 0 || warningCount % 3 == 0) {
+							// warningCount is raised before this test, so the first warning falls on count 1,
+							// giving the order right, centre, left, right and so on. The count is never 0
+							// here.
 							warningObj_L.SetActive(true);
-						} else if (num % 3 == 1) {
+						} else if (warningCount % 3 == 1) {
 							warningObj_R.SetActive(true);
 						} else {
 							warningObj_C.SetActive(true);
@@ -109,10 +109,10 @@ public class Kaguya : MonoBehaviour {
 						
 					} else if (StageControl.getNowSpellCardNum() == 0) {
 						// 予告開始
-						num++;
+						warningCount++;
 						
 						// 右、左の繰り返し
-						if (num == 0 || num % 2 == 0) {
+						if (warningCount == 0 || warningCount % 2 == 0) {
 							// Two-lane cycle: odd counts show right, even counts show left, so the
 							// first warning is on the right.
 							warningObj_L.SetActive(true);

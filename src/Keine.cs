@@ -131,25 +131,25 @@ public class Keine : MonoBehaviour {
 	}
 	
 	private void popEnemy() {
-		GameObject obj = (GameObject) Instantiate (enemy1, gameObject.transform.position, Quaternion.identity);
+		GameObject enemyObj1 = (GameObject) Instantiate (enemy1, gameObject.transform.position, Quaternion.identity);
 		// Parented under PausableObject so the spawned enemies pause with the rest of the stage.
-		obj.transform.parent = pausableObj.transform;
+		enemyObj1.transform.parent = pausableObj.transform;
 		
 		// サクヤが特技発動中
 		if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 			// サクヤの時止めリストに追加
-			pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(obj);
+			pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(enemyObj1);
 		}
 		
 		// Gets the same parenting and time-stop registration as the first enemy, so both freeze
 		// together.
-		GameObject obj2 = (GameObject) Instantiate (enemy2, gameObject.transform.position, Quaternion.identity);
-		obj2.transform.parent = pausableObj.transform;
+		GameObject enemyObj2 = (GameObject) Instantiate (enemy2, gameObject.transform.position, Quaternion.identity);
+		enemyObj2.transform.parent = pausableObj.transform;
 		
 		// サクヤが特技発動中
 		if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
 			// サクヤの時止めリストに追加
-			pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(obj2);
+			pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(enemyObj2);
 		}
 	}
 }

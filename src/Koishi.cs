@@ -42,15 +42,15 @@ public class Koishi : MonoBehaviour {
 		pausableObj = GameObject.Find ("PausableObject");
 		
 		// プレイヤー
-		int num = Common.getCurrentCharacter ();
+		int character = Common.getCurrentCharacter ();
 		// A character with no match leaves playerObj null, and the chase below would then throw.
-		if (num == Common.REIMU) {
+		if (character == Common.REIMU) {
 			playerObj = GameObject.Find("Reimu_Back");
-		} else if (num == Common.MARISA) {
+		} else if (character == Common.MARISA) {
 			playerObj = GameObject.Find("Marisa_Back");
-		} else if (num == Common.YOUMU) {
+		} else if (character == Common.YOUMU) {
 			playerObj = GameObject.Find("Youmu_Back");
-		} else if (num == Common.SAKUYA) {
+		} else if (character == Common.SAKUYA) {
 			playerObj = GameObject.Find("Sakuya_Back");
 		}
 

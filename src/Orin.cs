@@ -183,8 +183,8 @@ public class Orin : MonoBehaviour {
              || c.name.StartsWith("Youmu_Shot_Left") || c.name.StartsWith("Sakuya_Knife")) {
             Destroy(c.gameObject);
         } else if (c.name.StartsWith("Youmu_Shot")) {
-            Slash s = c.GetComponent<Slash>();
-            s.pierceDecrement();
+            Slash slash = c.GetComponent<Slash>();
+            slash.pierceDecrement();
         } else if (c.name.StartsWith("Laser") || c.name.StartsWith("Def_Laser")) {
             // Laser colliders sit on a child object, so the parent is the one destroyed.
             Destroy(c.gameObject.transform.parent.gameObject);

@@ -85,8 +85,8 @@ public class PopEnemyEX2 : MonoBehaviour {
 				if (waitPopTime <= 0) {
 
 					//乱数の取得
-					int rousou1 = Random.Range (0, 100);
-					int rousou2 = Random.Range (0, 100);
+					int randomNum1 = Random.Range (0, 100);
+					int randomNum2 = Random.Range (0, 100);
 
 					int packStage = 0;
 
@@ -122,37 +122,37 @@ public class PopEnemyEX2 : MonoBehaviour {
 					// second cloud and one enemy of each of the two types.
 					if (popCount == 0 || popCount % 2 == 0) {
 						//パワーが2以下で割合を調整
-						if(Combo.allPang >= 20 && CommonControl.getPower() <= 1 && (0 <= rousou1 && rousou1 <= 79)){
-							rousou1 = 80;
+						if(Combo.allPang >= 20 && CommonControl.getPower() <= 1 && (0 <= randomNum1 && randomNum1 <= 79)){
+							randomNum1 = 80;
 						}
 						// This second check covers power 2 after 40 pangs; at power 1 or below the
 						// first check has already moved the roll to 80.
-						if(Combo.allPang >= 40 && CommonControl.getPower() <= 2 && (0 <= rousou1 && rousou1 <= 79)){
-							rousou1 = 80;
+						if(Combo.allPang >= 40 && CommonControl.getPower() <= 2 && (0 <= randomNum1 && randomNum1 <= 79)){
+							randomNum1 = 80;
 						}
 
 						// Roll bands for an even wave: 0-39 type A, 40-79 type B, 80-91 "_P" (6
 						// each), 92-95 "_B", 96-97 "_I" type A, 98-99 "_S" type B.
-						if (0 <= rousou1 && rousou1 <= 39) {
+						if (0 <= randomNum1 && randomNum1 <= 39) {
 							g = (GameObject)Instantiate (enemyObj [packStage + 0], gameObject.transform.position, Quaternion.identity);
-						} else if (40 <= rousou1 && rousou1 <= 79) {
+						} else if (40 <= randomNum1 && randomNum1 <= 79) {
 							g = (GameObject)Instantiate (enemyObj [packStage + 1], gameObject.transform.position, Quaternion.identity);
-						} else if (80 <= rousou1 && rousou1 <= 85) {
+						} else if (80 <= randomNum1 && randomNum1 <= 85) {
 							g = (GameObject)Instantiate (enemyObj [packStage + 0], gameObject.transform.position, Quaternion.identity);
 							g.name += "_P";
-						} else if (86 <= rousou1 && rousou1 <= 91) {
+						} else if (86 <= randomNum1 && randomNum1 <= 91) {
 							g = (GameObject)Instantiate (enemyObj [packStage + 1], gameObject.transform.position, Quaternion.identity);
 							g.name += "_P";
-						} else if (92 <= rousou1 && rousou1 <= 93) {
+						} else if (92 <= randomNum1 && randomNum1 <= 93) {
 							g = (GameObject)Instantiate (enemyObj [packStage + 0], gameObject.transform.position, Quaternion.identity);
 							g.name += "_B";
-						} else if (94 <= rousou1 && rousou1 <= 95) {
+						} else if (94 <= randomNum1 && randomNum1 <= 95) {
 							g = (GameObject)Instantiate (enemyObj [packStage + 1], gameObject.transform.position, Quaternion.identity);
 							g.name += "_B";
-						} else if (96 <= rousou1 && rousou1 <= 97) {
+						} else if (96 <= randomNum1 && randomNum1 <= 97) {
 							g = (GameObject)Instantiate (enemyObj [packStage + 0], gameObject.transform.position, Quaternion.identity);
 							g.name += "_I";
-						} else if (98 <= rousou1 && rousou1 <= 99) {
+						} else if (98 <= randomNum1 && randomNum1 <= 99) {
 							g = (GameObject)Instantiate (enemyObj [packStage + 1], gameObject.transform.position, Quaternion.identity);
 							g.name += "_S";
 						}
@@ -175,44 +175,44 @@ public class PopEnemyEX2 : MonoBehaviour {
 						}
 
 						//パワーが2以下で割合を調整
-						if(Combo.allPang >= 20 && CommonControl.getPower() <= 1 && (0 <= rousou1 && rousou1 <= 79)){
-							rousou1 = 80;
+						if(Combo.allPang >= 20 && CommonControl.getPower() <= 1 && (0 <= randomNum1 && randomNum1 <= 79)){
+							randomNum1 = 80;
 						}
-						if(Combo.allPang >= 40 && CommonControl.getPower() <= 2 && (0 <= rousou1 && rousou1 <= 79)){
-							rousou1 = 80;
+						if(Combo.allPang >= 40 && CommonControl.getPower() <= 2 && (0 <= randomNum1 && randomNum1 <= 79)){
+							randomNum1 = 80;
 						}
 
 						//敵の出現
-						if ( 0 <= rousou1 && rousou1 <= 79) {
+						if ( 0 <= randomNum1 && randomNum1 <= 79) {
 							g = (GameObject)Instantiate (enemyObj [packStage + 0], gameObject.transform.position, Quaternion.identity);
-						} else if (80 <= rousou1 && rousou1 <= 91) {
+						} else if (80 <= randomNum1 && randomNum1 <= 91) {
 							g = (GameObject)Instantiate (enemyObj [packStage + 0], gameObject.transform.position, Quaternion.identity);
 							g.name += "_P";
-						} else if (92 <= rousou1 && rousou1 <= 95) {
+						} else if (92 <= randomNum1 && randomNum1 <= 95) {
 							g = (GameObject)Instantiate (enemyObj [packStage + 0], gameObject.transform.position, Quaternion.identity);
 							g.name += "_B";
-						} else if (96 <= rousou1 && rousou1 <= 97) {
+						} else if (96 <= randomNum1 && randomNum1 <= 97) {
 							g = (GameObject)Instantiate (enemyObj [packStage + 0], gameObject.transform.position, Quaternion.identity);
 							g.name += "_I";
-						} else if (98 <= rousou1 && rousou1 <= 99) {
+						} else if (98 <= randomNum1 && randomNum1 <= 99) {
 							g = (GameObject)Instantiate (enemyObj [packStage + 0], gameObject.transform.position, Quaternion.identity);
 							g.name += "_S";
 						}
 
-						// rousou2 is never boosted, so the type B enemy of an odd wave keeps the
+						// randomNum2 is never boosted, so the type B enemy of an odd wave keeps the
 						// plain 80% regular chance.
-						if (0 <= rousou2 && rousou2 <= 79) {
+						if (0 <= randomNum2 && randomNum2 <= 79) {
 							g2 = (GameObject)Instantiate (enemyObj [packStage + 1], gameObject.transform.position, Quaternion.identity);
-						} else if (80 <= rousou2 && rousou2 <= 91) {
+						} else if (80 <= randomNum2 && randomNum2 <= 91) {
 							g2 = (GameObject)Instantiate (enemyObj [packStage + 1], gameObject.transform.position, Quaternion.identity);
 							g2.name += "_P";
-						} else if (92 <= rousou2 && rousou2 <= 95) {
+						} else if (92 <= randomNum2 && randomNum2 <= 95) {
 							g2 = (GameObject)Instantiate (enemyObj [packStage + 1], gameObject.transform.position, Quaternion.identity);
 							g2.name += "_B";
-						} else if (96 <= rousou2 && rousou2 <= 97) {
+						} else if (96 <= randomNum2 && randomNum2 <= 97) {
 							g2 = (GameObject)Instantiate (enemyObj [packStage + 1], gameObject.transform.position, Quaternion.identity);
 							g2.name += "_I";
-						} else if (98 <= rousou2 && rousou2 <= 99) {
+						} else if (98 <= randomNum2 && randomNum2 <= 99) {
 							g2 = (GameObject)Instantiate (enemyObj [packStage + 1], gameObject.transform.position, Quaternion.identity);
 							g2.name += "_S";
 						}

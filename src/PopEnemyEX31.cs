@@ -58,9 +58,9 @@ public class PopEnemyEX31 : MonoBehaviour {
 				GameObject[] enemys = new GameObject[5];
 
 				//乱数の取得
-				int[] rousou = new int[5];
+				int[] randomNums = new int[5];
 				for(int i=0; i<5; i++){
-					rousou [i] = Random.Range (0, 100);
+					randomNums [i] = Random.Range (0, 100);
 				}
 
 				int packStage = 0;
@@ -97,51 +97,51 @@ public class PopEnemyEX31 : MonoBehaviour {
 							packStage = 2;
 						}
 
-						if (0 <= rousou [i] && rousou [i] <= 39) {
+						if (0 <= randomNums [i] && randomNums [i] <= 39) {
 							enemys [i] = (GameObject)Instantiate (enemyObj [packStage + 0], gameObject.transform.position, Quaternion.identity);
-						} else if (40 <= rousou [i] && rousou [i] <= 79) {
+						} else if (40 <= randomNums [i] && randomNums [i] <= 79) {
 							enemys [i] = (GameObject)Instantiate (enemyObj [packStage + 1], gameObject.transform.position, Quaternion.identity);
-						} else if (80 <= rousou [i] && rousou [i] <= 85) {
+						} else if (80 <= randomNums [i] && randomNums [i] <= 85) {
 							enemys [i] = (GameObject)Instantiate (enemyObj [packStage + 0], gameObject.transform.position, Quaternion.identity);
 							enemys [i].name += "_P";
-						} else if (86 <= rousou [i] && rousou [i] <= 91) {
+						} else if (86 <= randomNums [i] && randomNums [i] <= 91) {
 							enemys [i] = (GameObject)Instantiate (enemyObj [packStage + 1], gameObject.transform.position, Quaternion.identity);
 							enemys [i].name += "_P";
-						} else if (92 <= rousou [i] && rousou [i] <= 93) {
+						} else if (92 <= randomNums [i] && randomNums [i] <= 93) {
 							enemys [i] = (GameObject)Instantiate (enemyObj [packStage + 0], gameObject.transform.position, Quaternion.identity);
 							enemys [i].name += "_B";
-						} else if (94 <= rousou [i] && rousou [i] <= 95) {
+						} else if (94 <= randomNums [i] && randomNums [i] <= 95) {
 							enemys [i] = (GameObject)Instantiate (enemyObj [packStage + 1], gameObject.transform.position, Quaternion.identity);
 							enemys [i].name += "_B";
-						} else if (96 <= rousou [i] && rousou [i] <= 97) {
+						} else if (96 <= randomNums [i] && randomNums [i] <= 97) {
 							enemys [i] = (GameObject)Instantiate (enemyObj [packStage + 0], gameObject.transform.position, Quaternion.identity);
 							enemys [i].name += "_I";
-						} else if (98 <= rousou [i] && rousou [i] <= 99) {
+						} else if (98 <= randomNums [i] && randomNums [i] <= 99) {
 							enemys [i] = (GameObject)Instantiate (enemyObj [packStage + 1], gameObject.transform.position, Quaternion.identity);
 							enemys [i].name += "_S";
 						}
 					}else{
 						packStage = 0;
-						if (0 <= rousou [i] && rousou [i] <= 39) {
+						if (0 <= randomNums [i] && randomNums [i] <= 39) {
 							enemys [i] = (GameObject)Instantiate (enemyObj [packStage + 0], gameObject.transform.position, Quaternion.identity);
-						} else if (40 <= rousou [i] && rousou [i] <= 79) {
+						} else if (40 <= randomNums [i] && randomNums [i] <= 79) {
 							enemys [i] = (GameObject)Instantiate (enemyObj [packStage + 1], gameObject.transform.position, Quaternion.identity);
-						} else if (80 <= rousou [i] && rousou [i] <= 85) {
+						} else if (80 <= randomNums [i] && randomNums [i] <= 85) {
 							enemys [i] = (GameObject)Instantiate (enemyObj [packStage + 0], gameObject.transform.position, Quaternion.identity);
 							enemys [i].name += "_P";
-						} else if (86 <= rousou [i] && rousou [i] <= 91) {
+						} else if (86 <= randomNums [i] && randomNums [i] <= 91) {
 							enemys [i] = (GameObject)Instantiate (enemyObj [packStage + 1], gameObject.transform.position, Quaternion.identity);
 							enemys [i].name += "_P";
-						} else if (92 <= rousou [i] && rousou [i] <= 93) {
+						} else if (92 <= randomNums [i] && randomNums [i] <= 93) {
 							enemys [i] = (GameObject)Instantiate (enemyObj [packStage + 0], gameObject.transform.position, Quaternion.identity);
 							enemys [i].name += "_B";
-						} else if (94 <= rousou [i] && rousou [i] <= 95) {
+						} else if (94 <= randomNums [i] && randomNums [i] <= 95) {
 							enemys [i] = (GameObject)Instantiate (enemyObj [packStage + 1], gameObject.transform.position, Quaternion.identity);
 							enemys [i].name += "_B";
-						} else if (96 <= rousou [i] && rousou [i] <= 97) {
+						} else if (96 <= randomNums [i] && randomNums [i] <= 97) {
 							enemys [i] = (GameObject)Instantiate (enemyObj [packStage + 0], gameObject.transform.position, Quaternion.identity);
 							enemys [i].name += "_I";
-						} else if (98 <= rousou [i] && rousou [i] <= 99) {
+						} else if (98 <= randomNums [i] && randomNums [i] <= 99) {
 							enemys [i] = (GameObject)Instantiate (enemyObj [packStage + 1], gameObject.transform.position, Quaternion.identity);
 							enemys [i].name += "_S";
 						}

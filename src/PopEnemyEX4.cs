@@ -52,8 +52,8 @@ public class PopEnemyEX4 : MonoBehaviour {
 			if (waitPopTime <= 0) {
 
 				//乱数の取得
-				int rousou1 = Random.Range (0, 100);
-				int rousou2 = Random.Range (0, 100);
+				int randomNum1 = Random.Range (0, 100);
+				int randomNum2 = Random.Range (0, 100);
 
 				int packStage = 0;
 
@@ -92,35 +92,35 @@ public class PopEnemyEX4 : MonoBehaviour {
 				}
 
 				//パワーが2以下で割合を調整
-				if(Combo.allPang >= 20 && CommonControl.getPower() <= 1 && (0 <= rousou2 && rousou2 <= 79)){
-					rousou2 = 80;
+				if(Combo.allPang >= 20 && CommonControl.getPower() <= 1 && (0 <= randomNum2 && randomNum2 <= 79)){
+					randomNum2 = 80;
 				}
-				if(Combo.allPang >= 40 && CommonControl.getPower() <= 2 && (0 <= rousou2 && rousou2 <= 79)){
-					rousou2 = 80;
+				if(Combo.allPang >= 40 && CommonControl.getPower() <= 2 && (0 <= randomNum2 && randomNum2 <= 79)){
+					randomNum2 = 80;
 				}
 
 				GameObject g2 = null;
 
-				if (0 <= rousou2 && rousou2 <= 39) {
+				if (0 <= randomNum2 && randomNum2 <= 39) {
 					g2 = (GameObject)Instantiate (enemyObj [packStage + 0], gameObject.transform.position, Quaternion.identity);
-				} else if (40 <= rousou2 && rousou2 <= 79) {
+				} else if (40 <= randomNum2 && randomNum2 <= 79) {
 					g2 = (GameObject)Instantiate (enemyObj [packStage + 1], gameObject.transform.position, Quaternion.identity);
-				} else if (80 <= rousou2 && rousou2 <= 85) {
+				} else if (80 <= randomNum2 && randomNum2 <= 85) {
 					g2 = (GameObject)Instantiate (enemyObj [packStage + 0], gameObject.transform.position, Quaternion.identity);
 					g2.name += "_P";
-				} else if (86 <= rousou2 && rousou2 <= 91) {
+				} else if (86 <= randomNum2 && randomNum2 <= 91) {
 					g2 = (GameObject)Instantiate (enemyObj [packStage + 1], gameObject.transform.position, Quaternion.identity);
 					g2.name += "_P";
-				} else if (92 <= rousou2 && rousou2 <= 93) {
+				} else if (92 <= randomNum2 && randomNum2 <= 93) {
 					g2 = (GameObject)Instantiate (enemyObj [packStage + 0], gameObject.transform.position, Quaternion.identity);
 					g2.name += "_B";
-				} else if (94 <= rousou2 && rousou2 <= 95) {
+				} else if (94 <= randomNum2 && randomNum2 <= 95) {
 					g2 = (GameObject)Instantiate (enemyObj [packStage + 1], gameObject.transform.position, Quaternion.identity);
 					g2.name += "_B";
-				} else if (96 <= rousou2 && rousou2 <= 97) {
+				} else if (96 <= randomNum2 && randomNum2 <= 97) {
 					g2 = (GameObject)Instantiate (enemyObj [packStage + 0], gameObject.transform.position, Quaternion.identity);
 					g2.name += "_I";
-				} else if (98 <= rousou2 && rousou2 <= 99) {
+				} else if (98 <= randomNum2 && randomNum2 <= 99) {
 					g2 = (GameObject)Instantiate (enemyObj [packStage + 1], gameObject.transform.position, Quaternion.identity);
 					g2.name += "_S";
 				}

@@ -60,8 +60,8 @@ public class PopEnemyEX5 : MonoBehaviour {
 			this.waitPopTime -= Time.deltaTime;
 			if(this.waitPopTime <= 0.0f) 
 			{ 
-				GameObject obj1 = null;
-				GameObject obj2 = null;
+				GameObject cloud = null;
+				GameObject popObj = null;
 				
 				// Range excludes 100, so every roll lands in one band below: 0–39 and 40–79 plain
 				// (40% each), 80–91 _P (12%), 92–95 _B (4%), 96–97 _I and 98–99 _S (2% each).
@@ -103,15 +103,15 @@ public class PopEnemyEX5 : MonoBehaviour {
 					return;
 				}
 				
-				obj1 = (GameObject) Instantiate(cloudObj, gameObject.transform.position, Quaternion.identity);
-				if(obj1 != null)
+				cloud = (GameObject) Instantiate(cloudObj, gameObject.transform.position, Quaternion.identity);
+				if(cloud != null)
 				{
-					obj1.transform.parent = this.pausableObj.transform;
+					cloud.transform.parent = this.pausableObj.transform;
 					if(Common.getCurrentCharacter() == Common.SAKUYA)
 					{
 						if(StageControl.isSuper)
 						{
-							this.pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(obj1);
+							this.pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(cloud);
 						}
 					}
 				}
@@ -171,13 +171,13 @@ public class PopEnemyEX5 : MonoBehaviour {
 					if(leftPop)
 					{
 						// 右ハート
-						obj2 = (GameObject) Instantiate(heartRObj, gameObject.transform.position, Quaternion.identity);
+						popObj = (GameObject) Instantiate(heartRObj, gameObject.transform.position, Quaternion.identity);
 					}
 					// 以前右ハートを出ている場合
 					else if(rightPop)
 					{
 						// 左ハートを出す
-						obj2 = (GameObject) Instantiate(heartLObj, gameObject.transform.position, Quaternion.identity);
+						popObj = (GameObject) Instantiate(heartLObj, gameObject.transform.position, Quaternion.identity);
 					}
 					// どちらもない場合
 					else
@@ -186,13 +186,13 @@ public class PopEnemyEX5 : MonoBehaviour {
 						if(r == 0)
 						{
 							// 左ハートを出す
-							obj2 = (GameObject) Instantiate(heartLObj, gameObject.transform.position, Quaternion.identity);
+							popObj = (GameObject) Instantiate(heartLObj, gameObject.transform.position, Quaternion.identity);
 							leftPop = true;
 						}
 						else
 						{
 							// 右ハートを出す
-							obj2 = (GameObject) Instantiate(heartRObj, gameObject.transform.position, Quaternion.identity);
+							popObj = (GameObject) Instantiate(heartRObj, gameObject.transform.position, Quaternion.identity);
 							rightPop = true;
 						}
 					}
@@ -202,64 +202,64 @@ public class PopEnemyEX5 : MonoBehaviour {
 				else if(0 <= kakuritu && kakuritu <= 39)
 				{
 					// 敵
-					obj2 = (GameObject) Instantiate(
+					popObj = (GameObject) Instantiate(
 						enemyObj[enemyNum], gameObject.transform.position, Quaternion.identity);
 				}
 				else if(40 <= kakuritu && kakuritu <= 79)
 				{
-					obj2 = (GameObject) Instantiate(
+					popObj = (GameObject) Instantiate(
 						enemyObj[enemyNum + 1], gameObject.transform.position, Quaternion.identity);
 				}
 				else if(80 <= kakuritu && kakuritu <= 85)
 				{
 					// パワー弾
-					obj2 = (GameObject) Instantiate(
+					popObj = (GameObject) Instantiate(
 						enemyObj[enemyNum], gameObject.transform.position, Quaternion.identity);
-					obj2.name = obj2.name +  "_P";
+					popObj.name = popObj.name +  "_P";
 				}
 				else if(86 <= kakuritu && kakuritu <= 91)
 				{
-					obj2 = (GameObject) Instantiate(
+					popObj = (GameObject) Instantiate(
 						enemyObj[enemyNum + 1], gameObject.transform.position, Quaternion.identity);
-					obj2.name = obj2.name +  "_P";
+					popObj.name = popObj.name +  "_P";
 				}
 				else if(92 <= kakuritu && kakuritu <= 93)
 				{
 					// ボム弾　レベルアップ
-					obj2 = (GameObject) Instantiate(
+					popObj = (GameObject) Instantiate(
 						enemyObj[enemyNum], gameObject.transform.position, Quaternion.identity);
-					obj2.name = obj2.name +  "_B";
+					popObj.name = popObj.name +  "_B";
 				}
 				else if(94 <= kakuritu && kakuritu <= 95)
 				{
-					obj2 = (GameObject) Instantiate(
+					popObj = (GameObject) Instantiate(
 						enemyObj[enemyNum + 1], gameObject.transform.position, Quaternion.identity);
-					obj2.name = obj2.name +  "_B";
+					popObj.name = popObj.name +  "_B";
 				}
 				else if(96 <= kakuritu && kakuritu <= 97)
 				{
 					// アイテム弾
-					obj2 = (GameObject) Instantiate(
+					popObj = (GameObject) Instantiate(
 						enemyObj[enemyNum], gameObject.transform.position, Quaternion.identity);
-					obj2.name = obj2.name +  "_I";
+					popObj.name = popObj.name +  "_I";
 				}
 				else if(98 <= kakuritu && kakuritu <= 99)
 				{
-					obj2 = (GameObject) Instantiate(
+					popObj = (GameObject) Instantiate(
 						enemyObj[enemyNum + 1], gameObject.transform.position, Quaternion.identity);
-					obj2.name = obj2.name +  "_S";
+					popObj.name = popObj.name +  "_S";
 				}
 				
-				if(obj2 != null)
+				if(popObj != null)
 				{
 					// Spawns go under PausableObject. For Sakuya during StageControl.isSuper,
 					// they are also handed to addSuperPausingRigidbody.
-					obj2.transform.parent = this.pausableObj.transform;
+					popObj.transform.parent = this.pausableObj.transform;
 					if(Common.getCurrentCharacter() == Common.SAKUYA)
 					{
 						if(StageControl.isSuper)
 						{
-							this.pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(obj2);
+							this.pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(popObj);
 						}
 					}
 				}

@@ -149,20 +149,20 @@ public class PopEnemyEX61 : MonoBehaviour {
 								}
 							}
 							
-							Color col1;
-							SpriteRenderer  col2 = this.objs[i].GetComponent<SpriteRenderer>();
-							col1 = col2.color;
+							Color color;
+							SpriteRenderer  spriteRenderer = this.objs[i].GetComponent<SpriteRenderer>();
+							color = spriteRenderer.color;
 							// Until launch, the shot is drawn at 30% alpha and untagged, with
 							// colliders off, kinematic body and kedama disabled.
-							col1.a = 0.3f;
-							col2.color = col1;
+							color.a = 0.3f;
+							spriteRenderer.color = color;
 							
 							this.objs[i].tag = "Untagged";
 							
-							CircleCollider2D[] myCol = this.objs[i].GetComponents<CircleCollider2D>();
-							for(int k = 0; k < myCol.Length; k++)
+							CircleCollider2D[] colliders = this.objs[i].GetComponents<CircleCollider2D>();
+							for(int k = 0; k < colliders.Length; k++)
 							{
-								myCol[k].enabled = false;
+								colliders[k].enabled = false;
 							}
 							this.objs[i].rigidbody2D.isKinematic = true;
 							this.objs[i].GetComponent<kedama>().enabled = false;
@@ -203,18 +203,18 @@ public class PopEnemyEX61 : MonoBehaviour {
 								this.objs[i].GetComponent<kedama>().setStartSpeed(this.STARTSPEED_X[i], this.STARTSPEED_Y[i]);
 								this.objs[i].GetComponent<kedama>().setBossStage(true);
 								
-								CircleCollider2D[] myCol = this.objs[i].GetComponents<CircleCollider2D>();
-								for(int k = 0; k < myCol.Length; k++)
+								CircleCollider2D[] colliders = this.objs[i].GetComponents<CircleCollider2D>();
+								for(int k = 0; k < colliders.Length; k++)
 								{
-									myCol[k].enabled = true;
+									colliders[k].enabled = true;
 								}
 								this.objs[i].rigidbody2D.isKinematic = false;
 								
-								Color col1;
-								SpriteRenderer col2 = this.objs[i].GetComponent<SpriteRenderer>();
-								col1 = col2.color;
-								col1.a = 1f;
-								col2.color = col1;
+								Color color;
+								SpriteRenderer spriteRenderer = this.objs[i].GetComponent<SpriteRenderer>();
+								color = spriteRenderer.color;
+								color.a = 1f;
+								spriteRenderer.color = color;
 		
 								this.objs[i].tag = "Enemy";
 							}
@@ -249,12 +249,12 @@ public class PopEnemyEX61 : MonoBehaviour {
 								}
 							}
 							
-							Color col1;
-							SpriteRenderer  col2 = bossObj.GetComponent<SpriteRenderer>();
-							col1 = col2.color;
-							col1.a = 0.0f;
+							Color color;
+							SpriteRenderer  spriteRenderer = bossObj.GetComponent<SpriteRenderer>();
+							color = spriteRenderer.color;
+							color.a = 0.0f;
 							this.oneTimeEnded2 = true;
-							col2.color = col1;
+							spriteRenderer.color = color;
 						}
 						else
 						{

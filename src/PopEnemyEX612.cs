@@ -134,18 +134,18 @@ public class PopEnemyEX612 : MonoBehaviour {
 								}
 							}
 							
-							Color col1;
-							SpriteRenderer  col2 = this.objs[i].GetComponent<SpriteRenderer>();
-							col1 = col2.color;
+							Color color;
+							SpriteRenderer  spriteRenderer = this.objs[i].GetComponent<SpriteRenderer>();
+							color = spriteRenderer.color;
 							// Faded, without colliders, kinematic and with kedama off until
 							// launch. The tag is left as it is.
-							col1.a = 0.3f;
-							col2.color = col1;
+							color.a = 0.3f;
+							spriteRenderer.color = color;
 							
-							CircleCollider2D[] myCol = this.objs[i].GetComponents<CircleCollider2D>();
-							for(int k = 0; k < myCol.Length; k++)
+							CircleCollider2D[] colliders = this.objs[i].GetComponents<CircleCollider2D>();
+							for(int k = 0; k < colliders.Length; k++)
 							{
-								myCol[k].enabled = false;
+								colliders[k].enabled = false;
 							}
 							this.objs[i].rigidbody2D.isKinematic = true;
 							this.objs[i].GetComponent<kedama>().enabled = false;
@@ -184,18 +184,18 @@ public class PopEnemyEX612 : MonoBehaviour {
 								this.objs[i].GetComponent<kedama>().setStartSpeed(this.STARTSPEED_X[i], this.STARTSPEED_Y[i]);
 								this.objs[i].GetComponent<kedama>().setBossStage(true);
 								
-								CircleCollider2D[] myCol = this.objs[i].GetComponents<CircleCollider2D>();
-								for(int k = 0; k < myCol.Length; k++)
+								CircleCollider2D[] colliders = this.objs[i].GetComponents<CircleCollider2D>();
+								for(int k = 0; k < colliders.Length; k++)
 								{
-									myCol[k].enabled = true;
+									colliders[k].enabled = true;
 								}
 								this.objs[i].rigidbody2D.isKinematic = false;
 								
-								Color col1;
-								SpriteRenderer col2 = this.objs[i].GetComponent<SpriteRenderer>();
-								col1 = col2.color;
-								col1.a = 1f;
-								col2.color = col1;
+								Color color;
+								SpriteRenderer spriteRenderer = this.objs[i].GetComponent<SpriteRenderer>();
+								color = spriteRenderer.color;
+								color.a = 1f;
+								spriteRenderer.color = color;
 		
 							}
 							
@@ -231,12 +231,12 @@ public class PopEnemyEX612 : MonoBehaviour {
 								}
 							}
 							
-							Color col1;
-							SpriteRenderer  col2 = this.bossObj.GetComponent<SpriteRenderer>();
-							col1 = col2.color;
-							col1.a = 0.0f;
+							Color color;
+							SpriteRenderer  spriteRenderer = this.bossObj.GetComponent<SpriteRenderer>();
+							color = spriteRenderer.color;
+							color.a = 0.0f;
 							// The boss sprite's alpha goes to 0 once, after the cloud spawns.
-							col2.color = col1;
+							spriteRenderer.color = color;
 							
 							this.oneTimeEnded2 = true;
 						}

@@ -59,7 +59,7 @@ public class Suika : MonoBehaviour {
                     this.popObjs[4] = GameObject.Find("popplace2");
                 }
 
-                GameObject tmp = null;
+                GameObject enemy = null;
 
                 // Once every interval has been used, spawning stops for good.
                 if (this.popCount >= INTERVAL_TIME.Length) {
@@ -94,15 +94,15 @@ public class Suika : MonoBehaviour {
                 }
 
                 //発生させる
-                tmp = (GameObject)Instantiate(this.enemyObjs[placeNo],
+                enemy = (GameObject)Instantiate(this.enemyObjs[placeNo],
                     new Vector2(this.enemyObjs[placeNo].transform.position.x, this.enemyObjs[placeNo].transform.position.y),
                     Quaternion.identity);
 
-                if (tmp != null) {
-                    tmp.transform.parent = pausableObj.transform;
+                if (enemy != null) {
+                    enemy.transform.parent = pausableObj.transform;
 
                     if (Common.getCurrentCharacter() == Common.SAKUYA && StageControl.isSuper) {
-                        pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(tmp);
+                        pausableObj.GetComponent<Pausable>().addSuperPausingRigidbody(enemy);
                     }
                 }
 

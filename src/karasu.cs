@@ -198,8 +198,8 @@ public class karasu : MonoBehaviour {
 		}
 		else if(c.name.StartsWith("Youmu_Shot"))		//真っ赤
 		{
-			Slash sl = c.GetComponent<Slash>();
-			sl.pierceDecrement();			//貫通数を１へらす
+			Slash slash = c.GetComponent<Slash>();
+			slash.pierceDecrement();			//貫通数を１へらす
 		}
 		else if(c.name.StartsWith("Laser"))
 		{

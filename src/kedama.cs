@@ -738,20 +738,20 @@ public class kedama : MonoBehaviour {
 		return tmpObjName;
 	}
 	/// <summary>
-	/// Random.Range with ints excludes the upper bound, so tmp is 0 to 99. The odds are 96% no
+	/// Random.Range with ints excludes the upper bound, so randomNum is 0 to 99. The odds are 96% no
 	/// item, 2% "_B", 1% "_I" and 1% "_S".
 	/// </summary>
 	private string kedamaNameCreaterForItem(string nowName){
 		//When Kedama is an item, change the name
 		string tmpObjName = nowName;
-		int tmp = Random.Range(0, 100);
-		if (0 <= tmp && tmp <= 95){
+		int randomNum = Random.Range(0, 100);
+		if (0 <= randomNum && randomNum <= 95){
 			;
-		} else if (96 <= tmp && tmp <= 97){
+		} else if (96 <= randomNum && randomNum <= 97){
 			tmpObjName += "_B";
-		} else if (98 <= tmp && tmp <= 98){
+		} else if (98 <= randomNum && randomNum <= 98){
 			tmpObjName += "_I";
-		} else if (99 <= tmp && tmp <= 99){
+		} else if (99 <= randomNum && randomNum <= 99){
 			tmpObjName += "_S";
 		}
 		return tmpObjName;

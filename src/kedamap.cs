@@ -304,8 +304,8 @@ public class kedamap : MonoBehaviour
 			
 		} else if (c.name.StartsWith ("Youmu_Shot")) {
 			
-			Slash l = c.GetComponent<Slash>();
-			l.pierceDecrement();
+			Slash slash = c.GetComponent<Slash>();
+			slash.pierceDecrement();
 			
 		} else if(c.name.StartsWith("Laser") || c.name.StartsWith("Def_Laser")) {
 			//レーザ自体が削除される

@@ -236,8 +236,8 @@ public class kedamay : MonoBehaviour
 			
 			// Reached only for "Youmu_Shot" names other than _Right or _Left. A missing Slash
 			// component throws at this point.
-			Slash l = c.GetComponent<Slash>();
-			l.pierceDecrement();
+			Slash slash = c.GetComponent<Slash>();
+			slash.pierceDecrement();
 			
 		} else if(c.name.StartsWith("Laser") || c.name.StartsWith("Def_Laser")) {
 			//レーザ自体が削除される

@@ -129,14 +129,14 @@ public class neko : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		float temp = gameObject.rigidbody2D.velocity.x;
+		float velX = gameObject.rigidbody2D.velocity.x;
 		
 		// Turn the sprite to match actual horizontal motion, e.g. after bouncing off a wall.
 		if (gameObject.transform.localScale.x == 1) {
-			if(temp > 0)
+			if(velX > 0)
 				gameObject.transform.localScale = new Vector2(-1, transform.localScale.y);
 		} else if (gameObject.transform.localScale.x == -1) {
-			if(temp < 0)
+			if(velX < 0)
 				gameObject.transform.localScale = new Vector2(1, transform.localScale.y);
 		}
 		

@@ -280,8 +280,8 @@ public class usagi : MonoBehaviour {
 			Destroy(c.gameObject);
 		}else if (c.name.StartsWith("Youmu_Shot")) {
             // Other Youmu_Shot objects pierce and only lose one pierce count.
-            Slash dec = c.GetComponent<Slash>();
-			dec.pierceDecrement();
+            Slash slash = c.GetComponent<Slash>();
+			slash.pierceDecrement();
         }else if ((c.name.StartsWith("Laser")) || (c.name.StartsWith("Def_Laser"))) {
 			// Laser colliders sit on a child, so the parent object is removed.
 			Destroy(c.gameObject.transform.parent.gameObject);

@@ -8,7 +8,7 @@ public class warning : MonoBehaviour {
 	private SpriteRenderer spriteRenderer;
 	private bool fadeIn;
 	private Color spriteRendererColor;
-	private int num;
+	private int fadeOutCount;
 	private GameObject bambooPlaceObj;
 
 	private GameObject pausableObj;
@@ -39,10 +39,10 @@ public class warning : MonoBehaviour {
             spriteRendererColor.a -= 0.05f;
             spriteRenderer.color = spriteRendererColor;
             if (spriteRenderer.color.a <= 0) {
-                num++;
-                // num counts fade-outs; the fourth one ends the warning instead of fading back in.
-                if (num >= 4) {
-                    num = 0;
+                fadeOutCount++;
+                // The fourth fade-out ends the warning instead of fading back in.
+                if (fadeOutCount >= 4) {
+                    fadeOutCount = 0;
 					if (StageControl.moveEnemy) {
 						GameObject popObj = (GameObject) Instantiate(bambooObj, bambooPlaceObj.transform.position, Quaternion.identity);
 						popObj.transform.parent = pausableObj.transform;
