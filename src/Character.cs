@@ -517,7 +517,7 @@ public class Character : MonoBehaviour
 		// 低速はShift
 		if (Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift)) {
 			// Integer division halves the speed before the float cast, so Reimu's 5 becomes 2 and
-			// Youmu's 7 becomes 3.
+			// Marisa's 7 becomes 3.
 			velocity = direction * (float)(moveValue[character] / 2) * Time.deltaTime;
 			hitObj.GetComponent<EnemyHit>().fadein();
 		} else {

@@ -20,9 +20,8 @@ public class KedamaColorChanger : MonoBehaviour {
 	// 雑魚キャラのKedama
 	private const string KEDAMA_50 = "kedama_50";
 	/// <summary>
-	/// Checked after KEDAMA_50 has already failed. Without that order, "kedama_50" would not match
-	/// "kedama_500", but "kedama_100" names would never reach the 50 branch anyway, because the
-	/// prefixes differ at the digit after the underscore.
+	/// Checked after KEDAMA_50 has already failed. The order does not matter, because no size
+	/// prefix starts another.
 	/// </summary>
 	private const string KEDAMA_100 = "kedama_100";
 	private const string KEDAMA_150 = "kedama_150";

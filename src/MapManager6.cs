@@ -162,7 +162,7 @@ public class MapManager6 : MonoBehaviour
     void Update()
     {
         // The key press is handled before the timer check, so the press that starts a scene change
-        // does not tick the timer in the same frame.
+        // also ticks the timer in the same frame.
         if(Input.GetKeyDown(KeyCode.Z))
         {
             ZKeyProcess();

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Spawns six waves of five enemies each; the first four move out in set start directions, the
-/// fifth is a boss-stage pick.
+/// fifth comes from enemyObj 2 and 3, or 4 and 5 from wave 4 on.
 /// </summary>
 public class PopEnemyEX31 : MonoBehaviour {
 	public float defaultWaitTime;
@@ -28,7 +28,7 @@ public class PopEnemyEX31 : MonoBehaviour {
 		{0.0f, 1.0f}
 	};
 	/// <summary>
-	/// Used from wave 3 on: the four diagonals, in the same index order.
+	/// Used from wave 4 on: the four diagonals, in the same index order.
 	/// </summary>
 	private float[,] STARTSPEED2 = new float[,]{
 		{-1.0f, -1.0f},

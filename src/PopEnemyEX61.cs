@@ -80,8 +80,7 @@ public class PopEnemyEX61 : MonoBehaviour {
 						// (4%), 96–97 _I and 98–99 _S (2% each).
 						int kakuritu = UnityEngine.Random.Range(0, 100);
 						
-						// implement power filter
-						// 1st boss
+						// A power item is forced while power is low: after 20 pangs at power 1 or less,
 						if(Combo.allPang >= 20 && CommonControl.getPower() <= 1 && 
 							!this.powerPoped && 
 							0 <= kakuritu && kakuritu <= 79)
@@ -91,7 +90,7 @@ public class PopEnemyEX61 : MonoBehaviour {
 							// The second check can't fire once the first has.
 							this.powerPoped = true;
 						}
-						// 2nd boss
+						// or after 40 pangs at power 2 or less.
 						if(Combo.allPang >= 40 && CommonControl.getPower() <= 2 && 
 							!this.powerPoped && 
 							0 <= kakuritu && kakuritu <= 79)

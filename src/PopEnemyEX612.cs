@@ -66,8 +66,7 @@ public class PopEnemyEX612 : MonoBehaviour {
 						// (2% each).
 						int kakuritu = UnityEngine.Random.Range(0, 100);
 						
-						// implement power filter
-						// 1st boss
+						// A power item is forced while power is low: after 20 pangs at power 1 or less,
 						if(Combo.allPang >= 20 && CommonControl.getPower() <= 1 && 
 							!this.powerPoped && 
 							0 <= kakuritu && kakuritu <= 79)
@@ -76,7 +75,7 @@ public class PopEnemyEX612 : MonoBehaviour {
 							// At most one forced power drop per formation.
 							this.powerPoped = true;
 						}
-						// 2nd boss
+						// or after 40 pangs at power 2 or less.
 						if(Combo.allPang >= 40 && CommonControl.getPower() <= 2 && 
 							!this.powerPoped && 
 							0 <= kakuritu && kakuritu <= 79)

@@ -1,4 +1,4 @@
-#region using System;/*1.38*/
+#region using
 
 using UnityEngine;
 
