@@ -2,9 +2,9 @@ using UnityEngine;
 
 public class daija : MonoBehaviour {
 
-	private const float POP_WAITTIME = (5f);	//出現の間の時間
-	private const float STEP2TIME = (2f);		//次の段階までの時間
-	private const float STEP3TIME = (3f);		//退場するまでの時間
+	private const float POP_WAITTIME = 5f;	//出現の間の時間
+	private const float STEP2TIME = 2f;		//次の段階までの時間
+	private const float STEP3TIME = 3f;		//退場するまでの時間
 
 	private float waitTime;		//出現までの時間
 	private float step2waitTime = STEP2TIME;		//次の段階までの時間

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class karasu : MonoBehaviour {
 
-	private const float SPEED = (70f);
+	private const float SPEED = 70f;
 
 	private bool oneTimeEnded = false;
 	/// <summary>
